@@ -1,0 +1,7 @@
+namespace Project.Interfaces.IO
+{
+    public interface ILoadEventArgs
+    {
+        string Message { get; }
+    }
+}

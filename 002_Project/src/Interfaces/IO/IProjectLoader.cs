@@ -1,0 +1,11 @@
+using System;
+
+namespace Project.Interfaces.IO
+{
+    public interface IProjectLoader
+    {
+        IProjectData Load(string fullPath);
+        event Action<object, ILoadEventArgs> LoadEvent;
+    }
+
+}

@@ -1,0 +1,7 @@
+namespace Project.Interfaces.IO
+{
+    public interface ISaveEventArgs
+    {
+        string Message { get; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Project.Interfaces.Tasks
+{
+    public interface ICillindricalFunction : IFrameFunction
+    {
+        float BottomDiam { get; }
+        float UpperDiam { get; }
+        float Length { get; }
+    }
+}

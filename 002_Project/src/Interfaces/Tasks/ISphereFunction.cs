@@ -1,0 +1,7 @@
+namespace Project.Interfaces.Tasks
+{
+    public interface ISphereFunction : IFrameFunction
+    {
+        float Width { get; }
+    }
+}

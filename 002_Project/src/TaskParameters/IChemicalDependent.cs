@@ -1,0 +1,7 @@
+namespace Project.TaskParameters
+{
+    public interface IChemicalDependent
+    {
+        string ChemicalFile { get; set; }
+    }
+}

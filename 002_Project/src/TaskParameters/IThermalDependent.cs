@@ -1,0 +1,7 @@
+namespace Project.TaskParameters
+{
+    public interface IThermalDependent
+    {
+        string ThermalFile { get; set; }
+    }
+}

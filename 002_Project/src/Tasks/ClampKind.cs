@@ -1,0 +1,10 @@
+namespace Project.Tasks
+{
+    public enum ClampKind
+    {
+        Жесткое,
+        Упругое,
+        Симметрия,
+        Контакт
+    }
+}

@@ -1,0 +1,8 @@
+namespace Project.Tasks.Functions
+{
+    public enum ParameterType
+    {
+        Variable,
+        Constant
+    }
+}

@@ -1,0 +1,8 @@
+namespace Project.Tasks
+{
+    public enum LoadKind
+    {
+        Сила,
+        Давление
+    }
+}

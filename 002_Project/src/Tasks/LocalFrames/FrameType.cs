@@ -1,0 +1,8 @@
+namespace Project.Tasks.LocalFrames
+{
+    public enum FrameType
+    {
+        MovedFrame,
+        StaticFrame,
+    }
+}

@@ -1,0 +1,9 @@
+namespace Project.Tasks
+{
+    public enum ObjKind
+    {
+        Стержни,
+        Пластины,
+        Объемы
+    }
+}

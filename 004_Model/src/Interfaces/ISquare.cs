@@ -1,0 +1,9 @@
+namespace Model.Interfaces;
+
+/// <summary>
+/// An object that can give its area.
+/// </summary>
+public interface ISquare
+{
+    double CalcSquare();
+}

@@ -1,0 +1,9 @@
+namespace Model.Interfaces;
+
+/// <summary>
+/// An object that can give its volume.
+/// </summary>
+public interface IVolume
+{
+    double CalcVolume();
+}

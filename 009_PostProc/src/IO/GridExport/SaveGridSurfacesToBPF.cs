@@ -1,0 +1,81 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using Geometry;
+using PostProc.ScenePresenter;
+
+namespace PostProc.IO.GridExport
+{
+    public class SaveGridSurfacesToBPF : IGridSurfacesSaver
+    {
+        public event Action<object, string> SaveEvent;
+
+        public void SaveGrid(IEnumerable<ResultFigure> figures, string savePath)
+        {
+            var surfacesList = new Dictionary<int, List<string>>();
+            var nodesList = new Dictionary<Point3D, int>();
+            int count = 0;
+            // This is the number of figures minus one, so with 3 figures the surface keys run 2,
+            // 3, 4.
+            int surfaceCount = figures.Select(x => x.NumberOfPoints).Count() - 1;
+
+            foreach (var figure in figures)
+            {
+                surfacesList.Add(surfaceCount, []);
+                var curSurface = surfacesList[surfaceCount];
+
+                foreach (var point in figure.GetCoordinates())
+                {
+
+                    // Points are deduplicated by Point3D equality, so a node shared by several
+                    // surfaces gets one number; numbering starts at 0 in order of first
+                    // appearance.
+                    if (!nodesList.Keys.Contains(point))
+                    {
+                        nodesList.Add(point, count);
+                        curSurface.Add(count.ToString());
+                        count++;
+                        continue;
+                    }
+
+                    curSurface.Add(nodesList[point].ToString());
+                }
+
+                surfaceCount++;
+            }
+
+            // The file is opened in append mode, so saving twice to one path writes a second node
+            // and element section after the first.
+            using var bpfSaver = new StreamWriter(savePath, true, Encoding.Unicode)
+            {
+                AutoFlush = true
+            };
+
+            bpfSaver.WriteLine("");
+            bpfSaver.WriteLine("Узлы");
+
+            foreach (var node in nodesList)
+            {
+                // The point's text form is written with '|' replaced by spaces to give
+                // space-separated coordinates.
+                bpfSaver.WriteLine($"{node.Value} {node.Key.ToString().Replace('|', ' ')}");
+            }
+
+            bpfSaver.WriteLine($"#Узлы");
+
+            bpfSaver.WriteLine($"Элемент2D");
+
+            foreach (var surface in surfacesList)
+            {
+                bpfSaver.WriteLine($"{surface.Key} {string.Join(" ", surface.Value)}");
+            }
+
+            bpfSaver.WriteLine($"#Элемент2D");
+            bpfSaver.WriteLine($"Элемент3D");
+            // The 3D element section is always written empty.
+            bpfSaver.WriteLine($"#Элемент3D");
+        }
+    }
+}

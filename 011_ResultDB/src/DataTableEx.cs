@@ -1,0 +1,29 @@
+using System.Data;
+
+
+namespace ResultDB
+{
+    public static class DataTableEx
+    {
+        public static string[] GetTableSchema(this DataTable table)
+        {
+            var tempStr = new string[table.Columns.Count];
+            for (int i = 0; i < table.Columns.Count; i++)
+            {
+                tempStr[i] = table.Columns[i].ColumnName;
+            }           
+            return tempStr;
+        }
+
+        public static float GetTableData(this DataTable table, int objNumber, string resDescr)
+        {
+
+            var tempRow = table.Rows.Find(objNumber);
+            if (tempRow != null && table.Columns.Contains(resDescr))
+            {
+                return (float)tempRow[resDescr];
+            }
+            return 0f;
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace ResultDB.IO
+{
+    internal enum TaskKind
+    {
+        термическая = 0,
+        механическая = 1
+    }
+}

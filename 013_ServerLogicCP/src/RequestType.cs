@@ -1,0 +1,11 @@
+namespace ServerLogicCP
+{
+	/// <summary>
+	/// Тип запроса
+	/// </summary>
+	public enum RequestType
+	{
+		CheckLicenseInfo,
+		GetLicenseUsage
+	}
+}
