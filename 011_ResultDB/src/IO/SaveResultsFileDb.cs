@@ -40,7 +40,7 @@ namespace ResultDB.IO
                     
 
                     db.CreateTables(table.TableName, createTablesStr);
-                    if (append == false)
+                    if (append == false && item == results[0])
                     {
                         db.ClearTable(table.TableName);
                     }
