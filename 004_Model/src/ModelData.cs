@@ -1,6 +1,6 @@
 using Model.GeometryObjects;
 using Model.Interfaces;
-using Model.Interfaces.Attributes;
+using Geometry.Attribute;
 using Model.IO;
 using Model.IO.STL;
 using System;

@@ -54,7 +54,7 @@ namespace Geometry
         public bool IsPointInsidePolygon(Point2D point, float epsilon = 1e-2f)
         {
             double generalArea = 0;
-            foreach (var pair in points.Bigrams(cycle: true))
+            foreach (var pair in points.Bigrams(returFirstObj: true))
             {
                 var v1 = pair.Item2.Sub(pair.Item1);
                 var v2 = point.Sub(pair.Item1);

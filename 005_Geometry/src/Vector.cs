@@ -36,12 +36,12 @@ namespace Geometry
             return Math.Sqrt(Math.Pow(p._x, 2) + Math.Pow(p._y, 2));
         }
 
-        public static float GetVectorLength(Point3D p)
+        public static float GetVectorLength(this Point3D p)
         {
             return (float) Math.Sqrt(Math.Pow(p._x, 2) + Math.Pow(p._y, 2) + Math.Pow(p._z, 2));
         }
 
-        public static Point3D GetVectorNorm(Point3D p)
+        public static Point3D GetVectorNorm(this Point3D p)
         {
             var len = GetVectorLength(p);
             // A zero vector gives an infinite factor and non-finite components.
@@ -111,7 +111,7 @@ namespace Geometry
             return temp;
         }
 
-        public static float GetCosAngleVectors(Point3D n1, Point3D n2)
+        public static float GetCosAngleVectors(this Point3D n1, Point3D n2)
         {
             var dotProd = DotProd(n1, n2);
             var len1 = GetVectorLength(n1);

@@ -1300,7 +1300,7 @@ namespace OperationalController
             }
             else if (format == ".inp_v2")
             {
-                loader = new LoadModelFromINPTextFile_v2();
+                loader = new LoadModelFromINPTextFile();
             }
             else if (format == ".ASC" || format == ".asc")
             {
@@ -1564,7 +1564,7 @@ namespace OperationalController
             }
             else if (format == ".inp_v2")
             {
-                loader = new LoadModelFromINPTextFile_v2();
+                loader = new LoadModelFromINPTextFile();
             }
             else if (format == ".ASC" || format == ".asc")
             {

@@ -5,7 +5,7 @@ namespace Model.Events
   /// <summary>
   /// Carries one message from a saving step; set only at construction.
   /// </summary>
-  public class SaverEventArgs : EventArgs
+  public class SaverEventArgs : EventArgs, Model.Interfaces.ISaverEventArgs
   {
     public SaverEventArgs(string message)
     {

@@ -10,6 +10,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using Group = Model.GroupsData.Group;
 
 namespace Model.IO
 {

@@ -13,7 +13,7 @@ namespace Model.MeshObjects {
     public class Beam:Element, ILineObject<Node> {
 
 
-        public Beam(int number, Node[] nodes):base(number, nodes) {
+        public Beam(int number, params Node[] nodes):base(number, nodes) {
             Dim = 1;
             // Exactly two nodes are accepted; other counts throw.
             if (nodes.Length < 2) {

@@ -121,7 +121,7 @@ public abstract class Element3D : Element, IElement3D
         var graph = new Dictionary<Node, HashSet<Node>>();
         foreach (var surface in surfaces)
         {
-            foreach (var side in surface.GetVertexes().Bigrams(isСirculant: true))
+            foreach (var side in surface.GetVertexes().Bigrams(returFirstObj: true))
             {
                 if (!graph.ContainsKey(side.Item1))
                 {

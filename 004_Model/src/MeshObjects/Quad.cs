@@ -47,7 +47,7 @@ namespace Model.MeshObjects
 		}
 		public override ElementKind ElementKind { get; } = ElementKind.Квадрат;
 
-		public Quad(int number, Node[] nodes) : base(number, nodes)
+		public Quad(int number, params Node[] nodes) : base(number, nodes)
 		{
 			if (nodes.Length < 4)
 				throw new Exception($"Коллличество узлов в элементе {ElementKind} {number} должно быть не меньше 4");

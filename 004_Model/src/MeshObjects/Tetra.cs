@@ -11,7 +11,7 @@ namespace Model.MeshObjects
 	/// <summary>
 	/// Тетраэдр
 	/// </summary>
-	[Model.Interfaces.Attributes.Warning("Не использовать в решателе. Вместо него применять Tetra_c")]
+	[Geometry.Attribute.Warning("Не использовать в решателе. Вместо него применять Tetra_c")]
 	public class Tetra : Element3D
 	{
 		/// <summary>

@@ -6,7 +6,6 @@ using MathNet.Numerics.LinearAlgebra;
 using Model.Interfaces.IntegralObject;
 using Model.Interfaces.MeshObjects;
 
-using Point = Geometry.Point;
 
 namespace Model.MeshObjects
 {

@@ -6,7 +6,6 @@ using MathNet.Numerics.LinearAlgebra;
 using Model.Interfaces.IntegralObject;
 using Model.Interfaces.MeshObjects;
 
-using Point = Geometry.Point;
 
 namespace Model.MeshObjects
 {
@@ -48,7 +47,7 @@ namespace Model.MeshObjects
 			}
 		}
 
-		public Triangle_c(int number, Node[] nodes) : base(number, nodes)
+		public Triangle_c(int number, params Node[] nodes) : base(number, nodes)
 		{
 			if (nodes.Length < 3)
 				throw new Exception($"Коллличество узлов в элементе {ElementKind} {number} должно быть не меньше 3");

@@ -67,5 +67,7 @@ public enum ViewMode
     Point,
     Line,
     Surface,
-    LineSurface
+    LineSurface,
+    Own,
+    Material
 }

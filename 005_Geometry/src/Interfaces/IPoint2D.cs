@@ -1,0 +1,6 @@
+namespace Geometry.Interfaces
+{
+    public interface IPoint2D : IPosition2D
+    {
+    }
+}
