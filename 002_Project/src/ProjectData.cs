@@ -37,7 +37,10 @@ namespace Project
         }
         public void Load(string fullPath)
         {
-            Loader.Load(fullPath);
+            var project = Loader.Load(fullPath);
+            ModelData = project.ModelData;
+            TaskData = project.TaskData;
+            GeneralData = project.GeneralData;
         }
         
     }

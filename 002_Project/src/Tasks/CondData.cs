@@ -63,7 +63,7 @@ namespace Project.Tasks
         {
             var fStr = Function == null ? "*" : Function.ToString();
             var localFrStr = LocalFrame == null? "*" : LocalFrame.ToString();
-            return $"{Kind} : {Value} {fStr} {localFrStr} {Direction} {Group.Name} {StartTime} {StopTime}";
+            return FormattableString.Invariant($"{Kind} : {Value} {fStr} {localFrStr} {Direction} {Group.Name} {StartTime} {StopTime}");
         }
 
         public Direction Direction { get; set; }
@@ -83,11 +83,11 @@ namespace Project.Tasks
                 Direction = dir;
         }
         /// <summary>
-        /// Parsing uses the current culture, so the decimal separator in the value must match it.
+        /// Parsing uses the invariant culture, so the decimal separator in the value is a dot.
         /// </summary>
         public void TrySetValue(string v)
         {
-            if (double.TryParse(v, out double increment))
+            if (double.TryParse(v, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out double increment))
                 Value = increment;
             else
                 throw new Exception($"Для условия {Kind} значение {v} должно быть числом!");

@@ -55,7 +55,7 @@ public class TaskData : ITaskData, IList<ICondData>
         get { return false; }
     }
 
-    public ITaskDataSaver Saver { get; set; }
+    public ITaskDataSaver Saver { get; set; } = new SaveTaskDataTextFormat();
 
     #endregion PROPERTIES
 
@@ -265,11 +265,9 @@ public class TaskData : ITaskData, IList<ICondData>
         if (group == null)
             throw new NullReferenceException("Группа " + strs[4] + " не найдена.");
 
-        // Times are parsed with the current culture, so the decimal separator in the file must
-        // match it.
-        if (!float.TryParse(strs[5], out float start))
+        if (!float.TryParse(strs[5], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float start))
             throw new Exception(info + " - Время старта задано неверно!");
-        if (!float.TryParse(strs[6], out float stop))
+        if (!float.TryParse(strs[6], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float stop))
             throw new Exception(info + " - Время окончания задано неверно!");
         if (kind == DataKind.Материал)
         {
@@ -286,7 +284,7 @@ public class TaskData : ITaskData, IList<ICondData>
             if (info.Contains("стержни"))
             {
                 var matData = new BeamMatData(material, group, start, stop);
-                if (!float.TryParse(strs[9], out float dia))
+                if (!float.TryParse(strs[9], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float dia))
                     throw new Exception(info + " - Диаметр задан неверно!");
                 matData.Diameter = dia;
                 data = matData;
@@ -294,7 +292,7 @@ public class TaskData : ITaskData, IList<ICondData>
             else if (info.Contains("пластины"))
             {
                 var matData = new PlateMatData(material, group, start, stop);
-                if (!float.TryParse(strs[9], out float thick))
+                if (!float.TryParse(strs[9], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float thick))
                     throw new Exception(info + " - Tолщина задана неверно!");
                 matData.Thickness = thick;
                 data = matData;
@@ -332,7 +330,7 @@ public class TaskData : ITaskData, IList<ICondData>
         }
 
         // A value that does not parse leaves Value unchanged instead of failing.
-        if (float.TryParse(strs[0], out float value))
+        if (float.TryParse(strs[0], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float value))
             data.Value = value;
         data.TrySetDirection(strs[3]);
 
@@ -394,7 +392,7 @@ public class TaskData : ITaskData, IList<ICondData>
                 throw new Exception(
                     $"Параметр {info} в функции {funInfo[0]} задан неверно");
             Parameter param;
-            if (double.TryParse(setInfo[1], out double val))
+            if (double.TryParse(setInfo[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out double val))
                 param = new Parameter(setInfo[0], ParameterType.Constant, val);
             else if (setInfo[1].Contains("Table"))
             {
@@ -433,7 +431,7 @@ public class TaskData : ITaskData, IList<ICondData>
             string mGrName = strs[0].Split('|')[1];
             var group = groupData.Find(grName);
             var moveGr = groupData.Find(mGrName);
-            float speed = float.Parse(strs[1]);
+            float speed = float.Parse(strs[1], System.Globalization.CultureInfo.InvariantCulture);
             var frame = new MovedFrame(group, moveGr, speed);
             frame.SetShiftingAndRotation(strs[2]);
             return frame;

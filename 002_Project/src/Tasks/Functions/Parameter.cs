@@ -38,8 +38,8 @@ public class Parameter
     public override string ToString()
     {
         // Reads the field rather than GetValue, so overrides are not shown; the number is
-        // formatted with the current culture.
-        string val = this.ParameterType == ParameterType.VARIABLE ? "VAR" : Value.ToString();
+        // formatted with the invariant culture.
+        string val = this.ParameterType == ParameterType.Variable ? "VAR" : Value.ToString(System.Globalization.CultureInfo.InvariantCulture);
         return Name + "=" + val;
     }
 }

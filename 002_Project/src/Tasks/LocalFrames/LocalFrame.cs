@@ -22,12 +22,12 @@ namespace Project.Tasks.LocalFrames
         {
             var arr= shiftingData.Split('|');
             if(arr.Length != 6) throw new Exception("Проверьте вектор смещения и углы поворота");
-            if (!float.TryParse(arr[0], out float valueX)) throw new Exception("Смещение по X задано неверно!");
-            if (!float.TryParse(arr[1], out float valueY)) throw new Exception("Смещение по Y задано неверно!");
-            if (!float.TryParse(arr[2], out float valueZ)) throw new Exception("Смещение по Z задано неверно!");
-            if (!float.TryParse(arr[3], out float rotationX)) throw new Exception("Угол задан неверно!");
-            if (!float.TryParse(arr[4], out float rotationY)) throw new Exception("Угол задан неверно!");
-            if (!float.TryParse(arr[5], out float rotationZ)) throw new Exception("Угол задан неверно!");
+            if (!float.TryParse(arr[0], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float valueX)) throw new Exception("Смещение по X задано неверно!");
+            if (!float.TryParse(arr[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float valueY)) throw new Exception("Смещение по Y задано неверно!");
+            if (!float.TryParse(arr[2], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float valueZ)) throw new Exception("Смещение по Z задано неверно!");
+            if (!float.TryParse(arr[3], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float rotationX)) throw new Exception("Угол задан неверно!");
+            if (!float.TryParse(arr[4], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float rotationY)) throw new Exception("Угол задан неверно!");
+            if (!float.TryParse(arr[5], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float rotationZ)) throw new Exception("Угол задан неверно!");
             Shifting = new Point3D(valueX, valueY, valueZ);
             Rotation_X = rotationX;
             Rotation_Y = rotationY;

@@ -44,7 +44,7 @@ namespace Project.Tasks.LocalFrames
             if (refLine != null)
                 refL = refLine.Name;
 
-            return $"{Name}({baseL}|{refL},{Velocity},{Shifting}|{Rotation_X}|{Rotation_Y}|{Rotation_Z})";
+            return FormattableString.Invariant($"{Name}({baseL}|{refL},{Velocity},{Shifting}|{Rotation_X}|{Rotation_Y}|{Rotation_Z})");
         }
 
         // точка начала передвигающейся системы координат
@@ -105,7 +105,7 @@ namespace Project.Tasks.LocalFrames
                     throw new Exception("Сначала задайте траекторию!");
                 if (baseLine.Count != value.Count)
                     throw new Exception($"Траектории {baseLine.Name} {value.Name} должны содержать одинаковое кол-во точек!");
-                if (baseLine.Intersect(value, new ObjectsComparers.EqualityComparerByNumber<IModelObject>()).Count() != 0)
+                if (baseLine.Intersect(value, new Model.Utilities.DefaultModelObjsComparer<IModelObject>()).Count() != 0)
                     throw new Exception("Траектории пересекаются!");
                 refLine = value;
             }
@@ -198,7 +198,7 @@ namespace Project.Tasks.LocalFrames
 
         public void CheckStartPoints(IGroup startPoints, IGroup line)
         {
-            var groupIntersect = startPoints.Intersect(line, new ObjectsComparers.EqualityComparerByNumber<IModelObject>()); 
+            var groupIntersect = startPoints.Intersect(line, new Model.Utilities.DefaultModelObjsComparer<IModelObject>()); 
 
             // Zero shared nodes or exactly two shared nodes are rejected; the checks assume
             // startPoints has two nodes, one per line.

@@ -21,7 +21,7 @@ namespace Project.Tasks.LocalFrames
             {
                 // A null value also fails here, because null ObjType differs from Node, so
                 // BaseGroup cannot be cleared once set.
-                if (value?.ObjType != ObjType.Node)
+                if (value?.ObjType != ObjType.Узел)
                     throw new Exception("Группа должна состоять из узлов");
                 if (value?.Count() != 3)
                     throw new Exception("Должно быть три узла");
@@ -40,7 +40,7 @@ namespace Project.Tasks.LocalFrames
         }
         public StaticFrame(IGroup baseGr) : this()
         {
-            if (baseGr.ObjType != ObjType.Node)
+            if (baseGr.ObjType != ObjType.Узел)
                 throw new Exception("Группа должна состоять из узлов");
             if (baseGr.Count() != 3)
                 throw new Exception("Должно быть три узла");
@@ -53,8 +53,8 @@ namespace Project.Tasks.LocalFrames
         public override string ToString()
         {
             if(BaseGroup == null)
-                return $"{Name}(*,{Shifting}|{Rotation_X}|{Rotation_Y}|{Rotation_Z})";
-            return $"{Name}({BaseGroup.Name},{Shifting}|{Rotation_X}|{Rotation_Y}|{Rotation_Z})";
+                return FormattableString.Invariant($"{Name}(*,{Shifting}|{Rotation_X}|{Rotation_Y}|{Rotation_Z})");
+            return FormattableString.Invariant($"{Name}({BaseGroup.Name},{Shifting}|{Rotation_X}|{Rotation_Y}|{Rotation_Z})");
         }
 
         /// <summary>

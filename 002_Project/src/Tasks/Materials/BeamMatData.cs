@@ -22,7 +22,7 @@ namespace Project.Tasks.Materials
 
         public override string ToString()
         {
-            return base.ToString() + $" стержни {Diameter}";
+            return base.ToString() + FormattableString.Invariant($" стержни {Diameter}");
         }
     }
 }

@@ -22,7 +22,7 @@ namespace Project.Tasks.Materials
 
         public override string ToString()
         {
-            return base.ToString() + $" пластины {Thickness}";
+            return base.ToString() + FormattableString.Invariant($" пластины {Thickness}");
         }
     }
 }
