@@ -46,7 +46,7 @@ namespace PreProc
         public void CalcCompDataV1(IEnumerable<ICondData> data, ProcessType processType, string path)
         {
             SetUpTimeSeparators(data);
-            processProp = new ProcessProperty { CommonTaskType = processType, TaskKind = TaskKind.Термомеханическая};
+            processProp = new ProcessProperty { CommonTaskType = processType, TaskKind = TaskKind.термическая | TaskKind.механическая};
             _path = path;
             // Thermal parameters are the main set and mechanical the minor one. Mechanical files
             // refer to the thermal result files.
@@ -69,17 +69,17 @@ namespace PreProc
             _path = path;
             switch (processProp.TaskKind)
             {
-                case TaskKind.Тепловая:
+                case TaskKind.термическая:
                     CreateFilesForSingleProcess(processProp.TaskKind.ToString(),
                                                 GetParameters<HeatData, MediaData, TermalParameters>(data)
                                                 );
                     break;
-                case TaskKind.Механическая:
+                case TaskKind.механическая:
                     CreateFilesForSingleProcess(processProp.TaskKind.ToString(),
                                                 GetParameters<LoadData, ClampData, MechanicalParameters>(data)
                                                 );
                     break;
-                case TaskKind.Термомеханическая:
+                case TaskKind.термическая | TaskKind.механическая:
                     CreateFilesForComplexProcess(
                                                 GetParameters<HeatData, MediaData, TermalParameters>(data),
                                                 GetParameters<LoadData, ClampData, MechanicalParameters>(data)
@@ -126,7 +126,7 @@ namespace PreProc
             where ResultParam : GeneralParameters, new()
         {
             // Thermal kind items are checked as loads against the boundary set as well.
-            var loadCond = data.Where(md => md.Kind == DataKind.Term).OrderBy(md => md.StartTime).ToList();//сосредоточенные источники тепла (дуги), среда, нагрев
+            var loadCond = data.Where(md => md.Kind == DataKind.Нагрев).OrderBy(md => md.StartTime).ToList();//сосредоточенные источники тепла (дуги), среда, нагрев
             var loadData = data.Where(ld => ld is LoadData).OrderBy(ld => ld.StartTime).ToList();//выполняются механические и структурные задачи
             var boundData = data.Where(bd => bd is BoundData).OrderBy(bd => bd.StartTime).ToList();//граничные условия в виде среды выполнения (Load, TermMedia) или крепления(Clamp)
             // The second type argument is used only in error messages. The check compares loadCond
@@ -155,7 +155,7 @@ namespace PreProc
                 // Intervals that exactly match a declared Load interval keep the draft time steps.
                 // Any other interval gets a coarser start step of 0.5 and a max step of 100.
                 // Nothing changes if no Load data exists.
-                if (TimeSeparators.ContainsKey(DataKind.Load) && !TimeSeparators[DataKind.Load].Any(x => x.Item1 == startStop.Item1 && x.Item2 == startStop.Item2))
+                if (TimeSeparators.ContainsKey(DataKind.Нагрузка) && !TimeSeparators[DataKind.Нагрузка].Any(x => x.Item1 == startStop.Item1 && x.Item2 == startStop.Item2))
                 {
                     par.TimeSettings.InitTimeStep = 0.5f;
                     par.TimeSettings.MaxTimeStep = 100f;
@@ -376,7 +376,7 @@ namespace PreProc
         /// <summary>
         /// Files are numbered from 1. Each task restarts from the .db file of the task before it,
         /// named with that task's number and times. Example: task 2 with interval 5–10 writes
-        /// Тепловая_2_5_10.tsf and restarts from Тепловая_1_0_5.db.
+        /// термическая_2_5_10.tsf and restarts from термическая_1_0_5.db.
         /// </summary>
         private void CreateFilesForSingleProcess<DataParameter>(string taskKind, List<DataParameter> parametrizedParams) where DataParameter : GeneralParameters
         {
@@ -393,9 +393,8 @@ namespace PreProc
 
                 var mainName = $"{taskKind}_{i + 1}_{parametrizedParams[i].TimeSettings.StartTime}_{parametrizedParams[i].TimeSettings.StopTime}.tsf";
 
-                // Float times go into file names in the current culture format. The path separator
-                // is a hard-coded backslash.
-                System.IO.File.WriteAllBytes(_path + "\\" + mainName, Encoding.UTF8.GetBytes(mainInitialize));
+                // Float times go into file names in the current culture format.
+                System.IO.File.WriteAllBytes(System.IO.Path.Combine(_path, mainName), Encoding.UTF8.GetBytes(mainInitialize));
             }
         }
 
@@ -428,7 +427,7 @@ namespace PreProc
 
                 var minorName = $"{tasksName[1]}_{i + 1}_{minorParameters[i].TimeSettings.StartTime}_{minorParameters[i].TimeSettings.StopTime}.tsf";
 
-                System.IO.File.WriteAllBytes(_path + "\\" + minorName, Encoding.UTF8.GetBytes(minorInitialize));
+                System.IO.File.WriteAllBytes(System.IO.Path.Combine(_path, minorName), Encoding.UTF8.GetBytes(minorInitialize));
             }
         }
 

@@ -17,7 +17,7 @@ public class ResultFigure : ISurfaceObject<ResultSurface, Results.ScenePresenter
 
     public bool ViewState { get; set; } = true;
     public bool ExistState { get; set; } = true;
-    public ObjType ObjType { get; } = ObjType.Surface;
+    public ObjType ObjType { get; } = ObjType.Поверхность;
 
     public ResultFigure(IEnumerable<Point3D> points, Color color)
     {
