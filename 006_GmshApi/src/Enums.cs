@@ -100,6 +100,7 @@ namespace GmshApi {
         Mean,
         Min,
         MinAniso,
+        MinMax,
         Octree,
         Param,
         PostView,
@@ -133,6 +134,8 @@ namespace GmshApi {
         Power,
         SizeMax,
         SurfacesList,
+        VolumesList,
+        CoreSize,
     }
 
     public enum InvisibleOptions {
@@ -144,6 +147,7 @@ namespace GmshApi {
         XMax,
         YMax,
         ZMax,
+        dim,
     }
 
 	/// <summary>

@@ -14,6 +14,7 @@ using OperationalController.MeshObjsCreator;
 using OperationalController.MeshObjsUtility;
 using Project;
 using Project.Interfaces;
+using Project.IO;
 using Project.Interfaces.IO;
 using Project.Interfaces.Tasks;
 using System;
@@ -23,16 +24,10 @@ using System.Text.RegularExpressions;
 using System.Text;
 using System.Drawing;
 using System.IO;
-using System.Runtime.Intrinsics.Arm;
 using System.Security.AccessControl;
 using Geometry;
 using System.Numerics;
-using GeometryObjects = OperationalController.ModelScenePresentator.GeometryObjects;
-using Model.FigureObjects;
 using OperationalController.ObjsCreator;
-using MeshObjects = OperationalController.ModelScenePresentator.MeshObjects;
-using OperationalController.MeshObjsCreator.OmsOctreeConnection;
-using OperationalController.ObjsCalculator;
 
 
 namespace OperationalController
@@ -135,17 +130,17 @@ namespace OperationalController
         {
             switch (objType)
             {
-                case ObjType.ePoint:
+                case ObjType.Точка:
                     return ModelData.ObjectData.PointsSet.ContainsKey(objNumb);
-                case ObjType.eLine:
+                case ObjType.Кривая:
                     return ModelData.ObjectData.CurveSet.ContainsKey(objNumb);
-                case ObjType.eSurface:
+                case ObjType.Поверхность:
                     return ModelData.ObjectData.SurfaceSet.ContainsKey(objNumb);
-                case ObjType.eNode:
+                case ObjType.Узел:
                     return ModelData.ObjectData.NodesSet.ContainsKey(objNumb);
-                case ObjType.e1dBeam:
+                case ObjType.Элемент1D:
                     return ModelData.ObjectData.E1DCollection.ContainsNumber(objNumb);
-                case ObjType.e2dSurface:
+                case ObjType.Элемент2D:
                     return ModelData.ObjectData.E2DCollection.ContainsNumber(objNumb);
                 default:
                     return ModelData.ObjectData.E3DCollection.ContainsNumber(objNumb);
@@ -459,6 +454,15 @@ namespace OperationalController
 
             UpdateModelData(extruder, elems3D);
         }
+        public void Extrude3DForm2D(Point3D vector, int layers, IEnumerable<IElement2D> elements)
+        {
+            TranslateExtruder extruder = new TranslateExtruder();
+
+            // The whole vector is the extrusion, split into equal layers.
+            var elems3D = extruder.Extrude(elements.Cast<Element2D>(), vector, layers, vector.GetVectorLength() / layers).SelectMany(v => v);
+
+            UpdateModelData(extruder, elems3D);
+        }
         public void CreateElement(string setName, int dim, int[] nodeNumbers)
         {
             if (dim < 1 || dim > 3)
@@ -478,8 +482,8 @@ namespace OperationalController
                 int count = 0;
                 // New elements are numbered after the highest number of the same dimension, or
                 // from 0 when there are none.
-                if (ModelData.ObjectData.Count(ObjType.e1dBeam) != 0)
-                    count = ModelData.ObjectData.GetMaxNumber(ObjType.e1dBeam) + 1;
+                if (ModelData.ObjectData.Count(ObjType.Элемент1D) != 0)
+                    count = ModelData.ObjectData.GetMaxNumber(ObjType.Элемент1D) + 1;
 
                 var beam = new Beam(count, nodes);
                 ModelData.ObjectData.E1DCollection.Add(setName, beam);
@@ -488,8 +492,8 @@ namespace OperationalController
             else if (dim == 2)
             {
                 int count = 0;
-                if (ModelData.ObjectData.Count(ObjType.e2dSurface) != 0)
-                    count = ModelData.ObjectData.GetMaxNumber(ObjType.e2dSurface) + 1;
+                if (ModelData.ObjectData.Count(ObjType.Элемент2D) != 0)
+                    count = ModelData.ObjectData.GetMaxNumber(ObjType.Элемент2D) + 1;
 
                 Element2D elem2D;
                 // Four nodes make a quad; any other count makes a triangle.
@@ -570,22 +574,22 @@ namespace OperationalController
             IObjsPresenter objsPresenter;
             switch (objType)
             {
-                case ObjType.eNode:
+                case ObjType.Узел:
                     objsPresenter = presentersCreator.CreatePointObjectsPresenter(ModelData.ObjectData.NodesSet.Values);
                     break;
-                case ObjType.eLine:
+                case ObjType.Кривая:
                     objsPresenter = (ILinesObjsPresenter)presentersCreator?.CreateLineObjectsPresenter(ModelData.ObjectData.CurveSet.Values);
                     break;
-                case ObjType.eSurface:
+                case ObjType.Поверхность:
                     objsPresenter = presentersCreator.CreateSurfaceObjectsPresenter(ModelData.ObjectData.SurfaceSet.Values);
                     break;
-                case ObjType.e1dBeam:
+                case ObjType.Элемент1D:
                     objsPresenter = presentersCreator.CreateLineObjectsPresenter(ModelData.ObjectData.E1DCollection.GetObjects());
                     break;
-                case ObjType.e2dSurface:
+                case ObjType.Элемент2D:
                     objsPresenter = presentersCreator.CreateSurfaceObjectsPresenter(ModelData.ObjectData.E2DCollection.GetObjects());
                     break;
-                case ObjType.e3dBody:
+                case ObjType.Элемент3D:
                     objsPresenter = presentersCreator.CreateSurfaceObjectsPresenter(ModelData.ObjectData.E3DCollection.GetObjects());
                     break;
                 default:
@@ -606,22 +610,22 @@ namespace OperationalController
             IObjsPresenter objsPresenter;
             switch (setInfo.ObjType)
             {
-                case ObjType.eNode:
+                case ObjType.Узел:
                     objsPresenter = presentersCreator.CreatePointObjectsPresenter(ModelData.ObjectData.NodesSet.Values);
                     break;
-                case ObjType.eLine:
+                case ObjType.Кривая:
                     objsPresenter = (ILinesObjsPresenter)presentersCreator?.CreateLineObjectsPresenter(ModelData.ObjectData.CurveSet.Values);
                     break;
-                case ObjType.eSurface:
+                case ObjType.Поверхность:
                     objsPresenter = presentersCreator.CreateSurfaceObjectsPresenter(ModelData.ObjectData.SurfaceSet.Values);
                     break;
-                case ObjType.e1dBeam:
+                case ObjType.Элемент1D:
                     objsPresenter = presentersCreator.CreateLineObjectsPresenter(ModelData.ObjectData.E1DCollection[setInfo.Name].Values);
                     break;
-                case ObjType.e2dSurface:
+                case ObjType.Элемент2D:
                     objsPresenter = presentersCreator.CreateSurfaceObjectsPresenter(ModelData.ObjectData.E2DCollection[setInfo.Name].Values);
                     break;
-                case ObjType.e3dBody:
+                case ObjType.Элемент3D:
                     objsPresenter = presentersCreator.CreateSurfaceObjectsPresenter(ModelData.ObjectData.E3DCollection[setInfo.Name].Values);
                     break;
                 default:
@@ -732,13 +736,13 @@ namespace OperationalController
                 switch (t)
                 {
                     case 0:
-                        ModelData.ObjectData.Remove(ObjType.ePoint, tag);
+                        ModelData.ObjectData.Remove(ObjType.Точка, tag);
                         break;
                     case 1:
-                        ModelData.ObjectData.Remove(ObjType.eLine, tag);
+                        ModelData.ObjectData.Remove(ObjType.Кривая, tag);
                         break;
                     case 2:
-                        ModelData.ObjectData.Remove(ObjType.eSurface, tag);
+                        ModelData.ObjectData.Remove(ObjType.Поверхность, tag);
                         break;
                     case 3:
                         var v = ModelData.VolumeData.First(vol => vol.Number == tag);
@@ -1030,11 +1034,11 @@ namespace OperationalController
         private ObjType GetObjType(int dim)
         {
             if (dim == 0)
-                return ObjType.ePoint;
+                return ObjType.Точка;
             else if (dim == 1)
-                return ObjType.eLine;
+                return ObjType.Кривая;
             else
-                return ObjType.eSurface;
+                return ObjType.Поверхность;
         }
         public IEnumerable<Node> GetAllModelNodes()
         {
@@ -1395,14 +1399,14 @@ namespace OperationalController
                             gmsh.Merge(data[2]);
                         }
                     }
-                    else if (data[0] == ObjType.ePoint.ToString())
+                    else if (data[0] == ObjType.Точка.ToString())
                     {
                         // The point is addressed as the dim/tag pair (0, tag).
                         int[] dT = new[] { 0, int.Parse(data[1]) };
                         double size = double.Parse(data[2]);
                         gmsh.Model.Mesh.SetSize(dT, size);
                     }
-                    else if (data[0] == ObjType.eLine.ToString())
+                    else if (data[0] == ObjType.Кривая.ToString())
                     {
                         // The line layout is: curve tag, node count, mesh type, coefficient.
                         int numb = int.Parse(data[2]);
@@ -1410,7 +1414,7 @@ namespace OperationalController
                         double coef = double.Parse(data[4]);
                         GmshController.SetTransfiniteCurve(int.Parse(data[1]),numb,type,coef);
                     }
-                    else if (data[0] == ObjType.eSurface.ToString())
+                    else if (data[0] == ObjType.Поверхность.ToString())
                     {
                         // For an embedded line, field 3 lists the comma-separated curve tags to
                         // embed in the surface whose tag is in field 1.
@@ -1497,7 +1501,7 @@ namespace OperationalController
                 foreach (var point in ModelData.ObjectData.PointsSet)
                 {
                     double pointSize = GmshController.GetSize(point.Value.Number);
-                    sw.WriteLine($"{ObjType.ePoint} {point.Value.Number} {pointSize}");
+                    sw.WriteLine($"{ObjType.Точка} {point.Value.Number} {pointSize}");
                 }
 
                 foreach (var curve in ModelData.ObjectData.CurveSet)
@@ -1508,7 +1512,7 @@ namespace OperationalController
                     if (data.Length != 0)
                     {
                         var line = String.Join(" ", data);
-                        sw.WriteLine($"{ObjType.eLine} {curve.Value.Number} {line}");
+                        sw.WriteLine($"{ObjType.Кривая} {curve.Value.Number} {line}");
                     }
                         
                 }
@@ -1527,7 +1531,7 @@ namespace OperationalController
                         {
                             line += " tria";
                         }
-                        sw.WriteLine($"{ObjType.eSurface} {surface.Value.Number} {line}");
+                        sw.WriteLine($"{ObjType.Поверхность} {surface.Value.Number} {line}");
                     }
                     // GetEmbedded also returns flat (dim, tag) pairs; only the odd positions, the
                     // tags, are written.
@@ -1536,7 +1540,7 @@ namespace OperationalController
                     if (embeded.Length != 0)
                     {
                         string line = String.Join(",", embeded);
-                        sw.WriteLine($"{ObjType.eSurface} {surface.Value.Number} embeded {line}");
+                        sw.WriteLine($"{ObjType.Поверхность} {surface.Value.Number} embeded {line}");
                     }
                 }
 
@@ -1634,15 +1638,15 @@ namespace OperationalController
                 }
                 ModelData.ObjectData.E2DCollection.Remove(setSlave);
             }
-            if (objType == ObjType.e1dBeam)
+            if (objType == ObjType.Элемент1D)
             {
                 MoveEdges();
             }
-            else if (objType == ObjType.e2dSurface)
+            else if (objType == ObjType.Элемент2D)
             {
                 MoveSurfaces();
             }
-            else if (objType == ObjType.e3dBody)
+            else if (objType == ObjType.Элемент3D)
             {
                 MoveInsideSurfaces();
             }
@@ -1686,7 +1690,7 @@ namespace OperationalController
         {
             return selectionHelper.SelectNodeInDirection(ModelData.ObjectData, angleInGradus, numbFirst, numbSecond, color);
         }
-        public List<int> SelectNodeInPlane(Plane plane, Color color)
+        public List<int> SelectNodeInPlane(Geometry.Plane plane, Color color)
         {
             return selectionHelper.SelectNodeInPlane(ModelData.ObjectData, plane, color);
         }
@@ -1702,7 +1706,7 @@ namespace OperationalController
         }
 
         private ICrossSectionMaker crossSectionMaker { get; set; } = new CrossSection();
-        public SurfaceFigure GetSectionSurfaces(Plane plane)
+        public SurfaceFigure GetSectionSurfaces(Geometry.Plane plane)
         {
             return crossSectionMaker.GetSectionSurfaces(ModelData.ObjectData.E3DCollection.GetObjects(), plane);
         }

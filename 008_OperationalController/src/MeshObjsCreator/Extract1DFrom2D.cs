@@ -16,7 +16,7 @@ namespace OperationalController.MeshObjsCreator
 
             foreach (IElement2D element in elements)
             {
-                foreach (Tuple<Node, Node> bigram in element.GetVertexes().Bigrams(cycle: true))
+                foreach (Tuple<Node, Node> bigram in element.GetVertexes().Bigrams(returFirstObj: true))
                 {
                     //Читаем Bigrams как: (1, 2), (2, 3), (3, 4); в обратном порядке: (2, 1), (3, 2), (4, 3)
                     var bigramReverse = new Tuple<Node, Node>(bigram.Item2, bigram.Item1);

@@ -1,10 +1,8 @@
 using Model.MeshObjects;
 using Model.Interfaces.MeshObjects;
-using Model.Interfaces.GeometryObjects;
 using Model.GeometryObjects;
 using Model.Interfaces.ObjectsFinders;
 using Geometry;
-using Model.Interfaces.ObjectsData;
 
 namespace OperationalController.MeshObjsUtility;
 

@@ -1,5 +1,5 @@
 using Model.Interfaces;
-using Model.Interfaces.Attributes;
+using Geometry.Attribute;
 using Model.Interfaces.MeshObjects;
 using Model.MeshObjects;
 using Geometry;

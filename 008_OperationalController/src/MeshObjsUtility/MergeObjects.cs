@@ -1,10 +1,6 @@
-using Model.Collections;
 using Model.Interfaces.MeshObjects;
 using Model.Interfaces;
-using Model.IOFacade;
-using Model.Loaders;
 using Model.MeshObjects;
-using OperationalController.IOHelper;
 using System.Collections.Generic;
 using Model.Interfaces.ObjectsCollections;
 

@@ -1,5 +1,4 @@
 using Geometry;
-using Geometry.Structures;
 using Model.GeometryObjects;
 using Model.Interfaces.MeshObjects;
 using Model.MeshObjects;

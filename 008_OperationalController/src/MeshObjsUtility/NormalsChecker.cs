@@ -131,11 +131,11 @@ namespace OperationalController.MeshObjsUtility
         {
             return triangles switch
             {
-                1 => ElementKind.Surface,
-                2 => ElementKind.Element2D,
-                4 => ElementKind.Tetrahedra,
-                8 => ElementKind.Pentahedron,
-                12 => ElementKind.Hexahedron,
+                1 => ElementKind.Треугольник,
+                2 => ElementKind.Квадрат,
+                4 => ElementKind.Тетра,
+                8 => ElementKind.Пента,
+                12 => ElementKind.Гекса,
                 _ => throw new Exception("Неизвестный элемент")
             };
         }

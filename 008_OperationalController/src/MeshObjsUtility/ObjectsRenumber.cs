@@ -14,7 +14,7 @@ namespace OperationalController.MeshObjsUtility
             int number = 0;
             switch (objType)
             {
-                case ObjType.Node:
+                case ObjType.Узел:
                     foreach(Node? node in objectsData.NodesSet.Values)
                     {
                         node.SetNumber(number ++);
@@ -22,8 +22,9 @@ namespace OperationalController.MeshObjsUtility
                     break;
                 // Geometry types are rejected explicitly; any other type is reported as not
                 // implemented.
-                case ObjType.Point:
-                case ObjType.Element:
+                case ObjType.Точка:
+                case ObjType.Кривая:
+                case ObjType.Поверхность:
                     throw new Exception("Данный метод не предназначени для работы с геометрией");
                 default:
                     throw new NotImplementedException("Перенумерация данного конкретного типа не реализована");

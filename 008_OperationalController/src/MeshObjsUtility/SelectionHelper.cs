@@ -1,5 +1,4 @@
 using Geometry;
-using Geometry.Structures;
 using Model.Interfaces;
 using Model.Interfaces.MeshObjects;
 using Model.Interfaces.ObjectsCollections;

@@ -8,7 +8,7 @@ using System.Linq;
 
 namespace OperationalController.ModelScenePresentator.GlObjsPresenters
 {
-    public class LineObjsPresenter<T> : IObjsPresenter where T : IPoint
+    public class LineObjsPresenter<T> : ILinesObjsPresenter where T : IPoint
     {
         List<ILineObject<T>> lineObjects = new List<ILineObject<T>>();
 
