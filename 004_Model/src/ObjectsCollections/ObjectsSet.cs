@@ -243,11 +243,13 @@ namespace Model.ObjectsCollections {
 
         /// <summary>
         /// Renumbers members consecutively from v and leaves v one past the last used number;
-        /// iterates a snapshot because the dictionary is changed in the loop.
+        /// iterates a snapshot and empties the dictionary first, so a new number never meets a
+        /// member's old one.
         /// </summary>
         public void Renumber(ref int v) {
-            foreach (var obj in objectsSet.ToArray()) {
-                objectsSet.Remove(obj.Key);
+            var snapshot = objectsSet.ToArray();
+            objectsSet.Clear();
+            foreach (var obj in snapshot) {
                 var o = obj.Value;
                 o.SetNumber(v++);
                 this.objectsSet.Add(o.Number, o);
