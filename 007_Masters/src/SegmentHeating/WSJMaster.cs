@@ -270,31 +270,30 @@ namespace Masters.SegmentHeating
 
         private void addRowButton_Click(object sender, EventArgs e)
         {
-            // Source length and total time are passed as 0 and the row id as -1. CreateRow returns
+            // Source length is passed as 0 and the row id as -1. CreateRow returns
             // the args that are actually shown.
             if(IsFieldsValuesValid() && CreateRow != null)
             {
                 WSJEventArgs newArgs = CreateRow(new WSJEventArgs(
-                       trajectory: cmbTrajectory.Text,
+                       baseLine: cmbTrajectory.Text,
                        refLine: cmbRefLine.Text,
                        heatingZone: cmbHeatingZone.Text,
-                       scriptPath: txbHeatingScript.Text,
+                       functionPath: txbHeatingScript.Text,
                        sourceLength: 0,
                        sourceWidth: float.Parse(txbSourceWidth.Text),
                        sourceDepth: float.Parse(txbSourceDepth.Text),
-                       power: float.Parse(txbPower.Text),
+                       inputPower: float.Parse(txbPower.Text),
                        efficiency: float.Parse(nudEfficiency.Value.ToString().Replace(',', '.')),
-                       segments: (int)nudSegments.Value,
-                       start: float.Parse(txbStartTime.Text),
-                       heatingTime: float.Parse(txbHeatingTime.Text),
-                       totalTime: 0,
+                       segmentCount: (int)nudSegments.Value,
+                       startTime: float.Parse(txbStartTime.Text),
+                       totalHeatingTime: float.Parse(txbHeatingTime.Text),
                        shiftX: float.Parse(txbShiftX.Text),
                        shiftY: float.Parse(txbShiftY.Text),
                        shiftZ: float.Parse(txbShiftZ.Text),
-                       rotationX: float.Parse(txbRotX.Text),
-                       rotationY: float.Parse(txbRotY.Text),
-                       rotationZ: float.Parse(txbRotZ.Text),
-                       idInEditor: -1));
+                       rotX: float.Parse(txbRotX.Text),
+                       rotY: float.Parse(txbRotY.Text),
+                       rotZ: float.Parse(txbRotZ.Text),
+                       rowIndex: -1));
                 // The path returned by CreateRow replaces the typed one.
                 txbHeatingScript.Text = newArgs.scriptPath;
                 // Split() with no arguments splits on whitespace, turning the formatted string
@@ -316,25 +315,25 @@ namespace Masters.SegmentHeating
                 // selected row's "length;width;depth" cell.
                 float[] sourceLength = GetRowValues(row)[Columns.Source].Split(';').Select(float.Parse).ToArray();
                 WSJEventArgs newArgs = UpdateRow(new WSJEventArgs(
-                       trajectory: cmbTrajectory.Text,
+                       baseLine: cmbTrajectory.Text,
                        refLine: cmbRefLine.Text,
                        heatingZone: cmbHeatingZone.Text,
-                       scriptPath: txbHeatingScript.Text,
+                       functionPath: txbHeatingScript.Text,
                        sourceLength: sourceLength[0],
                        sourceWidth: float.Parse(txbSourceWidth.Text),
                        sourceDepth: float.Parse(txbSourceDepth.Text),
-                       power: float.Parse(txbPower.Text),
+                       inputPower: float.Parse(txbPower.Text),
                        efficiency: float.Parse(nudEfficiency.Value.ToString().Replace(',','.')),
-                       segments: (int)nudSegments.Value,
-                       start: float.Parse(txbStartTime.Text),
-                       heatingTime: float.Parse(txbHeatingTime.Text),
+                       segmentCount: (int)nudSegments.Value,
+                       startTime: float.Parse(txbStartTime.Text),
+                       totalHeatingTime: float.Parse(txbHeatingTime.Text),
                        shiftX: float.Parse(txbShiftX.Text),
                        shiftY: float.Parse(txbShiftY.Text),
                        shiftZ: float.Parse(txbShiftZ.Text),
-                       rotationX: float.Parse(txbRotX.Text),
-                       rotationY: float.Parse(txbRotY.Text),
-                       rotationZ: float.Parse(txbRotZ.Text),
-                       idInEditor: row.Index));
+                       rotX: float.Parse(txbRotX.Text),
+                       rotY: float.Parse(txbRotY.Text),
+                       rotZ: float.Parse(txbRotZ.Text),
+                       rowIndex: row.Index));
                 // The new row is appended at the end before the old one is removed. That leaves
                 // row.Index pointing at the old row, so the edited condition moves to the bottom
                 // of the grid.
