@@ -17,6 +17,27 @@ namespace UserControlsEx
         }
 
         /// <summary>
+        /// Rows given more values than there are columns keep the first ones, as .NET Framework's
+        /// grid does (Mono's refuses them).
+        /// </summary>
+        protected override DataGridViewRowCollection CreateRowsInstance() => new RowCollection(this);
+
+        private class RowCollection : DataGridViewRowCollection
+        {
+            private readonly DataGridView grid;
+
+            public RowCollection(DataGridView grid) : base(grid)
+            {
+                this.grid = grid;
+            }
+
+            public override int Add(params object[] values)
+            {
+                return base.Add(values.Length > grid.Columns.Count ? values.Take(grid.Columns.Count).ToArray() : values);
+            }
+        }
+
+        /// <summary>
         /// Replaces the rows: each line gives one row, its space-separated values in column order.
         /// </summary>
         public void Set_DataGridLines(IEnumerable<string> lines)

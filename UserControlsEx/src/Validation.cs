@@ -48,11 +48,11 @@ namespace UserControlsEx
         NotEmpty,
         /// <summary>One of the items.</summary>
         Finite,
-        /// <summary>A number or one of the items (a table of the function database).</summary>
+        /// <summary>Nothing, a number or one of the items (a table of the function database).</summary>
         StringTable,
         /// <summary>One of the items, chosen from the list.</summary>
         EquationNotAllowedReadOnly,
-        /// <summary>One of the items, or a number.</summary>
+        /// <summary>Nothing, one of the items, or a number.</summary>
         EquationAllowedReadOnly
     }
 
@@ -171,7 +171,7 @@ namespace UserControlsEx
                     break;
                 case CMBInputType.StringTable:
                 case CMBInputType.EquationAllowedReadOnly:
-                    valid = isItem || Validator.IsNumber(Text, false);
+                    valid = Text.Length == 0 || isItem || Validator.IsNumber(Text, false);
                     break;
                 default:
                     valid = true;

@@ -26,11 +26,11 @@ namespace Masters.Common
 
         private readonly ComboBoxEx cmbNodeGr = new ComboBoxEx { InputType = CMBInputType.Finite, DropDownStyle = ComboBoxStyle.DropDownList };
         private readonly ComboBoxEx cmbKind = new ComboBoxEx { InputType = CMBInputType.Finite, DropDownStyle = ComboBoxStyle.DropDownList };
-        private readonly CheckBox chbX = new CheckBox { Text = "X", AutoSize = true };
-        private readonly CheckBox chbY = new CheckBox { Text = "Y", AutoSize = true };
-        private readonly CheckBox chbZ = new CheckBox { Text = "Z", AutoSize = true };
+        private readonly CheckBox chbX = new CheckBox { Name = "chbX", Text = "X", AutoSize = true };
+        private readonly CheckBox chbY = new CheckBox { Name = "chbY", Text = "Y", AutoSize = true };
+        private readonly CheckBox chbZ = new CheckBox { Name = "chbZ", Text = "Z", AutoSize = true };
         private readonly TextBoxEx txbValue = new TextBoxEx { InputType = TXTBoxInputType.Double };
-        private readonly ComboBoxEx cmbFunction = new ComboBoxEx { InputType = CMBInputType.Default };
+        private readonly ComboBoxEx cmbFunction = new ComboBoxEx { Name = "cmbFunction", InputType = CMBInputType.Default };
         private readonly TextBoxEx txbStartTime = new TextBoxEx { InputType = TXTBoxInputType.PositiveDouble };
         private readonly TextBoxEx txbStopTime = new TextBoxEx { InputType = TXTBoxInputType.PositiveDouble };
         private readonly Label lblValue;

@@ -334,9 +334,10 @@ namespace Masters.Common
 
                 rawParams.Add(dataGridView[(int)Column.group, i].Value.ToString());
 
-                // For a None row the type and parameter fields are left out, which gives the
-                // 8-field form that Set_DataGridLines reads.
-                if (dataGridView[(int)Column.type,i].Value.ToString() != GroupType.None.ToString())
+                // For a row without a parameter (a None or 3D element group) the type and
+                // parameter fields are left out, which gives the 8-field form that
+                // Set_DataGridLines reads.
+                if (dataGridView[(int)Column.parametr,i].Value.ToString() != "*")
                 {
                     rawParams.Add(dataGridView[(int)Column.type,i].Value.ToString());
                     rawParams.Add(dataGridView[(int)Column.parametr,i].Value.ToString());

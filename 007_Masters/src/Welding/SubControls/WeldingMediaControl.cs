@@ -1,4 +1,3 @@
-using System.Globalization;
 using Masters.Shared;
 using UserControlsEx;
 
@@ -162,8 +161,7 @@ namespace Masters.Welding.SubControls
             {
                 return;
             }
-            string Number(string text) => double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out var v) ? v.ToString(CultureInfo.InvariantCulture) : text;
-            dgvControl.Rows.Add(cmbGroup.Text, cmbKind.Text, Number(txbTemperature.Text), Number(cmbCoefficient.Text), txbStartTime.Text, txbStopTime.Text);
+            dgvControl.Rows.Add(cmbGroup.Text, cmbKind.Text, txbTemperature.Text.Trim(), cmbCoefficient.Text.Trim(), txbStartTime.Text, txbStopTime.Text);
         }
     }
 }
