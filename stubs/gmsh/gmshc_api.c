@@ -156,6 +156,19 @@ struct field {
 
 static struct field *fields;
 
+static void free_field(struct field *f)
+{
+    for (struct option *o = f->options, *next; o; o = next) {
+        next = o->next;
+        free(o->name);
+        free(o->string);
+        free(o->numbers);
+        free(o);
+    }
+    free(f->type);
+    free(f);
+}
+
 static struct field **find_field(int tag)
 {
     struct field **f = &fields;
@@ -212,15 +225,7 @@ void gmshModelMeshFieldRemove(const int tag, int *ierr)
     if (*f) {
         struct field *gone = *f;
         *f = gone->next;
-        for (struct option *o = gone->options, *next; o; o = next) {
-            next = o->next;
-            free(o->name);
-            free(o->string);
-            free(o->numbers);
-            free(o);
-        }
-        free(gone->type);
-        free(gone);
+        free_field(gone);
     }
 }
 
@@ -577,15 +582,7 @@ void gmshClear(int *ierr)
     while (fields) {
         struct field *gone = fields;
         fields = gone->next;
-        for (struct option *o = gone->options, *next; o; o = next) {
-            next = o->next;
-            free(o->name);
-            free(o->string);
-            free(o->numbers);
-            free(o);
-        }
-        free(gone->type);
-        free(gone);
+        free_field(gone);
     }
     while (sizes) {
         struct size_entry *gone = sizes;
