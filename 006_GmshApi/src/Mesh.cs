@@ -44,7 +44,8 @@ namespace GmshApi
                    parametricCoord = IntPtr.Zero, parametricCoord_n = IntPtr.Zero;
             gmshModelMeshGetNodes.Invoke(ref nodeTags, ref nodeTags_n, ref coord, ref coord_n, ref parametricCoord, ref parametricCoord_n,
                 dim, tag, includeBoundary ? 1 : 0, 0, ref ierr);
-            Memory.GetObjectsData<double>(parametricCoord, parametricCoord_n);
+            // Parametric coordinates are not asked for; whatever buffer came back is released.
+            Memory.Free(parametricCoord);
             return Tuple.Create(Memory.GetObjectsData<nint>(nodeTags, nodeTags_n), Memory.GetObjectsData<double>(coord, coord_n));
         }
 

@@ -31,8 +31,6 @@ namespace Masters
 
         extension(string)
         {
-            public static string Join(char separator, IEnumerable<string> values) => string.Join(separator.ToString(), values);
-
             public static string Join(char separator, params string[] values) => string.Join(separator.ToString(), values);
 
             public static string Join<T>(char separator, IEnumerable<T> values) => string.Join(separator.ToString(), values);
