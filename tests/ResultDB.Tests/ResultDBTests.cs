@@ -38,6 +38,8 @@ public class ResultDBTests
         var res = loader.GetResult(path, new List<string> { "Узлы" }, 1.5f);
         Assert.Equal(20f, res.GetValue("Узлы", 2, "T"));
         Assert.Equal(2, loader.GetResults(path, new List<string> { "Узлы" }).Count());
+        var missing = Assert.Throws<Exception>(() => loader.GetResult(path, new List<string> { "Узлы" }, 0.7f));
+        Assert.Contains("отсутсвует в таблице Узлы", missing.Message);
     }
 
     [Fact]

@@ -43,7 +43,7 @@ namespace ResultDB.IO
             {
                 LoadEvent?.Invoke(this, "Загрузка результатов из таблицы " + table);
                 var tempTable = resultDb.GetResults(table, "*", $" WHERE Time = {time.ToString(CultureInfo.InvariantCulture)}");
-                if (tempTable == null)
+                if (tempTable.Rows.Count == 0)
                 {
                     throw new Exception($"Время {time} отсутсвует в таблице {table}");
                 }
@@ -74,7 +74,7 @@ namespace ResultDB.IO
                     LoadEvent?.Invoke(this, $"Загрузка результатов из таблицы {item} время {time}");
                     var resTable = resultDb.GetResults(item, "*", $" WHERE Time = {time.ToString(CultureInfo.InvariantCulture)}");
 
-                    if (resTable == null)
+                    if (resTable.Rows.Count == 0)
                     {
                         throw new Exception($"Время {time} отсутсвует в таблице {item}");
                     }
