@@ -59,10 +59,13 @@ namespace Model
             this.ObjectData.SurfaceSet.Append(modelData.ObjectData.SurfaceSet);
 
             // Groups are added one by one into the existing group data, so groups already held are
-            // kept alongside the incoming ones.
+            // kept alongside the incoming ones; each incoming group is numbered past the held ones.
+            int number = this.GroupData.Select(x => x.Number).DefaultIfEmpty(-1).Max();
             foreach (IGroup group in modelData.GroupData)
             {
-                this.GroupData.Add(group);
+                var numbered = new Model.GroupsData.Group(++number, group.Name, group.ObjType);
+                numbered.AddRange(group);
+                this.GroupData.Add(numbered);
             }
         }
 

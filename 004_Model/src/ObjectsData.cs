@@ -563,6 +563,8 @@ namespace Model
                     return E1DCollection.Objects;
                 case ObjType.Элемент2D:
                     return E2DCollection.Objects;
+                case ObjType.Температура:
+                    return new ISetInfo[0];
                 default:
                     return E3DCollection.Objects;
             }

@@ -148,10 +148,10 @@ namespace OperationalController
         }
         public bool CopyFile(string fileName, string oldFolder, string newFolder)
         {
-            var filePath = oldFolder + "\\" + fileName;
+            var filePath = Path.Combine(oldFolder, fileName);
             if (File.Exists(filePath))
             {
-                var copyPath = newFolder + "\\" + fileName;
+                var copyPath = Path.Combine(newFolder, fileName);
                 // The target file is created and closed, then overwritten by the copy.
                 File.Create(copyPath).Close();
                 File.Copy(filePath, copyPath, true);
@@ -311,6 +311,10 @@ namespace OperationalController
 
             if (dim == 1)
                 ModelData.ObjectData.E1DCollection.Add(setName);
+            else if (dim == 2)
+                ModelData.ObjectData.E2DCollection.Add(setName);
+            else
+                ModelData.ObjectData.E3DCollection.Add(setName);
         }
 
         #region геометрия
@@ -472,9 +476,9 @@ namespace OperationalController
             for (int i = 0; i < nodes.Length; i++)
             {
                 int nodeNumb = nodeNumbers[i];
-                // The new node keeps the number and position of the existing node. Every number in
-                // the list must be present in NodesSet.
-                nodes[i] = new Node(nodeNumb, ModelData.ObjectData.NodesSet[nodeNumb].Position);
+                // The element is built on the model's own node. Every number in the list must be
+                // present in NodesSet.
+                nodes[i] = ModelData.ObjectData.NodesSet[nodeNumb];
             }
 
             if (dim == 1)

@@ -76,9 +76,10 @@ public class ModelIOTests
         var path = TestFiles.NewPath("m.stl");
         new SaveToTxtSTLFile().Save(SmallModel(), path);
         var model = new LoadFromSTLFile().Load(path);
-        // The quad splits into two triangles sharing two vertices; the lid triangle adds three.
-        Assert.Equal(3, model.ObjectData.E2DCollection.Count);
-        Assert.Equal(7, model.ObjectData.NodesSet.Count);
+        // The quad splits into two triangles, the lid triangle is one, the cube's six faces give
+        // twelve; all share the cube's eight vertices.
+        Assert.Equal(15, model.ObjectData.E2DCollection.Count);
+        Assert.Equal(8, model.ObjectData.NodesSet.Count);
         Assert.All(model.ObjectData.E2DCollection.GetObjects(), e => Assert.IsType<Triangle_c>(e));
     }
 

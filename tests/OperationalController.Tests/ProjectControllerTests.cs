@@ -27,9 +27,14 @@ public class ProjectControllerTests
         Assert.Single(loaded.GetAllCondData());
         Assert.Equal("materials.json", loaded.MaterialsDB.Name);
 
+        var copied = Meshes.NewDir();
+        Assert.True(loaded.CopyFile("materials.json", dir, copied));
+        Assert.True(File.Exists(Path.Combine(copied, "materials.json")));
+
+        // Two quads and the skin of the two hexas (10 faces), two triangles each.
         var stl = Path.Combine(dir, "out.stl");
         loaded.ExportMesh(stl);
-        Assert.Equal(4, new LoadFromSTLFile().Load(stl).ObjectData.E2DCollection.Count);
+        Assert.Equal(2 * (2 + 10), new LoadFromSTLFile().Load(stl).ObjectData.GetAllElements().Count());
         var asc = Path.Combine(dir, "out.asc");
         loaded.ExportMesh(asc);
         Assert.Equal(4, new LoadModelFromASCIITextFile_v2().Load(asc).ObjectData.GetAllElements().Count());
@@ -62,10 +67,10 @@ public class ProjectControllerTests
 
         var saved = Path.Combine(dir, "p.bpf2");
         controller.Save(saved);
-        // Group numbers stay unique, so the saved copy's groups go in only once the held ones are cleared.
-        controller.ClearGroupData();
+        var groups = controller.GetAllModelGroups().Count();
         controller.Append(saved);
         Assert.Equal(18, controller.GetAllModelElements().Count());
+        Assert.Equal(2 * groups, controller.GetAllModelGroups().Select(g => g.Number).Distinct().Count());
 
         controller.ImportMesh(Path.Combine(dir, "m.inp"));
         Assert.Equal(3, controller.GetAllModelNodes().Count());
@@ -105,7 +110,8 @@ public class ProjectControllerTests
         Assert.Equal(new[] { 6, 7, 8, 9, 10, 11 }, inPlane.OrderBy(x => x));
         Assert.Equal(new[] { 3, 4 }, controller.SelectE2DInPlane(5, 3, Color.Red).OrderBy(x => x));
         var section = controller.GetSectionSurfaces(new Geometry.Plane(new Point3D(0, 0, 0.5f), new Point3D(0, 0, 1)));
-        Assert.NotNull(section);
+        Assert.Equal(2, section.CalcSquare(), 5);
+        Assert.All(section.GetVertexes(), p => Assert.Equal(0.5f, p.Position._z, 5));
     }
 
     [Fact]
@@ -119,6 +125,10 @@ public class ProjectControllerTests
         Assert.Single(controller.GetModelElements(1, "Стержни"));
         controller.CreateElement("Листы", 2, new[] { 0, 1, 7 });
         Assert.IsType<Triangle_c>(controller.GetModelElements(2, "Листы").Single());
+        controller.CreateElementsSet("Оболочка", 2);
+        controller.CreateElementsSet("Объём", 3);
+        Assert.Single(controller.GetModelSetsInfo(ObjType.Элемент2D), s => s.Name == "Оболочка");
+        Assert.Single(controller.GetAllModelSetsInfo(), s => s.Name == "Объём");
         Assert.Throws<Exception>(() => controller.CreateElement("Х", 4, new[] { 0 }));
 
         controller.CreateGroup("Верхние", controller.GetAllModelNodes().Where(n => n.Position._z == 1));
@@ -140,6 +150,11 @@ public class ProjectControllerTests
         Assert.Equal(new Point3D(1, 0, 0), controller.GetAllModelNodes().First(n => n.Number == 0).Position);
         controller.RotateMesh(ObjType.Узел, new Point3D(0, 0, 1), 90);
         Assert.Equal(0, controller.GetAllModelNodes().First(n => n.Number == 0).Position._x, 3);
+
+        // The triangle made by CreateElement goes with its node.
+        controller.DeleteModelObjects(ObjType.Узел, new[] { 1 });
+        controller.ClearNotExistedModelData();
+        Assert.DoesNotContain(controller.GetAllModelElements(), e => e is Triangle_c);
     }
 
     [Fact]
@@ -155,6 +170,9 @@ public class ProjectControllerTests
         controller.Extrude3DForm2D(new Point3D(0, 0, 2), 2, top);
         var extruded = controller.GetModelSetsInfo(ObjType.Элемент3D).Single(s => s.Name.StartsWith("extrude_"));
         Assert.True(extruded.NumberOfObjects > 0);
+        // No temporary layer or prism of the extrusion stays on the nodes.
+        var elements = controller.GetAllModelElements().ToHashSet();
+        Assert.All(controller.GetAllModelNodes().SelectMany(n => n.GetElements()), e => Assert.Contains(e, elements));
 
         var edges = controller.FindBoundaryEdges();
         Assert.NotEmpty(controller.CreateBoundaryEdges(edges));
@@ -166,8 +184,12 @@ public class ProjectControllerTests
         Assert.Equal(before + 2, controller.GetAllModelElements().Count(e => e.ObjType == ObjType.Элемент1D));
         Assert.Throws<NullReferenceException>(() => controller.ConnectByBeams("Нет", "Вверху", 1, 1));
 
+        // The face the two hexas share is inside, seen from each of them.
+        var faces = controller.GetModelElements(3, "Тело").Cast<Element3D>().SelectMany(e => e.GetSurfaces()).ToList();
         controller.ChangeInsideSurfacesState(false);
+        Assert.Equal(2, faces.Count(f => !f.ViewState));
         controller.ChangeInsideSurfacesState(true);
+        Assert.All(faces, f => Assert.True(f.ViewState));
     }
 
     [Fact]

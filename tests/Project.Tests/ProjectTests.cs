@@ -173,6 +173,9 @@ public class ProjectTests
         Assert.True(cylinder.CalcValue(new Point3D(0, 0, -1)) > 0);
         Assert.Equal(0, cylinder.CalcValue(new Point3D(0, 0, 1)));
         Assert.Throws<Exception>(() => (FrameFunction)new FrameFunctionBuilder(new[] { "Нет", "1" }));
+        DEL ellipsoid = new EllipsBuilder().SetWidth(4).SetDepth(1).SetFrontPart(3).SetBackPart(1.5f);
+        var front = new Node(1, new Point3D(0, 2.5f, 0));
+        Assert.Equal(new[] { front }, ellipsoid.GetIntersectedObjects(new List<Node> { front, new Node(2, new Point3D(0, -2, 0)) }));
 
         var script = Path.Combine(ProjectDir(), "power.py");
         File.WriteAllText(script, "def CalcPower(x, y, z):\n    return x + 2 * y + 3 * z\n");

@@ -104,6 +104,7 @@ namespace OperationalController.MeshObjsCreator
                     resultElements.AddRange(result);
             }
 
+            UnlinkLayers(curLayer, nextLayer);
             return resultElements;
         }
 
@@ -133,7 +134,18 @@ namespace OperationalController.MeshObjsCreator
                 }
             }
 
+            UnlinkLayers(curLayer, nextLayer);
             return resultElements;
+        }
+
+        /// <summary>
+        /// The layers are temporary: their elements are unlinked from the nodes once the volume
+        /// between them is built.
+        /// </summary>
+        private static void UnlinkLayers(IEnumerable<Element2D> curLayer, List<Element2D> nextLayer)
+        {
+            foreach (Element2D el in curLayer.Concat(nextLayer))
+                el.ExistState = false;
         }
 
         private List<Element3D> CreateElementsBy6Points(Node[] nodes)
@@ -233,6 +245,8 @@ namespace OperationalController.MeshObjsCreator
         private List<Tetra_c> SplitPenta(Penta penta)
         {
             Node[] pentaNodes = penta.GetVertexes().ToArray();
+            // The prism is temporary: only its tetrahedra stay on the nodes.
+            penta.ExistState = false;
             List<int> coincidents = new();
             Dictionary<int, int> converter = GetNumberConverter(pentaNodes, coincidents);
             if (coincidents.Count != 0)
@@ -263,6 +277,7 @@ namespace OperationalController.MeshObjsCreator
         private List<Tetra_c> SplitHexa(Hexa hexa)
         {
             Node[] hexaNodes = hexa.GetVertexes().ToArray();
+            hexa.ExistState = false;
             List<int> coincidents = new();
             Dictionary<int, int> converter = GetNumberConverter(hexaNodes, coincidents);
             if (coincidents.Count != 0)

@@ -6,7 +6,8 @@ using Model.Interfaces;
 namespace Model.IO.STL
 {
     /// <summary>
-    /// Сохраняет поверхность модели (элементы 2D, разбитые на треугольники) в текстовый STL.
+    /// Сохраняет поверхность модели (элементы 2D и внешние грани элементов 3D, разбитые на
+    /// треугольники) в текстовый STL.
     /// </summary>
     public class SaveToTxtSTLFile : IModelSaver
     {
@@ -16,9 +17,13 @@ namespace Model.IO.STL
         {
             using var writer = new StreamWriter(path);
             writer.WriteLine("solid model");
-            foreach (var element in model.ObjectData.E2DCollection.GetObjects())
+            // The faces of 3D elements that no other 3D element shares are the model's skin.
+            var skin = model.ObjectData.E3DCollection.GetObjects().SelectMany(x => x.GetSurfaces())
+                .GroupBy(x => string.Join(",", x.GetVertexes().Select(n => n.Number).OrderBy(n => n)))
+                .Where(x => x.Count() == 1).Select(x => x.First().GetVertexes());
+            foreach (var vertexes in model.ObjectData.E2DCollection.GetObjects().Select(x => x.GetVertexes()).Concat(skin))
             {
-                var points = element.GetVertexes().Select(x => x.Position).ToList();
+                var points = vertexes.Select(x => x.Position).ToList();
                 // Fan triangulation from the first vertex: a quad gives two triangles.
                 for (int i = 0; i < points.Count - 2; i++)
                 {

@@ -34,8 +34,8 @@ namespace Project.Tasks.Functions.FrameFunctions
             float semiAxisZ, semiAxisY;
             semiAxisZ = Math.Max(Depth, Width / 2);
             semiAxisY = Math.Min(Depth, Width / 2);
-            MaxSemiaxis = Math.Max(semiAxisZ, BackPart);
-            MinSemiaxis = Math.Min(semiAxisY, FrontPart);
+            MaxSemiaxis = Math.Max(semiAxisZ, Math.Max(FrontPart, BackPart));
+            MinSemiaxis = Math.Min(semiAxisY, Math.Min(FrontPart, BackPart));
         }
 
         public bool IsPointInside(Point3D elementCenter)
