@@ -1400,7 +1400,8 @@ namespace OperationalController
                             // first, before any per-entity settings that must apply to the loaded
                             // model.
                             gmsh.Clear();
-                            gmsh.Merge(data[2]);
+                            gmsh.Open(data[2]);
+                            GmshController.MergeGeometry();
                         }
                     }
                     else if (data[0] == ObjType.Точка.ToString())
@@ -1505,15 +1506,17 @@ namespace OperationalController
                 foreach (var point in ModelData.ObjectData.PointsSet)
                 {
                     double pointSize = GmshController.GetSize(point.Value.Number);
-                    sw.WriteLine($"{ObjType.Точка} {point.Value.Number} {pointSize}");
+                    // A point without a prescribed size (0) is skipped.
+                    if (pointSize != 0)
+                        sw.WriteLine($"{ObjType.Точка} {point.Value.Number} {pointSize}");
                 }
 
                 foreach (var curve in ModelData.ObjectData.CurveSet)
                 {
                     var data = GmshController.GetTransfiniteCurve(curve.Value.Number);
-                    // Curves with no transfinite data are skipped, and the same applies to
-                    // surfaces and volumes below.
-                    if (data.Length != 0)
+                    // Curves with no transfinite data (0 nodes) are skipped, and surfaces and
+                    // volumes with none below.
+                    if (data[0] != "0")
                     {
                         var line = String.Join(" ", data);
                         sw.WriteLine($"{ObjType.Кривая} {curve.Value.Number} {line}");

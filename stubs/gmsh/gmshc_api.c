@@ -366,6 +366,36 @@ static int by_tag(const void *a, const void *b)
     return x < y ? -1 : x > y;
 }
 
+/* The triangles of a surface also use the nodes of the curves and points embedded in it: those
+ * not yet in the surface's list are added to it. */
+static void add_embedded_nodes(int surface, size_t **nodeTags, size_t *nodeTags_n, double **coords, int *ierr)
+{
+    int *embedded = NULL;
+    size_t embedded_n = 0;
+    REAL(void, gmshModelMeshGetEmbedded, int, int, int **, size_t *, int *)(2, surface, &embedded, &embedded_n, ierr);
+    for (size_t e = 0; e + 1 < embedded_n; e += 2) {
+        size_t *tags = NULL, tags_n = 0, coord_n, param_n;
+        double *coord = NULL, *param = NULL;
+        ((get_nodes_fn)gmsh48("gmshModelMeshGetNodes"))(&tags, &tags_n, &coord, &coord_n, &param, &param_n, embedded[e], embedded[e + 1], 1, 0, ierr);
+        *nodeTags = realloc(*nodeTags, (*nodeTags_n + tags_n + 1) * sizeof **nodeTags);
+        *coords = realloc(*coords, 3 * (*nodeTags_n + tags_n + 1) * sizeof **coords);
+        for (size_t i = 0; i < tags_n; i++) {
+            size_t k = 0;
+            while (k < *nodeTags_n && (*nodeTags)[k] != tags[i])
+                k++;
+            if (k < *nodeTags_n)
+                continue;
+            (*nodeTags)[*nodeTags_n] = tags[i];
+            memcpy(*coords + 3 * *nodeTags_n, coord + 3 * i, 3 * sizeof **coords);
+            (*nodeTags_n)++;
+        }
+        free(tags);
+        free(coord);
+        free(param);
+    }
+    free(embedded);
+}
+
 /* The newer call imports the CAD's triangulation (its STL representation) as the current mesh:
  * each surface holds its own triangles and its own nodes, boundary nodes included. 4.8.4 has no
  * such call: the surfaces are meshed in 2D, then each surface's triangles get nodes of their own
@@ -384,9 +414,10 @@ void gmshModelMeshImportStl(int *ierr)
     size_t ***elemNodes = calloc(count + 1, sizeof *elemNodes), **elemNodes_n = calloc(count + 1, sizeof *elemNodes_n);
     for (size_t s = 0; s < count; s++) {
         size_t coord_n, param_n, types_n, elemNodes_nn;
-        double *param;
+        double *param = NULL;
         ((get_nodes_fn)gmsh48("gmshModelMeshGetNodes"))(&nodeTags[s], &nodeTags_n[s], &coords[s], &coord_n, &param, &param_n, 2, surfaces[2 * s + 1], 1, 0, ierr);
         free(param);
+        add_embedded_nodes(surfaces[2 * s + 1], &nodeTags[s], &nodeTags_n[s], &coords[s], ierr);
         ((get_elements_fn)gmsh48("gmshModelMeshGetElements"))(&types[s], &types_n, &elems[s], &elems_n[s], &elems_nn[s], &elemNodes[s], &elemNodes_n[s], &elemNodes_nn,
                                                             2, surfaces[2 * s + 1], ierr);
     }
@@ -563,9 +594,12 @@ int gmshModelIsInside(const int dim, const int tag, double *coord, size_t coord_
     int (*isInside)(int, int, double *, size_t, int *) = (int (*)(int, int, double *, size_t, int *))gmsh48("gmshModelIsInside");
     if (parametric || dim == 3)
         return isInside(dim, tag, coord, coord_n, ierr);
-    double *param;
-    size_t param_n;
+    double *param = NULL;
+    size_t param_n = 0;
     REAL(void, gmshModelGetParametrization, int, int, double *, size_t, double **, size_t *, int *)(dim, tag, coord, coord_n, &param, &param_n, ierr);
+    /* A point that cannot be put on the entity is not inside it. */
+    if (ierr && *ierr)
+        return 0;
     int inside = isInside(dim, tag, param, param_n, ierr);
     free(param);
     return inside;

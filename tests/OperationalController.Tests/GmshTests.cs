@@ -53,14 +53,46 @@ public class GmshTests
             Assert.Equal(types.Take(dim), controller.GetAllModelElements().Select(e => e.ObjType).Distinct().OrderBy(t => t));
         }
 
+        // Hiding surface 1 hides the elements Gmsh holds on it, and only those.
+        controller.GetModelObject(ObjType.Поверхность, 1).ViewState = false;
         controller.HideMesh(2);
-        Assert.All(controller.GetAllModelElements().Where(e => e.ObjType == ObjType.Элемент2D), e => Assert.True(e.ViewState));
+        var onSurface = controller.GmshController.Gmsh.Model.Mesh.GetElements(2, 1).Item2.SelectMany(x => x).Select(x => (int)x).ToHashSet();
+        var elements2D = controller.GetAllModelElements().Where(e => e.ObjType == ObjType.Элемент2D).ToList();
+        Assert.NotEmpty(onSurface);
+        Assert.All(elements2D, e => Assert.Equal(!onSurface.Contains(e.Number), e.ViewState));
+    }
+
+    /// <summary>Import, mesh in 3D, save the settings; import again, load them, mesh: the same mesh.</summary>
+    private static void AssertSettingsFileGivesTheSameMesh(ProjectController controller, string cad)
+    {
+        controller.ImportCAD(cad);
+        controller.GenerateMesh(3);
+        var counts = (controller.GetAllModelNodes().Count(), controller.GetAllModelElements().Count());
+        var smf = Path.Combine(Meshes.NewDir(), "mesh.smf");
+        controller.SaveSMF(smf);
+
+        controller.ImportCAD(cad);
+        controller.LoadSMF(smf);
+        controller.GenerateMesh(3);
+        Assert.Equal(counts, (controller.GetAllModelNodes().Count(), controller.GetAllModelElements().Count()));
     }
 
     [Fact]
     public void MeshSettingsFileRoundTrip()
     {
         var controller = Controller();
+        AssertSettingsFileGivesTheSameMesh(controller, Box());
+
+        // Two touching boxes written as STEP: the import fragments them into 11 surfaces.
+        var twoBoxes = Path.Combine(Meshes.NewDir(), "boxes.geo");
+        File.WriteAllText(twoBoxes, "SetFactory(\"OpenCASCADE\");\nBox(1) = {0, 0, 0, 1, 1, 1};\nBox(2) = {1, 0, 0, 1, 1, 1};\nMesh.MeshSizeMax = 0.5;\n");
+        controller.GmshController.Gmsh.Open(twoBoxes);
+        var step = Path.ChangeExtension(twoBoxes, ".step");
+        controller.GmshController.Gmsh.Write(step);
+        controller.ImportCAD(step);
+        Assert.Equal(11, controller.GetModelObjects(ObjType.Поверхность).Count());
+        AssertSettingsFileGivesTheSameMesh(controller, step);
+
         controller.ImportCAD(Box());
         controller.GmshController.SetSize(1, 0.25);
         controller.GmshController.SetTransfiniteCurve(1, 5, GmshApi.MeshType.Progression, 1.5);
@@ -77,6 +109,19 @@ public class GmshTests
         Assert.Equal(new[] { "5", "Progression", "1.5" }, controller.GmshController.GetTransfiniteCurve(1));
         Assert.Equal(surface, controller.GmshController.GetTransfiniteSurface(1));
         Assert.True(controller.GmshController.GetRecombineSurface(1));
+    }
+
+    [Fact]
+    public void SurfaceWithAnEmbeddedLineImportsWhole()
+    {
+        var controller = Controller();
+        var plate = Path.Combine(Meshes.NewDir(), "plate.geo");
+        File.WriteAllText(plate, "Point(1) = {0, 0, 0, 0.2};\nPoint(2) = {2, 0, 0, 0.2};\nPoint(3) = {2, 1, 0, 0.2};\nPoint(4) = {0, 1, 0, 0.2};\n" +
+            "Point(5) = {0.5, 0.5, 0, 0.2};\nPoint(6) = {1.5, 0.5, 0, 0.2};\nLine(1) = {1, 2};\nLine(2) = {2, 3};\nLine(3) = {3, 4};\nLine(4) = {4, 1};\n" +
+            "Curve Loop(1) = {1, 2, 3, 4};\nPlane Surface(1) = {1};\nLine(10) = {5, 6};\nLine{10} In Surface{1};\n");
+        controller.ImportCAD(plate);
+        var figure = (Model.GeometryObjects.SurfaceFigure)controller.GetModelObject(ObjType.Поверхность, 1);
+        Assert.Equal(2, figure.CalcSquare(), 5);
     }
 
     [Fact]
