@@ -23,6 +23,12 @@ namespace MastersHost
             { GroupType.Element3D, new() { { 5, "Деталь" } } },
         };
 
+        /// <summary>What the host measures of each group: its length, mm.</summary>
+        private static readonly Dictionary<string, float> Lengths = new()
+        {
+            { "Опора", 50 }, { "Шов", 120 }, { "Опорная", 120 }, { "Поверхность", 200 }, { "Деталь", 200 },
+        };
+
         private static Dictionary<GroupType, Dictionary<int, string>> WsjGroups() => new()
         {
             { GroupType.Trajectory, new() { { 6, "Траектория1" }, { 7, "Траектория2" } } },
@@ -34,6 +40,8 @@ namespace MastersHost
         [STAThread]
         private static void Main()
         {
+            // The masters parse numbers in the current culture and expect the host's invariant one.
+            Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
             Application.EnableVisualStyles();
             var tabs = new TabControl { Dock = DockStyle.Fill };
             foreach (var master in new BaseMaster[] { Welding(), Wsj(), Additive() })
@@ -56,8 +64,14 @@ namespace MastersHost
             master.InitialGroupFilling(WeldingGroups());
             master.SetMaterials(Materials);
             master.SetFunctions(Functions);
-            // Motion time along a trajectory group: the host would measure the group; here 10 s.
-            master.SetMotionTimeCalculation(trajectory => 10f);
+            // The heat source stops at its start time plus the trajectory's length over the speed,
+            // both read from the condition line: "... MRF(trajectory|reference,speed,...) ... start end".
+            master.SetMotionTimeCalculation(line =>
+            {
+                var fields = line.Split(' ');
+                var mrf = fields.First(f => f.StartsWith("MRF(")).Substring(4).Split(',');
+                return float.Parse(fields[fields.Length - 2]) + Lengths[mrf[0].Split('|')[0]] / float.Parse(mrf[1]);
+            });
             return master;
         }
 

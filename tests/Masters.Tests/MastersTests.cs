@@ -56,6 +56,10 @@ public class MastersTests
             Ui.Click(media, "btnAdd");
 
             var heat = Ui.Find<Control>(master, "weldingHeatingControl1");
+            // Each laser diameter box stands beside the label that names it.
+            var laser = Ui.Find<TableLayoutPanel>(heat, "tlpLW");
+            foreach (var (box, label) in new[] { ("txbLWBeamUpperDiam", "Верхний"), ("txbLWBeamBottomDiam", "Нижний") })
+                Assert.StartsWith(label, laser.GetControlFromPosition(0, laser.GetRow(Ui.Find<Control>(heat, box))).Text);
             Ui.Find<RadioButton>(heat, "rdbARC").Checked = true;
             Ui.Type(heat, "txbARCWeldPool", "5");
             Ui.Type(heat, "txbARCEnergy", "1500");
@@ -118,6 +122,15 @@ public class MastersTests
         File.WriteAllText(script, "def CalcPower(x, y, z):\n    return 1\n");
         using (Ui.Show(master))
         {
+            // The row buttons can be seen and clicked: each has a size and lies inside the master, clear of the grid.
+            var grid = Ui.Find<DataGridView>(master, "dgvPreview");
+            foreach (var name in new[] { "addRowButton", "btnRefresh", "btnDeleteSelected", "btnClearAll" })
+            {
+                var button = Ui.Find<Button>(master, name);
+                var bounds = master.RectangleToClient(button.RectangleToScreen(button.ClientRectangle));
+                Assert.True(button.Visible && bounds.Width > 0 && bounds.Height > 0 && master.ClientRectangle.Contains(bounds), name + " " + bounds);
+                Assert.False(bounds.IntersectsWith(master.RectangleToClient(grid.RectangleToScreen(grid.ClientRectangle))), name + " " + bounds);
+            }
             Ui.Choose(master, "cmbTrajectory", "Траектория1");
             Ui.Choose(master, "cmbRefLine", "Траектория2");
             Ui.Choose(master, "cmbHeatingZone", "Зона");
@@ -140,7 +153,6 @@ public class MastersTests
             Ui.Click(master, "btnGenerate");
             Assert.True(submitted);
 
-            var grid = Ui.Find<DataGridView>(master, "dgvPreview");
             grid.Rows[0].Selected = true;
             Ui.Click(master, "btnDeleteSelected");
             Assert.Equal(new[] { 0 }, deleted);

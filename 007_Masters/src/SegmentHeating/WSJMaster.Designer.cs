@@ -119,7 +119,7 @@ namespace Masters.SegmentHeating
             tlpSegmentHeating.Controls.Add(grbSource, 0, 2);
             tlpSegmentHeating.Controls.Add(dgvPreview, 0, 4);
             tlpSegmentHeating.Controls.Add(btnGenerate, 0, 5);
-            tlpSegmentHeating.Controls.Add(panel1, 0, 4);
+            tlpSegmentHeating.Controls.Add(panel1, 0, 3);
             tlpSegmentHeating.Name = "tlpSegmentHeating";
             // 
             // grbParametrs

@@ -523,8 +523,8 @@ namespace Masters.Welding.SubControls
             // tlpLW
             // 
             resources.ApplyResources(this.tlpLW, "tlpLW");
-            this.tlpLW.Controls.Add(this.txbLWBeamUpperDiam, 1, 6);
-            this.tlpLW.Controls.Add(this.txbLWBeamBottomDiam, 1, 5);
+            this.tlpLW.Controls.Add(this.txbLWBeamUpperDiam, 1, 5);
+            this.tlpLW.Controls.Add(this.txbLWBeamBottomDiam, 1, 6);
             this.tlpLW.Controls.Add(this.lblLWHeaderEnergy, 0, 0);
             this.tlpLW.Controls.Add(this.txbLWPower, 1, 2);
             this.tlpLW.Controls.Add(this.lblLBeamBottomDiam, 0, 6);
