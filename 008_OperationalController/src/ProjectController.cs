@@ -508,6 +508,23 @@ namespace OperationalController
 
                 ModelData.ObjectData.E2DCollection.Add(setName, elem2D);
             }
+            else
+            {
+                int count = 0;
+                if (ModelData.ObjectData.Count(ObjType.Элемент3D) != 0)
+                    count = ModelData.ObjectData.GetMaxNumber(ObjType.Элемент3D) + 1;
+
+                Element3D elem3D;
+                // Eight nodes make a hexa, six a penta; any other count makes a tetrahedron.
+                if (nodeNumbers.Length == 8)
+                    elem3D = new Hexa(count, nodes);
+                else if (nodeNumbers.Length == 6)
+                    elem3D = new Penta(count, nodes);
+                else
+                    elem3D = new Tetra_c(count, nodes);
+
+                ModelData.ObjectData.E3DCollection.Add(setName, elem3D);
+            }
         }
         public void CreateNode(int number, float x, float y, float z)
         {

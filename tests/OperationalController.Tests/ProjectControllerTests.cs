@@ -129,6 +129,13 @@ public class ProjectControllerTests
         controller.CreateElementsSet("Объём", 3);
         Assert.Single(controller.GetModelSetsInfo(ObjType.Элемент2D), s => s.Name == "Оболочка");
         Assert.Single(controller.GetAllModelSetsInfo(), s => s.Name == "Объём");
+        controller.CreateElement("Объём", 3, new[] { 0, 1, 4, 3, 6, 7, 10, 9 });
+        controller.CreateElement("Объём", 3, new[] { 0, 1, 3, 6 });
+        controller.CreateElement("Объём", 3, new[] { 0, 1, 3, 6, 7, 9 });
+        var volume = controller.GetModelElements(3, "Объём").Cast<Element3D>().ToList();
+        Assert.Equal(new[] { typeof(Hexa), typeof(Tetra_c), typeof(Penta) }, volume.Select(e => e.GetType()));
+        Assert.Equal(3, volume.Select(e => e.Number).Distinct().Count());
+        Assert.All(volume.SelectMany(e => e.GetVertexes()), n => Assert.Same(controller.GetAllModelNodes().Single(m => m.Number == n.Number), n));
         Assert.Throws<Exception>(() => controller.CreateElement("Х", 4, new[] { 0 }));
 
         controller.CreateGroup("Верхние", controller.GetAllModelNodes().Where(n => n.Position._z == 1));
@@ -144,7 +151,7 @@ public class ProjectControllerTests
         Assert.Empty(controller.GetModelSetsInfo(ObjType.Элемент1D));
 
         controller.RenumberElements();
-        Assert.Equal(Enumerable.Range(0, 4), controller.GetAllModelElements().Select(e => e.Number).OrderBy(x => x));
+        Assert.Equal(Enumerable.Range(0, 7), controller.GetAllModelElements().Select(e => e.Number).OrderBy(x => x));
 
         controller.MoveMesh(ObjType.Узел, new Point3D(1, 0, 0));
         Assert.Equal(new Point3D(1, 0, 0), controller.GetAllModelNodes().First(n => n.Number == 0).Position);
