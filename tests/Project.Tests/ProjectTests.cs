@@ -208,6 +208,11 @@ public class ProjectTests
         Assert.Equal(1, moved.CalcMotionTime());
         moved.CalcPosition();
         Assert.Equal(new Point3D(1, 0, 0), moved.Frame.Centre);
+        var builder = new MovedFrameBuilder();
+        var start = new Group(3, "Старт", ObjType.Узел);
+        start.AddRange(new[] { nodes[0], refNodes[0] });
+        MovedFrame built = builder.Build(start, line, refLine, 2);
+        Assert.Same(built, (MovedFrame)builder);
         Assert.Throws<Exception>(() => new MovedFrame(line, refLine, 0));
         Assert.Throws<Exception>(() => new MovedFrame(line, line, 1));
     }

@@ -120,7 +120,8 @@ public class TaskData : ITaskData, IList<ICondData>
         foreach (string data in dataInfo)
         {
             int ind = taskData.FindIndex(x => x.ToString() == data);
-            taskData.RemoveAt(ind);
+            if (ind > -1)
+                taskData.RemoveAt(ind);
         }
     }
 
@@ -271,7 +272,7 @@ public class TaskData : ITaskData, IList<ICondData>
             throw new Exception(info + " - Время окончания задано неверно!");
         if (kind == DataKind.Материал)
         {
-            if (strs.Length < 4)
+            if (strs.Length < 8)
                 throw new Exception(info + " - Строка данных имеет неверный формат!");
             // Materials must be set before Create is called; the key is the material name at [7].
             if (!this.Materials.ContainsKey(strs[7]))
@@ -284,7 +285,7 @@ public class TaskData : ITaskData, IList<ICondData>
             if (info.Contains("стержни"))
             {
                 var matData = new BeamMatData(material, group, start, stop);
-                if (!float.TryParse(strs[9], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float dia))
+                if (strs.Length < 10 || !float.TryParse(strs[9], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float dia))
                     throw new Exception(info + " - Диаметр задан неверно!");
                 matData.Diameter = dia;
                 data = matData;
@@ -292,7 +293,7 @@ public class TaskData : ITaskData, IList<ICondData>
             else if (info.Contains("пластины"))
             {
                 var matData = new PlateMatData(material, group, start, stop);
-                if (!float.TryParse(strs[9], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float thick))
+                if (strs.Length < 10 || !float.TryParse(strs[9], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float thick))
                     throw new Exception(info + " - Tолщина задана неверно!");
                 matData.Thickness = thick;
                 data = matData;
@@ -322,7 +323,7 @@ public class TaskData : ITaskData, IList<ICondData>
         }
         else //Clamp
         {
-            if (strs.Length < 6)
+            if (strs.Length < 8)
                 throw new Exception(info + " - Строка данных имеет неверный формат!");
             var heatData = new ClampData(group, start, stop);
             heatData.TrySetKind(strs[7]);

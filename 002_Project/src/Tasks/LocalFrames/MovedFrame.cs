@@ -193,7 +193,7 @@ namespace Project.Tasks.LocalFrames
             SortTrajNodes(startPoints, baseLine);
             SortTrajNodes(startPoints, refLine);
 
-            return new MovedFrame(baseLine, refLine, velocity);
+            return movedFrame = new MovedFrame(baseLine, refLine, velocity);
         }
 
         public void CheckStartPoints(IGroup startPoints, IGroup line)
@@ -221,7 +221,7 @@ namespace Project.Tasks.LocalFrames
         }
 
         /// <summary>
-        /// The field is never assigned in the shown code, so the conversion returns null.
+        /// Gives the frame made by the last Build, or null before any Build.
         /// </summary>
         public static implicit operator MovedFrame(MovedFrameBuilder builder)
         {
