@@ -77,6 +77,14 @@ EBLOCK,19,SOLID,     2,     2
     }
 
     [Fact]
+    public void CdbReadsAsManyNodesAsTheBlockHolds()
+    {
+        var gaps = "NBLOCK,6,SOLID,     5,     2\n(3i9,6e21.13e3)\n        1        0        0\n        5        0        0 1.0E+000\nN,R5.3,LOC,       -1,\n";
+        var model = new LoadModelFromCDBTextFile().Load(TestFiles.Write("m.cdb", gaps));
+        Assert.Equal(new[] { 1, 5 }, model.ObjectData.NodesSet.Keys);
+    }
+
+    [Fact]
     public void CdbRefusesElementOfFiveNodes()
     {
         var bad = Cdb.Replace("2        3        3        5        5        5        5", "2        3        4        5        5        5        5");
@@ -116,6 +124,20 @@ EBLOCK,19,SOLID,     2,     2
         Assert.Equal(ObjType.Узел, model.GroupData.Find("Fixed").ObjType);
         Assert.Equal(ObjType.Элемент2D, model.GroupData.Find("Top").ObjType);
         Assert.Equal(2, model.GroupData.Select(g => g.Number).Distinct().Count());
+    }
+
+    [Fact]
+    public void InpSectionsEndAtTheNextKeywordWithoutComments()
+    {
+        var lines = Inp.Split('\n').Select(l => l.TrimEnd('\r')).Where(l => l != "**").ToList();
+        lines[2] = "2, 1.0E+00, 0.0, 0.0";
+        lines.Insert(lines.IndexOf("*ELSET, ELSET=Top"), "");
+        lines.AddRange(new[] { "*STEP", "1, 2, 3" });
+        var model = new LoadModelFromINPTextFile().Load(TestFiles.Write("m.inp", string.Join("\n", lines)));
+        Assert.Equal(5, model.ObjectData.NodesSet.Count);
+        Assert.Equal(1f, model.ObjectData.NodesSet[2].Position._x);
+        Assert.IsType<Tetra>(model.ObjectData.E3DCollection["Body"][3]);
+        Assert.Equal(new[] { "Fixed", "Top" }, model.GroupData.Select(g => g.Name));
     }
 
     [Fact]

@@ -3,6 +3,7 @@ using Model;
 using Model.GroupsData;
 using Model.Interfaces;
 using Model.MeshObjects;
+using Model.ObjectsCollections;
 using Model.Sort;
 using Model.Utilities;
 using Xunit;
@@ -61,6 +62,27 @@ public class ModelDataTests
     }
 
     [Fact]
+    public void SetsAreRenamedAndAppendedWithoutLosingAnyAndNodesFollowTheirElements()
+    {
+        var model = ModelIOTests.SmallModel();
+        var sets = model.ObjectData.E2DCollection;
+        Assert.ThrowsAny<ArgumentException>(() => sets.ChangeName("Основание", "Крышка"));
+        Assert.True(sets.ContainsName("Основание") && sets.ContainsName("Крышка"));
+        sets.ChangeName("Крышка", "append_2");
+        var other = new ObjectsCollection<Element2D>();
+        other.Add("Новая", new Quad(1, Enumerable.Range(20, 4).Select(i => new Node(i, new Point3D(i, 0, 0))).ToArray()));
+        sets.Append(other);
+        Assert.Equal(3, sets.Count);
+
+        var quad = sets.Find(2);
+        var old = quad[0];
+        var fresh = new Node(30, new Point3D(0, 0, -1));
+        quad[0] = fresh;
+        Assert.DoesNotContain(quad, old.GetElements());
+        Assert.Contains(quad, fresh.GetElements());
+    }
+
+    [Fact]
     public void RemovedObjectsLeaveSetsAndGroups()
     {
         var model = ModelIOTests.SmallModel();
@@ -98,6 +120,13 @@ public class ModelDataTests
         var surfaces = SurfacesCreator.CreateSurfacesFromSetOfNodes(1, nodes);
         Assert.Equal(4, surfaces.Count);
         Assert.All(surfaces, s => Assert.True(Vector.DotProd(s.CalcNormal(), s[0].Position.Sub(centre)) > 0));
+
+        var faces = new Tetra_c(2, nodes.Append(new Node(9, new Point3D(1, 1, 1))).ToArray()).GetSurfaces();
+        Assert.Equal(new[] { 0, 1, 2, 3 }, faces.Select(f => f.Number));
+        var tetra = new Tetra(1, nodes, 2);
+        Assert.Equal(1.0 / 6, tetra.CalcVolume(), 6);
+        Assert.Equal(1.0 / 6, tetra.CreateIntegrationPoints(1).Sum(p => p.Weigt), 6);
+        Assert.Equal(1.0 / 6, tetra.CreateIntegrationPoints(2).Sum(p => p.Weigt), 6);
     }
 
     [Fact]

@@ -105,7 +105,7 @@ public class StringNumberGroupComparer : IComparer<IGroup>
             }
             return Math.Sign(result);
         }
-        return 0;
+        return ASCIIy == '_' ? 1 : 0;
     }
 
     // 97 - 122
@@ -126,7 +126,7 @@ public class StringNumberGroupComparer : IComparer<IGroup>
             return Math.Sign(result);
         }
         if (CheckInBound(0x61, 0x7a, ASCIIy)) return ASCIIx.CompareTo(ASCIIy);
-        return 0;
+        return ASCIIy == '_' ? 1 : 0;
     }
 
     // 48 - 57
@@ -153,7 +153,7 @@ public class StringNumberGroupComparer : IComparer<IGroup>
             {
                 if (yName[counter + 1] != '_')
                     return -1;
-                return 0;
+                return result;
             }
             if (yName[counter + 1] == '_')
                 return (xName[counter + 1] == '_') ? 0 : 1;

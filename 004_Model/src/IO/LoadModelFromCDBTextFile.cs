@@ -146,8 +146,8 @@ namespace Model.IO
             reader.ReadLine();
             // прочитать максимально возможное количество данных в одном узле MaxFieldCount
             int maxFieldsCount = int.Parse(tokens[1]);
-            // читаем сведения о количестве узлов в поле NodeCount заголовка блока NBLOCK
-            int nodeCount = int.Parse(tokens[3]);
+            // tokens[3] is the highest node number and tokens[4] the number of node records.
+            int nodeCount = int.Parse(tokens[4]);
             // для каждого прочитанного узла
             for (int i = 0; i < nodeCount; ++i)
             {

@@ -26,7 +26,7 @@ namespace Model.IO
         /// This also picks up digits inside words on keyword lines, such as the 3 and 8 in C3D8, so
         /// keyword lines are handled before data lines.
         /// </summary>
-        private static string extractNumbersPattern = @"(-)?\d+(\.\d+(e(-|\+)\d+)?)?";
+        private static string extractNumbersPattern = @"(-)?\d+(\.\d+([eE](-|\+)\d+)?)?";
         private static string extractElementTypePattern = @"(?<=TYPE=)\w+";
         /// <summary>
         /// Value is an empty string when neither ELSET= nor NSET= appears.
@@ -78,11 +78,11 @@ namespace Model.IO
         private void ReadNodes(int start, out int offset, ModelData modelData)
         {
             offset = 0;
-            // The node section ends only at a line starting with "**". Until then, any line with
+            // The node section ends at the next keyword or comment line. Until then, any line with
             // exactly four numbers, such as "7, 0.5, 1.0, 2.0", becomes a node.
             for (int i = start; i < lines.Length; ++i)
             {
-                if (lines[i].StartsWith("**")) break;
+                if (i > start && lines[i].StartsWith("*")) break;
                 var tokens = ReadNumbersFromLine(lines[i]).ToArray();
                 // не обрабатываем узлы с меньшим чем нужно количеством полей
                 if (tokens.Length != 4)
@@ -131,7 +131,7 @@ namespace Model.IO
             for (int i = start; i < lines.Length; ++i)
             {
                 #region стоп символы
-                if (lines[i].StartsWith("*ELSET", StringComparison.OrdinalIgnoreCase) || lines[i].StartsWith("**"))
+                if (lines[i].StartsWith("*") && !lines[i].StartsWith("*ELEMENT", StringComparison.OrdinalIgnoreCase))
                 {
                     break;
                 }
@@ -249,7 +249,9 @@ namespace Model.IO
                     groupName = GetGroupName(lines[i]);
                     isNode = Regex.Match(lines[i], @"\*NSET", RegexOptions.IgnoreCase).Success;
                 }
-                else
+                else if (lines[i].StartsWith("*"))
+                    break;
+                else if (lines[i].Trim().Length > 0)
                 {
                     // Each data line becomes its own group under the current name. A set spread
                     // over three lines gives three groups with the same name.

@@ -72,7 +72,9 @@ public abstract class Element : ModelObject, IElement
         }
         set
         {
+            nodes[nodeInd].RemoveElement(this);
             nodes[nodeInd] = value;
+            value.AddElement(this);
         }
     }
     public int[][] IncidentMatrix { get; protected set; }

@@ -44,15 +44,14 @@ namespace Model.MeshObjects
 					// 1, so the four coordinates add to one.
 					var a = 0.5854102;
 					var b = 0.1381966;
-					// Weights of 1/4 add to 1, not 1/6, so volumes at level 2 come out six times
-					// those at level 1.
-					var intPoint = CreateIntegrationPoint(0, 					1.0 / 4, a, b, b, b);
+					// Weights of 1/24 add to 1/6, the volume of the reference tetrahedron.
+					var intPoint = CreateIntegrationPoint(0, 					1.0 / 24, a, b, b, b);
 					intPoints.Add(intPoint);
-					intPoint = CreateIntegrationPoint(1,  						1.0 / 4, b, a, b, b);
+					intPoint = CreateIntegrationPoint(1,  						1.0 / 24, b, a, b, b);
 					intPoints.Add(intPoint);
-					intPoint = CreateIntegrationPoint(2,  						1.0 / 4, b, b, a, b);
+					intPoint = CreateIntegrationPoint(2,  						1.0 / 24, b, b, a, b);
 					intPoints.Add(intPoint);
-					intPoint = CreateIntegrationPoint(3,  						1.0 / 4, b, b, b, a);
+					intPoint = CreateIntegrationPoint(3,  						1.0 / 24, b, b, b, a);
 					intPoints.Add(intPoint);
 				}
 			}
@@ -64,11 +63,10 @@ namespace Model.MeshObjects
 		{
 			if (nodes.Length < 4)
 				throw new Exception($"Коллличество узлов в элементе {ElementKind} {number} должно быть не меньше 4");
-			// Faces 1 to 3 all receive the id 1; only face 0 has its own id.
 			surfaces.Add(new ElementSurface(number, 0, new Node[3] { nodes[2], nodes[1], nodes[0] }));
 			surfaces.Add(new ElementSurface(number, 1, new Node[3] { nodes[1], nodes[3], nodes[0] }));
-			surfaces.Add(new ElementSurface(number, 1, new Node[3] { nodes[2], nodes[3], nodes[1] }));
-			surfaces.Add(new ElementSurface(number, 1, new Node[3] { nodes[3], nodes[2], nodes[0]}));
+			surfaces.Add(new ElementSurface(number, 2, new Node[3] { nodes[2], nodes[3], nodes[1] }));
+			surfaces.Add(new ElementSurface(number, 3, new Node[3] { nodes[3], nodes[2], nodes[0]}));
 			Level = 1;
 		}
 
@@ -115,7 +113,7 @@ namespace Model.MeshObjects
 
 
 			var Coordinates = Matrix<double>.Build.Dense(4, 3);
-			for (int i = 0; i < nodes.Count; i++)
+			for (int i = 0; i < 4; i++)
 			{
 				Coordinates[i, 0] = (double)nodes[i].Position._x;
 				Coordinates[i, 1] = (double)nodes[i].Position._y;
@@ -144,15 +142,15 @@ namespace Model.MeshObjects
 		public override IEnumerable<IntegralPoint> CreateIntegrationPoints(int level)
 		{
 			if (level == 1)
-				yield return CreateIntegrationPoint(0, 1, 1.0 / 4, 1.0 / 4, 1.0 / 4, 1.0 / 4);
+				yield return CreateIntegrationPoint(0, 1.0 / 6, 1.0 / 4, 1.0 / 4, 1.0 / 4, 1.0 / 4);
 			else
 			{
 				var a = 0.5854102;
 				var b = 0.1381966;
-				yield return CreateIntegrationPoint(0, 1.0/4,a,b,b,b);
-				yield return CreateIntegrationPoint(1, 1.0/4, b, a, b, b);
-				yield return CreateIntegrationPoint(2, 1.0/4, b, b, a, b);
-				yield return CreateIntegrationPoint(3, 1.0/4, b, b, b, a);
+				yield return CreateIntegrationPoint(0, 1.0/24,a,b,b,b);
+				yield return CreateIntegrationPoint(1, 1.0/24, b, a, b, b);
+				yield return CreateIntegrationPoint(2, 1.0/24, b, b, a, b);
+				yield return CreateIntegrationPoint(3, 1.0/24, b, b, b, a);
 			}
 		}
 

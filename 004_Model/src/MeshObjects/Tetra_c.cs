@@ -58,11 +58,10 @@ namespace Model.MeshObjects
 		{
 			if (nodes.Length < 4)
 				throw new Exception($"Коллличество узлов в элементе {ElementKind} {number} должно быть не меньше 4");
-			// Faces 1 to 3 share the id 1; only face 0 has its own id.
 			surfaces.Add(new ElementSurface(number, 0, new Node[3] { nodes[0], nodes[1], nodes[2] }));
 			surfaces.Add(new ElementSurface(number, 1, new Node[3] { nodes[0], nodes[3], nodes[1] }));
-			surfaces.Add(new ElementSurface(number, 1, new Node[3] { nodes[1], nodes[3], nodes[2] }));
-			surfaces.Add(new ElementSurface(number, 1, new Node[3] { nodes[0], nodes[2], nodes[3] }));
+			surfaces.Add(new ElementSurface(number, 2, new Node[3] { nodes[1], nodes[3], nodes[2] }));
+			surfaces.Add(new ElementSurface(number, 3, new Node[3] { nodes[0], nodes[2], nodes[3] }));
 			Level = 1;
 			// In a tetrahedron every node shares an edge with every other node.
 			IncidentMatrix = new int[4][];
@@ -86,7 +85,7 @@ namespace Model.MeshObjects
 
 
 			var Coordinates = Matrix<double>.Build.Dense(4, 3);
-			for (int i = 0; i < nodes.Count; i++)
+			for (int i = 0; i < 4; i++)
 			{
 				Coordinates[i, 0] = (double)nodes[i].Position._x;
 				Coordinates[i, 1] = (double)nodes[i].Position._y;

@@ -192,8 +192,10 @@ namespace Model.ObjectsCollections {
             int i = objects.Count;
             foreach (var set in collection) {
                 // New names continue from the current set count, e.g. with 3 sets the first
-                // appended is append_3; this throws if that name is already used.
+                // appended is append_3; names already used are passed over.
                 string name = $"append_{i++}";
+                while (ContainsName(name))
+                    name = $"append_{i++}";
                 Add(name);
                 objects[name].SetColor(set.Value.Color);
                 foreach (var obj in set.Value) {
@@ -210,11 +212,12 @@ namespace Model.ObjectsCollections {
             // Unknown oldName leaves the collection unchanged; the new set made here is discarded.
             ObjectsSet<T> set = new ObjectsSet<T>(newName);
 
-            if (ContainsName(oldName)) {
+            if (ContainsName(oldName) && oldName != newName) {
                 set = objects[oldName];
-                set.Name = newName;
-                objects.Remove(oldName);
+                // A name already used throws here, before the set is moved.
                 objects.Add(newName, set);
+                objects.Remove(oldName);
+                set.Name = newName;
             }
         }
 

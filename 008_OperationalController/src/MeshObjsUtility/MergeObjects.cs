@@ -32,11 +32,10 @@ namespace OperationalController.MeshObjsUtility
                         {
                             Node secondPoint = nodes[secondPointNumber];
                             // The element's slot is found before it is replaced, since
-                            // GetNodeIndex looks up the old node.
-                            foreach (IElement el in secondPoint.GetElements())
+                            // GetNodeIndex looks up the old node; replacing it relinks both nodes.
+                            foreach (IElement el in secondPoint.GetElements().ToList())
                             {
                                 int index = el.GetNodeIndex(secondPoint);
-                                firstPoint.AddElement(el);
                                 el[index] = firstPoint;
                             }
                             _ = nodes.Remove(secondPointNumber);
