@@ -21,9 +21,10 @@ namespace Geometry
                 return false;
             }
 
-            // Collinearity is tested against the line through the last and first input points with
-            // tolerance 1e-4.
-            var directedSegment = new Segment2D(input.Last(), input.First());
+            // Collinearity is tested against the segment between the lowest and highest points in
+            // x, then y order, which holds every point of a line, with tolerance 1e-4.
+            var ordered = input.OrderBy(p => p._x).ThenBy(p => p._y);
+            var directedSegment = new Segment2D(ordered.Last(), ordered.First());
             if (input.All(x => directedSegment.IsPointBelongSegment(x, 1e-4)) == true)
             {
                 // Unable to build a convex hull. All points belongs one line.
@@ -43,7 +44,8 @@ namespace Geometry
                 throw new ArgumentException("Unable to build a convex hull. Number of points must be 3 or more.");
             }
 
-            var directedSegment = new Segment2D(points.Last(), points.First());
+            var ordered = points.OrderBy(p => p._x).ThenBy(p => p._y);
+            var directedSegment = new Segment2D(ordered.Last(), ordered.First());
             if (points.All(x => directedSegment.IsPointBelongSegment(x, 1e-4)) == true)
             {
                 throw new ArgumentException("Unable to build a convex hull. All points belongs one line.");

@@ -14,9 +14,13 @@ namespace Geometry
             return a == b;
         }
 
+        /// <summary>
+        /// Points equal within the tolerance can fall on either side of any rounding step, so all
+        /// points share one hash and sets and dictionaries decide by Equals.
+        /// </summary>
         public int GetHashCode(Point3D obj)
         {
-            return obj.GetHashCode();
+            return 0;
         }
     }
 }

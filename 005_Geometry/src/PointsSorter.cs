@@ -168,10 +168,10 @@ namespace Geometry
                 listOfValues.Add(result);
             }
 
-            // Zero counts as the non-negative side, so points collinear with the edge do not block
+            // Zero counts on either side, so points collinear with the edge do not block
             // acceptance.
             if (listOfValues.All(x => Math.Sign(x) >= 0)) return true;
-            if (listOfValues.All(x => Math.Sign(x) < 0)) return true;
+            if (listOfValues.All(x => Math.Sign(x) <= 0)) return true;
 
             return false;
         }
@@ -229,7 +229,7 @@ namespace Geometry
             }
 
             if (listOfValues.All(x => Math.Sign(x) >= 0)) return true;
-            if (listOfValues.All(x => Math.Sign(x) < 0)) return true;
+            if (listOfValues.All(x => Math.Sign(x) <= 0)) return true;
 
             return false;
         }

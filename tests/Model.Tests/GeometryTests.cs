@@ -15,6 +15,9 @@ public class GeometryTests
         Assert.False(hull.IsPointInsidePolygon(new Point2D(3, 1)));
         Assert.False(creator.TryCreateHullGraham(new[] { new Point2D(0, 0), new Point2D(1, 1), new Point2D(2, 2) }, out _));
         Assert.Throws<ArgumentException>(() => creator.CreateHullGraham(points.Take(2)));
+        Assert.False(creator.TryCreateHullGraham(new[] { new Point2D(0, 0), new Point2D(2, 0), new Point2D(1, 0) }, out _));
+        Assert.Throws<ArgumentException>(() => creator.CreateHullGraham(new[] { new Point2D(1, 0), new Point2D(0, 0), new Point2D(2, 0), new Point2D(1, 0) }));
+        Assert.Single(new HashSet<Point3D>(new[] { new Point3D(0.00099f, 0, 0), new Point3D(0.00101f, 0, 0) }, new Point3DEqualityComparer()));
     }
 
     [Fact]
@@ -55,6 +58,13 @@ public class GeometryTests
         square.RoundSort();
         Assert.Equal(1f, square[0].Sub(square[1]).GetVectorLength(), 4);
         Assert.Equal(1f, square[1].Sub(square[2]).GetVectorLength(), 4);
+        // A point on an edge keeps its place on the boundary, in the list and in the array sort.
+        var withMiddle = new List<Point3D> { new(2, 2, 0), new(1, 0, 0), new(2, 0, 0), new(0, 2, 0), new(0, 0, 0) };
+        var asArray = withMiddle.ToArray();
+        withMiddle.RoundSort();
+        asArray.RoundSort();
+        foreach (var sorted in new[] { withMiddle.ToArray(), asArray })
+            Assert.Equal(8, sorted.Select((p, i) => p.Sub(sorted[(i + 1) % 5]).GetVectorLength()).Sum(), 4);
         var line = new List<Point3D> { new(0, 0, 0), new(3, 0, 0), new(1, 0, 0), new(2, 0, 0) };
         line.SortByDistance();
         Assert.Equal(new[] { 0f, 1f, 2f, 3f }, line.Select(p => p._x));
