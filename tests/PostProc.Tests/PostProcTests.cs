@@ -76,6 +76,9 @@ public class PostProcTests
         Assert.Equal(5, nodes.Count);
         Assert.Equal("4 2 0 0", nodes[4]);
         Assert.Contains("2 1 4 2", lines);
+        exporter.ExportGridSurfaces(Figures, bpf, ".bpf");
+        Assert.Equal(lines, File.ReadAllLines(bpf, Encoding.Unicode));
+        Assert.Equal(0, Figures[0].CompareTo(Figures[1]));
 
         Assert.Throws<Exception>(() => exporter.ExportGridSurfaces(Figures, bpf, ".obj"));
     }

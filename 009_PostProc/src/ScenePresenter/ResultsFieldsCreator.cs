@@ -97,8 +97,8 @@ public class ResultFigure : ISurfaceObject<ResultSurface, Results.ScenePresenter
 
     public int CompareTo(IModelObject? other)
     {
-        // This calls the same overload again, so any call recurses until the stack overflows.
-        return CompareTo(other!);
+        // Ordered by Number, as model objects are.
+        return Number.CompareTo(other!.Number);
     }
 
     public bool Equals(IModelObject? x, IModelObject? y)

@@ -46,9 +46,8 @@ namespace PostProc.IO.GridExport
                 surfaceCount++;
             }
 
-            // The file is opened in append mode, so saving twice to one path writes a second node
-            // and element section after the first.
-            using var bpfSaver = new StreamWriter(savePath, true, Encoding.Unicode)
+            // An existing file is overwritten, so saving twice to one path keeps one export.
+            using var bpfSaver = new StreamWriter(savePath, false, Encoding.Unicode)
             {
                 AutoFlush = true
             };
