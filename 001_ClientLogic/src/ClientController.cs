@@ -62,7 +62,7 @@ namespace ClientLogic
         {
             try
             {
-                // A new TcpClient is made on each request; the previous one is not closed here.
+                // A new TcpClient is made on each request and closed when the request ends.
                 this.tcpClient = new TcpClient();
 
                 this.tcpClient.Connect(this.IPAddress, this.Port);
@@ -105,11 +105,16 @@ namespace ClientLogic
 
                 this.Answer = retData;
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                // Any failure, including a lost connection, leaves the exception message in Answer
-                // instead of the reply, so callers cannot tell the two apart by type.
-                this.Answer = e.Message;
+                // Any failure, including a lost connection, clears Answer and reaches the caller,
+                // so no error text is taken for a reply.
+                this.Answer = null;
+                throw;
+            }
+            finally
+            {
+                this.tcpClient.Close();
             }
         }
     }

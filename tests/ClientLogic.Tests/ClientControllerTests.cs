@@ -30,10 +30,11 @@ public class ClientControllerTests
         Assert.Equal("GUIAPS Взять", request);
         Assert.Equal("END", end);
         Assert.Equal("Ответ сервера", controller.Answer);
+        Assert.False(controller.IsConnected);
     }
 
     [Fact]
-    public void ServerClosingBeforeReplyLeavesDisconnectionInAnswer()
+    public void ServerClosingBeforeReplyThrowsDisconnection()
     {
         var listener = new TcpListener(IPAddress.Loopback, 0);
         listener.Start();
@@ -45,10 +46,11 @@ public class ClientControllerTests
         });
 
         var controller = new ClientController(IPAddress.Loopback, port);
-        controller.RequestServer("Работа");
+        Assert.Throws<AccidentServerDisconnectionException>(() => controller.RequestServer("Работа"));
         server.Wait();
         listener.Stop();
 
-        Assert.Equal(new AccidentServerDisconnectionException().Message, controller.Answer);
+        Assert.Null(controller.Answer);
+        Assert.False(controller.IsConnected);
     }
 }
