@@ -77,7 +77,18 @@ namespace ResultDB
         public int AddData(string queStr)
         {
             command.CommandText = $"BEGIN TRANSACTION;{queStr}COMMIT;";
-            return command.ExecuteNonQuery();
+            try
+            {
+                return command.ExecuteNonQuery();
+            }
+            catch
+            {
+                // A failed insert leaves the transaction open; it is rolled back so that later
+                // calls can start their own.
+                command.CommandText = "ROLLBACK;";
+                command.ExecuteNonQuery();
+                throw;
+            }
         }
 
 

@@ -40,6 +40,13 @@ public class ResultDBTests
         Assert.Equal(2, loader.GetResults(path, new List<string> { "Узлы" }).Count());
         var missing = Assert.Throws<Exception>(() => loader.GetResult(path, new List<string> { "Узлы" }, 0.7f));
         Assert.Contains("отсутсвует в таблице Узлы", missing.Message);
+
+        // A failed batch is rolled back, and the next one is written.
+        var db = new ResultDataBase(path);
+        db.OpenConnection();
+        Assert.ThrowsAny<Exception>(() => db.AddData(db.CreateAddCommand("Узлы", "Time, Нет", "2, 1")));
+        Assert.Equal(1, db.AddData(db.CreateAddCommand("Узлы", "Time, \"Номер\", T", "2, 1, 5")));
+        db.CloseConnection();
     }
 
     [Fact]
@@ -71,10 +78,11 @@ public class ResultDBTests
     public void CsvBecomesDataTable()
     {
         var path = Path.Combine(NewDir(), "data.csv");
-        File.WriteAllLines(path, new[] { "Номер;T", "1;20.5", "2;30" });
+        File.WriteAllLines(path, new[] { "Номер;T", "1;20.5", "2;30", "3", "" });
         var table = new CSVToDataTableConverter().ConvertCSVtoDataTable(path);
         Assert.Equal(new[] { "Номер", "T" }, table.GetTableSchema());
-        Assert.Equal(2, table.Rows.Count);
+        Assert.Equal(3, table.Rows.Count);
         Assert.Equal("30", table.Rows[1]["T"]);
+        Assert.Equal(DBNull.Value, table.Rows[2]["T"]);
     }
 }

@@ -27,8 +27,11 @@ namespace ResultDB.IO
                 while (!sr.EndOfStream)
                 {
                     string[] rows = sr.ReadLine().Split(';');
+                    if (rows.Length == 1 && rows[0].Length == 0)
+                        continue;
                     DataRow dr = dt.NewRow();
-                    for (int i = 0; i < headers.Length; i++)
+                    // A line with fewer fields than headers leaves the rest of its row empty.
+                    for (int i = 0; i < headers.Length && i < rows.Length; i++)
                     {
                         dr[i] = rows[i];
                     }

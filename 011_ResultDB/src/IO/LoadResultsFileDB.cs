@@ -45,6 +45,7 @@ namespace ResultDB.IO
                 var tempTable = resultDb.GetResults(table, "*", $" WHERE Time = {time.ToString(CultureInfo.InvariantCulture)}");
                 if (tempTable.Rows.Count == 0)
                 {
+                    resultDb.CloseConnection();
                     throw new Exception($"Время {time} отсутсвует в таблице {table}");
                 }
                 res.AddDataTable(CreateResultTables(tempTable));
@@ -76,6 +77,7 @@ namespace ResultDB.IO
 
                     if (resTable.Rows.Count == 0)
                     {
+                        resultDb.CloseConnection();
                         throw new Exception($"Время {time} отсутсвует в таблице {item}");
                     }
 
