@@ -151,12 +151,12 @@ namespace GmshApi {
     }
 
 	/// <summary>
-	/// Unassigned members continue from the previous value: FrontalDelaunayQuads = 8 makes
-	/// PackingOfParallelograms 9.
+	/// Unassigned members continue from the previous value: Delaunay = 5 makes FrontalDelaunay 6
+	/// and BAMG 7, and FrontalDelaunayQuads = 8 makes PackingOfParallelograms 9.
 	/// </summary>
 	public enum MeshAlgorithm2D {
 	    MeshAdapt = 1, Automatic, InitialMeshOnly,
-	    Delaunay, FrontalDelaunay, BAMG, FrontalDelaunayQuads = 8,
+	    Delaunay = 5, FrontalDelaunay, BAMG, FrontalDelaunayQuads = 8,
 	    PackingOfParallelograms, QuasiStructuredQuad = 11 };
 
 	/// <summary>

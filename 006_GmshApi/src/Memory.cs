@@ -78,8 +78,8 @@ namespace GmshApi
                     // Each inner buffer is freed inside GetObjectsData.
                     output[i] = GetObjectsData<T>(ptrs[i], sizes[i]);
                 }
-                // The sizes buffer in inArray is read here but never freed.
                 Free(outArray);
+                Free(inArray);
             }
             return output;
         }

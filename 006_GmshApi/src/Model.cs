@@ -205,6 +205,7 @@ namespace GmshApi
     {
       var ierr = 0;
       gmshModelAdd(name, ref ierr);
+      if (ierr != 0) throw new Exception($"Gmsh: модель {name} не создана, ошибка {ierr}");
     }
 
     public void Remove ()
@@ -264,6 +265,7 @@ namespace GmshApi
       var dimTags = IntPtr.Zero;
       var dimTags_n = IntPtr.Zero;
       gmshModelGetEntities(ref dimTags, ref dimTags_n, dim, ref ierr);
+      if (ierr != 0) throw new Exception($"Gmsh: сущности размерности {dim} не получены, ошибка {ierr}");
       return Memory.GetObjectsData<int>(dimTags, dimTags_n);
     }
 
@@ -299,6 +301,7 @@ namespace GmshApi
       var outDimTags_n = IntPtr.Zero;
       gmshModelGetBoundary(dimTags, dimTags.Length, ref outDimTags, ref outDimTags_n,
                             Convert.ToInt32(combined), Convert.ToInt32(oriented), Convert.ToInt32(recursive), ref ierr);
+      if (ierr != 0) throw new Exception($"Gmsh: граница не получена, ошибка {ierr}");
       return Memory.GetObjectsData<int>(outDimTags, outDimTags_n);
     }
 
@@ -354,6 +357,7 @@ namespace GmshApi
       // passed as the count.
       boundary = boundary ?? new int[]{};
       var e = gmshModelAddDiscreteEntity(dim, tag, boundary, boundary.Length, ref ierr);
+      if (ierr != 0) throw new Exception($"Gmsh: дискретная сущность размерности {dim} не создана, ошибка {ierr}");
       return e;
     }
 

@@ -268,6 +268,7 @@ namespace GmshApi {
             int ierr = 0;
             IntPtr outDimTags = IntPtr.Zero, outDimTags_n = IntPtr.Zero;
             gmshModelOccImportShapes(fileName, ref outDimTags, ref outDimTags_n, Convert.ToInt32(highestDimOnly), format, ref ierr);
+            if (ierr != 0) throw new Exception($"Gmsh: файл {fileName} не импортирован, ошибка {ierr}");
             return Memory.GetObjectsData<int>(outDimTags, outDimTags_n);
         }
 

@@ -44,6 +44,9 @@ public class GmshTests
         Assert.Equal(12, controller.GetModelObjects(ObjType.Кривая).Count());
         Assert.Equal(6, controller.GetModelObjects(ObjType.Поверхность).Count());
         Assert.Single(controller.GetModelVolumes());
+        var gmsh = controller.GmshController.Gmsh;
+        Assert.Throws<Exception>(() => gmsh.Model.Occ.ImportShapes(Path.Combine(Meshes.NewDir(), "нет.step")));
+        Assert.Throws<Exception>(() => gmsh.Model.GetBoundary(new[] { 3, 99 }));
 
         var types = new[] { ObjType.Элемент1D, ObjType.Элемент2D, ObjType.Элемент3D };
         for (int dim = 1; dim <= 3; dim++)
