@@ -56,6 +56,9 @@ public class GmshTests
             Assert.Equal(types.Take(dim), controller.GetAllModelElements().Select(e => e.ObjType).Distinct().OrderBy(t => t));
         }
 
+        // Each surface's figure is built from its elements, boundary nodes included.
+        Assert.Equal(6, controller.GmshController.CreateSurfaceFigures().Count);
+
         // Hiding surface 1 hides the elements Gmsh holds on it, and only those.
         controller.GetModelObject(ObjType.Поверхность, 1).ViewState = false;
         controller.HideMesh(2);
@@ -143,6 +146,26 @@ public class GmshTests
         Assert.Single(controller.GetModelSetsInfo(ObjType.Элемент3D), s => s.Name.StartsWith("extrude_"));
         controller.ExtrudeElement3DRotate(1, 90, new System.Numerics.Vector3(0, 0, 0), new System.Numerics.Vector3(0, 0, 1), false);
         Assert.Equal(2, controller.GetModelSetsInfo(ObjType.Элемент3D).Count(s => s.Name.StartsWith("extrude_") && s.NumberOfObjects > 0));
+    }
+
+    [Fact]
+    public void SurfaceMeshExtrudedAlongCurvesGivenOutOfOrder()
+    {
+        var controller = Controller();
+        var path = Path.Combine(Meshes.NewDir(), "path.geo");
+        File.WriteAllText(path, "SetFactory(\"OpenCASCADE\");\nPoint(1) = {0, 0, 0, 0.5};\nPoint(2) = {1, 0, 0, 0.5};\nPoint(3) = {1, 1, 0, 0.5};\nPoint(4) = {0, 1, 0, 0.5};\n" +
+            "Point(5) = {0, 0, 1, 0.5};\nPoint(6) = {0, 0, 3, 0.5};\nPoint(7) = {0, 0, 6, 0.5};\nLine(1) = {1, 2};\nLine(2) = {2, 3};\nLine(3) = {3, 4};\nLine(4) = {4, 1};\n" +
+            "Curve Loop(1) = {1, 2, 3, 4};\nPlane Surface(1) = {1};\nLine(10) = {1, 5};\nLine(11) = {5, 6};\nLine(12) = {6, 7};\n");
+        controller.ImportCAD(path);
+        controller.GenerateMesh(2);
+
+        // The straight joints of the lines are shared by the volumes on both sides, and each
+        // line keeps its own step of 0.5.
+        controller.ExtrudeElement3DAlongCurve(1, new[] { 10, 12, 11 }, 1, 0.5, false);
+        var nodes = controller.GetAllModelElements().Where(e => e.ObjType == ObjType.Элемент3D)
+            .SelectMany(e => ((Model.MeshObjects.Element)e).GetVertexes()).Distinct().ToList();
+        Assert.Equal(Enumerable.Range(0, 13).Select(i => i / 2.0), nodes.Select(n => Math.Round(n.Position._z, 3)).Distinct().OrderBy(z => z));
+        Assert.Equal(nodes.Count(n => n.Position._z == 0), nodes.Count(n => Math.Abs(n.Position._z - 1) < 1e-4));
     }
 
     [Fact]

@@ -109,6 +109,13 @@ public class ProjectControllerTests
         var inPlane = controller.SelectNodeInPlane(new Geometry.Plane(new Point3D(0, 0, 1), new Point3D(0, 0, 1)), Color.Red);
         Assert.Equal(new[] { 6, 7, 8, 9, 10, 11 }, inPlane.OrderBy(x => x));
         Assert.Equal(new[] { 3, 4 }, controller.SelectE2DInPlane(5, 3, Color.Red).OrderBy(x => x));
+        // Two triangles in the tilted plane x + y + 4z = 4, whose normals' cosine rounds past one.
+        foreach (var (number, x, y, z) in new[] { (40, 4, 0, 0), (41, 0, 4, 0), (42, 0, 0, 1), (43, 4, 4, -1) })
+            controller.CreateNode(number, x, y, z);
+        controller.CreateElement("Наклон", 2, new[] { 40, 41, 42 });
+        controller.CreateElement("Наклон", 2, new[] { 40, 43, 41 });
+        var tilted = controller.GetModelElements(2, "Наклон").Select(e => e.Number).ToList();
+        Assert.Equal(tilted.OrderBy(x => x), controller.SelectE2DInPlane(1, tilted[0], Color.Red).OrderBy(x => x));
         var section = controller.GetSectionSurfaces(new Geometry.Plane(new Point3D(0, 0, 0.5f), new Point3D(0, 0, 1)));
         Assert.Equal(2, section.CalcSquare(), 5);
         Assert.All(section.GetVertexes(), p => Assert.Equal(0.5f, p.Position._z, 5));
@@ -165,6 +172,30 @@ public class ProjectControllerTests
     }
 
     [Fact]
+    public void QuadsTurnedAboutAnAxisFillTheTurnedVolume()
+    {
+        static Node At(int number, float r, float z) => new Node(number, new Point3D(0, r, z));
+        // Turned by 90° about z in two steps, a section fills 2 sin(45°) times its first moment
+        // about the axis.
+        static double Turned(List<Element2D> section) => new OperationalController.MeshObjsCreator.RotateExtruder()
+            .Extrude(section, MathF.PI / 2, System.Numerics.Vector3.Zero, System.Numerics.Vector3.UnitZ, 2).SelectMany(l => l).Sum(e => e.CalcVolume());
+
+        // One corner on the axis closes one edge of each hexahedron.
+        Assert.Equal(0.648181, Turned(new List<Element2D> { new Quad(1, new[] { At(1, 0, 0), At(2, 1, 0), At(3, 1, 1), At(4, 0.5f, 1) }) }), 5);
+
+        // A warped 3 by 2 grid with one side on the axis.
+        var grid = new Node[4, 3];
+        for (int i = 0; i <= 3; i++)
+            for (int j = 0; j <= 2; j++)
+                grid[i, j] = At(3 * i + j + 1, i + (i > 0 ? 0.1f * j * j : 0), j + 0.05f * i * i);
+        var quads = new List<Element2D>();
+        for (int i = 0; i < 3; i++)
+            for (int j = 0; j < 2; j++)
+                quads.Add(new Quad(quads.Count + 1, new[] { grid[i, j], grid[i + 1, j], grid[i + 1, j + 1], grid[i, j + 1] }));
+        Assert.Equal(13.515168, Turned(quads), 4);
+    }
+
+    [Fact]
     public void ExtractingExtrudingAndConnecting()
     {
         var controller = Meshes.Controller(out _);
@@ -177,6 +208,9 @@ public class ProjectControllerTests
         controller.Extrude3DForm2D(new Point3D(0, 0, 2), 2, top);
         var extruded = controller.GetModelSetsInfo(ObjType.Элемент3D).Single(s => s.Name.StartsWith("extrude_"));
         Assert.True(extruded.NumberOfObjects > 0);
+        // Two layers of the top quads fill twice their area.
+        var volume = controller.GetAllModelElements().OfType<Tetra_c>().Sum(e => e.CalcVolume());
+        Assert.Equal(2 * top.Sum(e => ((Quad)e).CalcSquare()), volume, 4);
         // No temporary layer or prism of the extrusion stays on the nodes.
         var elements = controller.GetAllModelElements().ToHashSet();
         Assert.All(controller.GetAllModelNodes().SelectMany(n => n.GetElements()), e => Assert.Contains(e, elements));

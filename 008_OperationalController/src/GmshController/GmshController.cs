@@ -370,7 +370,7 @@ namespace OperationalController.GmshController
         }
         public List<SurfaceFigure> CreateSurfaceFigures()
         {
-            var points = GetNodes(dim: 2, includeBoundary: false).Select(v => new GeometryPoint(v.Number, v.Position)).ToList();
+            var points = GetNodes(dim: 2).Select(v => new GeometryPoint(v.Number, v.Position)).ToList();
 
             var surfaceBuilder = new List<SurfaceFigure>();
 
@@ -620,8 +620,8 @@ namespace OperationalController.GmshController
             // The field reuses the volume tag as its field number, so each volume can hold one
             // such field.
             Gmsh.Model.Mesh.Field.Add(FieldType.MinMax, tag);
-            Gmsh.Model.Mesh.Field.SetNumbers(tag, nameof(ExtendOptions.SurfacesList), csurf);
-            Gmsh.Model.Mesh.Field.SetNumbers(tag, nameof(ExtendOptions.VolumesList), vsurf);
+            Gmsh.Model.Mesh.Field.SetNumbers(tag, nameof(ExtendOptions.CurvesList), csurf);
+            Gmsh.Model.Mesh.Field.SetNumbers(tag, nameof(ExtendOptions.SurfacesList), vsurf);
             Gmsh.Model.Mesh.Field.SetNumber(tag, nameof(ExtendOptions.Power), power);
             Gmsh.Model.Mesh.Field.SetNumber(tag, nameof(ExtendOptions.DistMax), distMax);
             Gmsh.Model.Mesh.Field.SetNumber(tag, nameof(ExtendOptions.CoreSize), coreSize);

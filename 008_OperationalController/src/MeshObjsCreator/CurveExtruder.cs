@@ -35,10 +35,10 @@ namespace OperationalController.MeshObjsCreator
             this.maxAngle = maxAngle;
             if (steps.Length != curveTags.Length)
                 throw new ArgumentException("Число кривых и число заданных шагов должно быть одинаковым");
-            this.steps = steps;
-            // Curves are reordered and signed into a chain starting at pointTag, so steps keep the
-            // order of the input tags, not of the chain.
+            // Curves are reordered and signed into a chain starting at pointTag, and each step
+            // follows its curve into the chain order.
             this.curveTags = DetectCurveLoop(curveTags, pointTag);
+            this.steps = this.curveTags.Select(c => steps[Array.IndexOf(curveTags, Math.Abs(c))]).ToArray();
         }
 
         public CurveExtruder(IGmshController controller, int[] curveTags, double step, int pointTag, float maxAngle = MathF.PI / 2)
@@ -65,8 +65,9 @@ namespace OperationalController.MeshObjsCreator
             {
                 var componentsSet = GetCurveComponents(steps[i], i);
                 var localSystemSet = CreateLocalSystemSet(componentsSet, componentsSet[0]);
-                // The first local system maps the section onto the start of the current curve.
-                previousLayer = CreateNextLayer(firstLayer, localSystemSet[0]);
+                // The first local system maps the section onto the start of the current curve; a
+                // later curve starts from the layer already made at its joint.
+                previousLayer = i > 0 ? firstLayer.ToList() : CreateNextLayer(firstLayer, localSystemSet[0]);
 
                 bool isRotationCorrectly = false;
                 for (int j = 1; j < localSystemSet.Count; j++)
@@ -116,7 +117,7 @@ namespace OperationalController.MeshObjsCreator
             {
                 var componentsSet = GetCurveComponents(steps[i], i);
                 var localSystemSet = CreateLocalSystemSet(componentsSet, componentsSet[0]);
-                previousLayer = CreateNextLayer(firstLayer, localSystemSet[0]);
+                previousLayer = i > 0 ? firstLayer.ToList() : CreateNextLayer(firstLayer, localSystemSet[0]);
 
                 bool isRotationCorrectly = false;
                 for (int j = 1; j < localSystemSet.Count; j++)
@@ -185,9 +186,9 @@ namespace OperationalController.MeshObjsCreator
             curTangent = Vector3.Normalize(curTangent);
             // The dot product is clamped to [-1, 1] so rounding cannot make Acos return NaN.
             float angle = MathF.Acos(Math.Max(Math.Min(Vector3.Dot(lastTangent, curTangent), 1), -1));
-            // For parallel tangents the cross product is zero and normalising it gives NaN
-            // components.
-            Vector3 axis = Vector3.Normalize(Vector3.Cross(lastTangent, curTangent));
+            // For parallel tangents the cross product is zero, and any axis serves the zero turn.
+            var cross = Vector3.Cross(lastTangent, curTangent);
+            Vector3 axis = cross.Length() > 1e-6f ? Vector3.Normalize(cross) : Vector3.UnitZ;
             var zCoord = Vector3.Dot(axis, Vector3.UnitZ);
             return (axis, angle, zCoord);
         }
@@ -238,6 +239,8 @@ namespace OperationalController.MeshObjsCreator
                             throw new Exception($"У точки {pointTag} найдено более 2 общих кривых, контур не валидный");
                         currentCurve = toList[0];
                     }
+                    // No unvisited curve at this point ends the walk, and the rest are reported below.
+                    else break;
                 }
             }
             if (isSeacrh.Count > 0) throw new Exception("Найдена обособленная группа кривых, контур не валидный");
@@ -343,7 +346,7 @@ namespace OperationalController.MeshObjsCreator
                 if (controller.Gmsh.Model.GetType(1, tabs).Contains("Circle")) curveLength = controller.CalcCurveLength(tabs);
                 else
                 {
-                    var paramBounds = controller.Gmsh.Model.GetParametrizationBounds(1, curve);
+                    var paramBounds = controller.Gmsh.Model.GetParametrizationBounds(1, tabs);
                     curveLength = paramBounds.Item2[0] - paramBounds.Item1[0];
                 }
                 // Steps are fractions of the curve, e.g. step 2 on length 10 gives 0.2.

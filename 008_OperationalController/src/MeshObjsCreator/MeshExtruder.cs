@@ -491,7 +491,7 @@ namespace OperationalController.MeshObjsCreator
         {
             // Odd and even start vertices lie on different sides, so they use different neighbour
             // maps to find the opposite corner.
-            int faceIndex = ((indices[0][0] & 1) == 1) ? 1 : 3;
+            int faceIndex = ((indices[0][0] & 1) == 1) ? 1 : 0;
             int f1 = indices[0][0] + 1;
             int f2 = hexIndexMap[faceIndex][indices[0][0]];
             int s1 = indices[1][0] + 1;
@@ -555,7 +555,7 @@ namespace OperationalController.MeshObjsCreator
             List<Tetra_c> resultElements = DoPyramidSplitting(new Node[] { nodes[i1], nodes[i4], nodes[coincidents[0]] }, new Node[] { nodes[i2], nodes[i3] });
             Penta pen = new Penta(0, new Node[]
             { 
-                nodes[notIncludInPentaIndex], nodes[i1], nodes[i3],
+                nodes[notIncludInPentaIndex], nodes[i1], nodes[i2],
                 nodes[notIncludInPentaIndex + 4], nodes[i3], nodes[i4]
             });
             resultElements.AddRange(SplitPenta(pen));
@@ -676,7 +676,7 @@ namespace OperationalController.MeshObjsCreator
             var additionalDowIndex3 = indices.Length == 3 ? indices[2][0] : indices[0][0];
             var additionalupIndex3 = indices.Length == 3 ? indices[2][1] : indices[1][0] + 3;
             List<Tetra_c> elements = DoPyramidSplitting(new Node[] { nodes[additionaldowIndex], nodes[additionaldowIndex2], nodes[originIndex] }, new Node[] { nodes[additionalDowIndex3], nodes[additionalupIndex3] });
-            Tetra_c tetra_c = GetSingleTetraFromSplitting(new Node[] { nodes[indices[0][1]], nodes[indices[1][1]], nodes[additionalIndex], nodes[originIndex] }, new Node[] { nodes[indices[0][0]], nodes[indices[0][1]], nodes[indices[0][0]], nodes[indices[1][1]] });
+            Tetra_c tetra_c = GetSingleTetraFromSplitting(new Node[] { nodes[indices[0][0]], nodes[indices[1][0]], nodes[additionalIndex], nodes[originIndex] }, new Node[] { nodes[indices[0][0]], nodes[indices[0][1]], nodes[indices[0][0]], nodes[indices[1][1]] });
             elements.Add(tetra_c);
             return elements;
         }
@@ -875,8 +875,8 @@ namespace OperationalController.MeshObjsCreator
         {
             return new string[][]
             {
-                GetEdgeConfigs(nodes[0], nodes[1], nodes[2], nodes[3]),
-                GetEdgeConfigs(nodes[4], nodes[5], nodes[6], nodes[7])
+                GetEdgeConfigs(nodes[0], nodes[1], nodes[3], nodes[2]),
+                GetEdgeConfigs(nodes[4], nodes[5], nodes[7], nodes[6])
             };
         }
 

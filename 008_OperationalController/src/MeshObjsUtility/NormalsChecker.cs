@@ -86,15 +86,14 @@ namespace OperationalController.MeshObjsUtility
                 // shows as zero here.
                 float surfaceNormalLength = Vector.GetVectorLength(unitNormal);
                 Point3D unitElementCenterVector = elData.surfacePoints[i].Sub(elData.center).GetVectorNorm();
-                // Only a positive dot product counts as non-perpendicular; a negative deviation of
-                // any size passes.
+                // A deviation to either side counts as non-perpendicular.
                 float ortohogonality = Vector.DotProd(unitEdge, unitNormal);
                 // Negative means the normal points from the surface back toward the element
                 // centre.
                 float direction = Vector.DotProd(unitElementCenterVector, unitNormal);
                 
                 ZeroLengths = surfaceNormalLength < 0.000001f ? ZeroLengths + 1 : ZeroLengths;
-                NotOthogonals = ortohogonality > 0.0001f ? NotOthogonals + 1 : NotOthogonals;
+                NotOthogonals = Math.Abs(ortohogonality) > 0.0001f ? NotOthogonals + 1 : NotOthogonals;
                 Inverted = direction < 0 ? Inverted + 1 : Inverted;
                 WriteNormalInfo(i, surfaceNormalLength, ortohogonality, direction);
             }

@@ -96,8 +96,9 @@ namespace OperationalController.MeshObjsUtility
                         Element2D adjElement = objsCollect.Find(adjElID);
                         var adjElSurfaces = adjElement.GetSurfacesNormals();
                         // The absolute cosine ignores normal orientation, so flipped neighbours
-                        // still match; angles lie in 0 to 90 degrees.
-                        double angle = Math.Abs(Math.Acos(Math.Abs(Vector.GetCosAngleVectors(actElSurfaces.First(),adjElSurfaces.First()))));
+                        // still match; angles lie in 0 to 90 degrees. A cosine rounded past one
+                        // is taken as one.
+                        double angle = Math.Abs(Math.Acos(Math.Min(1, Math.Abs(Vector.GetCosAngleVectors(actElSurfaces.First(),adjElSurfaces.First())))));
                         if (angle <= rad)
                         {
                             _ = result.Add(adjElID);
