@@ -228,7 +228,8 @@ namespace OperationalController
             for (int i = 0; i <= numberOfElem; i++)
             { pervLin.Add(new Segment2D(Seg3[i], Seg4[i])); }
 
-            int numbE = 0, numbN = 0;
+            // New nodes are numbered past the model's highest node number.
+            int numbE = 0, numbN = ModelData.ObjectData.NodesSet.Count == 0 ? 0 : ModelData.ObjectData.NodesSet.Keys.Max() + 1;
             ObjectsCollection<Element2D> coll = new ObjectsCollection<Element2D>();
             // Cell (i, j) is bounded by adjacent pairs of cross lines, and its corners are their
             // intersections.
@@ -257,8 +258,8 @@ namespace OperationalController
         }
         /// <summary>
         /// Every quad gets four new nodes, so corners shared by neighbouring quads are duplicated
-        /// with different numbers. Node numbers start at 0 and element numbers start at 1, because
-        /// numbE is incremented before use.
+        /// with different numbers. Element numbers start at 1, because numbE is incremented before
+        /// use.
         /// </summary>
         private Quad CreateElem(ref int numbE, ref int numbN, Point2D p0, Point2D p1, Point2D p2, Point2D p3)
         {

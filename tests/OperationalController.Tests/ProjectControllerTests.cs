@@ -169,6 +169,11 @@ public class ProjectControllerTests
         controller.DeleteModelObjects(ObjType.Узел, new[] { 1 });
         controller.ClearNotExistedModelData();
         Assert.DoesNotContain(controller.GetAllModelElements(), e => e is Triangle_c);
+
+        // A quad mesh beside the model's nodes takes new node numbers.
+        var nodes = controller.GetAllModelNodes().Count();
+        controller.CreateQuadMeshOnPoligon(new List<Point2D> { new(0, 0), new(1, 0), new(1, 1), new(0, 1) }, 1);
+        Assert.Equal(nodes + 4, controller.GetAllModelNodes().Count());
     }
 
     [Fact]

@@ -141,11 +141,6 @@ public class RotateExtruder : MeshExtruder
                     Vector4 pos = Vector4.Transform(
                         new Vector4(node.Position._x, node.Position._y, node.Position._z, 1.0f), transform);
 
-                    // A new node is numbered and registered even when it is then discarded for
-                    // lying on the axis.
-                    Node newNode = new(nodeTag++, new Point3D(pos.X, pos.Y, pos.Z));
-                    Nodes.Add(newNode.Number, newNode);
-
                     // Nodes on the rotation axis do not move; reusing the old node keeps
                     // degenerate elements attached to the axis.
                     if (IsPointCoincident(node, pos))
@@ -155,6 +150,8 @@ public class RotateExtruder : MeshExtruder
                     }
                     else
                     {
+                        Node newNode = new(nodeTag++, new Point3D(pos.X, pos.Y, pos.Z));
+                        Nodes.Add(newNode.Number, newNode);
                         built.Add(node.Number, newNode);
                         nodesSet.Add(newNode);
                     }
