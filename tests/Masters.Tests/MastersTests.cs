@@ -157,6 +157,51 @@ public class MastersTests
             Ui.Click(master, "btnDeleteSelected");
             Assert.Equal(new[] { 0 }, deleted);
             Assert.Empty(Ui.Rows(master, "dgvPreview"));
+
+            // Groups added later can be renamed twice and deleted.
+            master.AddGroup(GroupType.Trajectory, 7, "Новая");
+            master.RenameGroup(GroupType.Trajectory, 7, "Другая");
+            master.RenameGroup(GroupType.Trajectory, 7, "Третья");
+            master.DeleteGroup(GroupType.Trajectory, 7);
+            Assert.Equal(new[] { "Траектория1", "Траектория2" }, Ui.Find<ComboBox>(master, "cmbRefLine").Items.Cast<string>());
+
+            // The efficiency is read whatever the culture's decimal separator.
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("ru-RU");
+            try
+            {
+                Ui.Find<NumericUpDown>(master, "nudEfficiency").Value = 0.8m;
+                Ui.Type(master, "txbHeatingScript", script);
+                foreach (var power in new[] { "1", "2", "3" })
+                {
+                    Ui.Type(master, "txbPower", power);
+                    Ui.Click(master, "addRowButton");
+                }
+                Assert.Equal(0.8f, created.Last().efficiency);
+
+                // Refresh replaces the row whose header was clicked, even once the selection is gone.
+                master.UpdateRow = args => args;
+                grid.Rows[0].Selected = true;
+                typeof(DataGridView).GetMethod("OnRowHeaderMouseClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(grid, new object[] { new DataGridViewCellMouseEventArgs(-1, 0, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)) });
+                grid.ClearSelection();
+                Ui.Type(master, "txbPower", "4");
+                Ui.Click(master, "btnRefresh");
+                Assert.Equal(new[] { "2", "3", "4" }, Ui.Rows(master, "dgvPreview").Select(r => r.Split(' ')[0]));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+
+            // A key deletion tells each deleted row on its own; the button deletes the selected rows.
+            grid.Rows[2].Selected = true;
+            grid.Rows[0].Selected = true;
+            typeof(DataGridView).GetMethod("OnUserDeletingRow", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(grid, new object[] { new DataGridViewRowCancelEventArgs(grid.Rows[2]) });
+            Assert.Equal(new[] { 2 }, deleted);
+            Ui.Click(master, "btnDeleteSelected");
+            Assert.Equal(new[] { "3" }, Ui.Rows(master, "dgvPreview").Select(r => r.Split(' ')[0]));
         }
     }
 
@@ -207,6 +252,9 @@ public class MastersTests
             Ui.Click(master, "generateButton");
             Assert.Null(launched);
             Assert.Contains("Толщина плиты должна быть кратна толщине слоя", messages);
+            Ui.Type(master, "layerThicknessTextBox", "0.1");
+            Ui.Click(master, "generateButton");
+            Assert.NotNull(launched);
         }
     }
 
@@ -219,6 +267,19 @@ public class MastersTests
         var loaded = AdditiveConfigProvider.DeserializeJsonConfig(path);
         Assert.Equal(new object[] { "model.bpf2", true, 45f, 0.5f, 0.01f, 200f, 150f, 10f, "Ст3", 1400f },
             new object[] { loaded.ModelPath, loaded.ShouldBuild1DSupports, loaded.Support1DAngle, loaded.LayerThickness, loaded.EPS, loaded.PlateLength, loaded.PlateWidth, loaded.PlateThickness, loaded.Material, loaded.SinteringTemperature });
+        // The plate size reads back in a culture whose decimal separator is a comma.
+        var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+        System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("ru-RU");
+        try
+        {
+            config.PlateWidth = 150.5f;
+            AdditiveConfigProvider.SerializeToJson(config, path);
+            Assert.Equal(150.5f, AdditiveConfigProvider.DeserializeJsonConfig(path).PlateWidth);
+        }
+        finally
+        {
+            System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+        }
         File.WriteAllText(path, "{ \"Деталь\": \"m\" }");
         Assert.Throws<KeyNotFoundException>(() => AdditiveConfigProvider.DeserializeJsonConfig(path));
     }
@@ -244,6 +305,9 @@ public class MastersTests
             Ui.Type(clamp, "txbStopTime", "5");
             Ui.Click(clamp, "btnAddNewRow");
             Assert.Equal(new[] { "Закрепление : 0 * * Y Опора 0 5 Жесткое", "Закрепление : 0 * * Z Опора 0 5 Жесткое" }, clamp.GetDataGridLines());
+            Ui.Choose(clamp, "cmbKind", "Symmetric");
+            Ui.Click(clamp, "btnAddNewRow");
+            Assert.EndsWith("Опора 0 5 Симметрия", clamp.GetDataGridLines().Last());
 
             Ui.Choose(materials, "cmbMat", "Ст3");
             Ui.Type(materials, "txbStartTime", "0");
@@ -263,6 +327,17 @@ public class MastersTests
                 "Материал : 1 * * None Труба Circle 2.5 0 10 Ст3",
                 "Материал : 1 * * None Лист Plate 4 0 10 Ст3",
             }, materials.GetDataGridLines());
+            // The lines read back as they were given.
+            var lines = materials.GetDataGridLines().ToList();
+            materials.Set_DataGridLines(lines.Select(l => l.Split(new[] { " : " }, StringSplitOptions.None)[1]).ToList());
+            Assert.Equal(lines, materials.GetDataGridLines());
+
+            // After a circle row is loaded, a plate group shows the thickness box again.
+            var grid = Ui.Find<DataGridView>(materials, "dataGridView");
+            typeof(DataGridView).GetMethod("OnRowHeaderMouseClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(grid, new object[] { new DataGridViewCellMouseEventArgs(-1, 1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)) });
+            Ui.Choose(materials, "cmbEl", "Plate,Лист");
+            Assert.True(Ui.Find<Control>(materials, "txbThickness").Visible);
         }
     }
 }

@@ -1,4 +1,5 @@
 using Newtonsoft.Json;
+using System.Globalization;
 using System.Text;
 namespace Masters.Additive
 {
@@ -11,7 +12,8 @@ namespace Masters.Additive
         public static void SerializeToJson(AdditiveConfig config, string jsonPath)
         {
             // Values are formatted with the current culture and parsed back the same way, so a
-            // file reads back as written under the same culture.
+            // file reads back as written under the same culture. The plate size joins its three
+            // values with commas, so they are written and read in the invariant culture.
             var jsonString = JsonConvert.SerializeObject(new Dictionary<string, string>
             {
                 { "Деталь", config.ModelPath },
@@ -19,7 +21,7 @@ namespace Masters.Additive
                 { "Угол поддержки", config.Support1DAngle.ToString() },
                 { "Толщина слоя", config.LayerThickness.ToString() },
                 { "Точность построения", config.EPS.ToString() },
-                { "Размеры плиты", $"{config.PlateLength},{config.PlateWidth},{config.PlateThickness}" },
+                { "Размеры плиты", FormattableString.Invariant($"{config.PlateLength},{config.PlateWidth},{config.PlateThickness}") },
                 { "Материал", config.Material ?? "" },
                 { "Температура Спекания", config.SinteringTemperature.ToString() }
             }, settingsSerializer);
@@ -55,9 +57,9 @@ namespace Masters.Additive
             // Plate size is one "length,width,thickness" string, e.g. "200,150,10"; fewer than
             // three parts throws IndexOutOfRangeException.
             var plateDimensions = deserializedConfig["Размеры плиты"].Split(",");
-            config.PlateLength = float.Parse(plateDimensions[0]);
-            config.PlateWidth = float.Parse(plateDimensions[1]);
-            config.PlateThickness = float.Parse(plateDimensions[2]);
+            config.PlateLength = float.Parse(plateDimensions[0], CultureInfo.InvariantCulture);
+            config.PlateWidth = float.Parse(plateDimensions[1], CultureInfo.InvariantCulture);
+            config.PlateThickness = float.Parse(plateDimensions[2], CultureInfo.InvariantCulture);
 
             config.Material = deserializedConfig["Материал"];
             config.SinteringTemperature = float.Parse(deserializedConfig["Температура Спекания"]);

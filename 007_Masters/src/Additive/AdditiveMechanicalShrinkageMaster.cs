@@ -122,10 +122,10 @@ namespace Masters.Additive
             var resources = new ComponentResourceManager(typeof(AdditiveMechanicalShrinkageMaster));
             if (!IsValid())
                 return;
-            // Float remainder, so exact zero is needed: 6 % 0.5 gives 0, but 1 % 0.1 is not
-            // exactly 0 in binary floating point, and a thickness that is a true multiple can
-            // still be rejected. A layer thickness of 0 gives NaN, which also fails the check.
-            if (float.Parse(buildPlateThicknessTextBox.Text) % float.Parse(layerThicknessTextBox.Text) != 0)
+            // Decimal remainder, so a true multiple such as 1 and 0.1 gives exactly 0. A layer
+            // thickness of 0 also fails the check.
+            var layerThickness = decimal.Parse(layerThicknessTextBox.Text);
+            if (layerThickness == 0 || decimal.Parse(buildPlateThicknessTextBox.Text) % layerThickness != 0)
             {
                 RaisePrintInfoEvent(Resources.ProperPlateThicknessExc, Color.Orange);
                 return;
@@ -305,10 +305,9 @@ namespace Masters.Additive
                 }
                 catch
                 {
+                    // The failure is reported, and the success message below is not shown.
                     RaisePrintInfoEvent(Resources.LoadingConfigrationFailed, Color.Orange);
-                    // The failure is reported first and then rethrown to the caller. Because of
-                    // the rethrow, the success message below is never shown after an error.
-                    throw;
+                    return;
                 }
                 RaisePrintInfoEvent(Resources.loadingConfigurationSucceed, Color.Green);
             }

@@ -164,12 +164,14 @@ namespace Masters.Common
                 if (type == GroupType.Circle)
                 {
                     txbThickness.Text = "";
+                    txbRadius.Visible = true;
                     txbRadius.Enabled = true;
                     txbThickness.Enabled = false;
                 }
                 else if (type == GroupType.Plate)
                 {
                     txbRadius.Text = "";
+                    txbThickness.Visible = true;
                     txbThickness.Enabled = true;
                     txbRadius.Enabled = false;
                 }
@@ -229,7 +231,7 @@ namespace Masters.Common
                 param = "*";
             return new string[]
             {
-                cmbEl.Text.Split(",")[1],
+                cmbEl.Text.Split(",").Last(),
                 lastSelectedGroupObjType.ToString(),
                 param,
                 cmbMat.Text,
@@ -308,11 +310,14 @@ namespace Masters.Common
             foreach (var line in lines)
             {
                 var parametrs = line.Split(' ');
-                // Accepts only lines of exactly 8 space-separated fields, for example "1 * * None
-                // Pipe 0 10 Steel". Field 4 is the group, 5 and 6 are start and stop, and 7 is the
-                // material. Any other count throws.
+                // Accepts lines of 8 space-separated fields, for example "1 * * None Pipe 0 10
+                // Steel", where field 4 is the group, 5 and 6 are start and stop, and 7 is the
+                // material, and the 10-field form of GetDataGridLines with the group type and
+                // parameter after the group. Any other count throws.
                 if(parametrs.Length == 8)
                     @params.Add($"{parametrs[4]} {GroupType.None} * {parametrs[7]} {parametrs[5]} {parametrs[6]}");
+                else if (parametrs.Length == 10)
+                    @params.Add($"{parametrs[4]} {parametrs[5]} {parametrs[6]} {parametrs[9]} {parametrs[7]} {parametrs[8]}");
                 else throw new Exception(Masters.Properties.Resources.UnknownMaterialsString);
             }
 

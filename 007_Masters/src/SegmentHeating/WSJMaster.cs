@@ -26,6 +26,10 @@ namespace Masters.SegmentHeating
         /// action does nothing.
         /// </summary>
         public Func<WSJEventArgs, WSJEventArgs> CreateRow;
+        /// <summary>
+        /// The row loaded by the last row-header click, which Refresh replaces.
+        /// </summary>
+        private DataGridViewRow loadedRow;
         public Func<WSJEventArgs, WSJEventArgs> UpdateRow;
         public Func<IEnumerable<string>, IEnumerable<WSJEventArgs>> ChangeRows;
         public event Action? OnMasterSubmit;
@@ -57,9 +61,11 @@ namespace Masters.SegmentHeating
                 case GroupType.Trajectory:
                     cmbTrajectory.Items.Add(groupName);
                     cmbRefLine.Items.Add(groupName);
+                    groups[type][number] = groupName;
                     break;
                 case GroupType.HeatingZone:
                     cmbHeatingZone.Items.Add(groupName);
+                    groups[type][number] = groupName;
                     break;
             }
         }
@@ -78,10 +84,12 @@ namespace Masters.SegmentHeating
                     cmbTrajectory.Items.Add(newName);
                     cmbRefLine.Items.Remove(groups[type][number]);
                     cmbRefLine.Items.Add(newName);
+                    groups[type][number] = newName;
                     break;
                 case GroupType.HeatingZone:
                     cmbHeatingZone.Items.Remove(groups[type][number]);
                     cmbHeatingZone.Items.Add(newName);
+                    groups[type][number] = newName;
                     break;
             }
         }
@@ -98,9 +106,11 @@ namespace Masters.SegmentHeating
                     string name = groups[type][number];
                     cmbTrajectory.Items.Remove(name);
                     cmbRefLine.Items.Remove(name);
+                    groups[type].Remove(number);
                     break;
                 case GroupType.HeatingZone:
                     cmbHeatingZone.Items.Remove(groups[type][number]);
+                    groups[type].Remove(number);
                     break;
             }
         }
@@ -283,7 +293,7 @@ namespace Masters.SegmentHeating
                        sourceWidth: float.Parse(txbSourceWidth.Text),
                        sourceDepth: float.Parse(txbSourceDepth.Text),
                        inputPower: float.Parse(txbPower.Text),
-                       efficiency: float.Parse(nudEfficiency.Value.ToString().Replace(',', '.')),
+                       efficiency: (float)nudEfficiency.Value,
                        segmentCount: (int)nudSegments.Value,
                        startTime: float.Parse(txbStartTime.Text),
                        totalHeatingTime: float.Parse(txbHeatingTime.Text),
@@ -306,11 +316,10 @@ namespace Masters.SegmentHeating
 
         private void btnRefresh_Click(object sender, EventArgs e)
         {
-            // Refresh is enabled only after a row-header click, which is what makes
-            // SelectedRows[0] available here.
+            // Refresh is enabled only after a row-header click, which loaded the row replaced here.
             if (IsFieldsValuesValid() && UpdateRow != null)
             {
-                DataGridViewRow row = dgvPreview.SelectedRows[0];
+                DataGridViewRow row = loadedRow;
                 // The form has no field for source length, so it is taken from element 0 of the
                 // selected row's "length;width;depth" cell.
                 float[] sourceLength = GetRowValues(row)[Columns.Source].Split(';').Select(float.Parse).ToArray();
@@ -323,7 +332,7 @@ namespace Masters.SegmentHeating
                        sourceWidth: float.Parse(txbSourceWidth.Text),
                        sourceDepth: float.Parse(txbSourceDepth.Text),
                        inputPower: float.Parse(txbPower.Text),
-                       efficiency: float.Parse(nudEfficiency.Value.ToString().Replace(',','.')),
+                       efficiency: (float)nudEfficiency.Value,
                        segmentCount: (int)nudSegments.Value,
                        startTime: float.Parse(txbStartTime.Text),
                        totalHeatingTime: float.Parse(txbHeatingTime.Text),
@@ -345,7 +354,8 @@ namespace Masters.SegmentHeating
         }
 
         /// <summary>
-        /// Indices come in SelectedRows order and are removed in that order by DeleteRows.
+        /// Indices go in descending order, as for Clear All, so each RemoveAt leaves the remaining
+        /// indices valid.
         /// </summary>
         private void btnDeleteSelected_Click(object sender, EventArgs e)
         {
@@ -354,7 +364,7 @@ namespace Masters.SegmentHeating
             {
                 indices.Add(row.Index);
             }
-            DeleteRows(indices.ToArray());
+            DeleteRows(indices.OrderByDescending(i => i).ToArray());
             btnRefresh.Enabled = false;
         }
 
@@ -372,16 +382,12 @@ namespace Masters.SegmentHeating
         }
 
         /// <summary>
-        /// The grid removes the row itself after this event. Here subscribers are only told which
-        /// rows are selected.
+        /// The grid removes the row itself after this event, which it raises once for each
+        /// deleted row. Here subscribers are told that row.
         /// </summary>
         private void dgvPreview_UserDeletingRow(object sender, DataGridViewRowCancelEventArgs e)
         {
-            List<int> indeces = new();
-            foreach (DataGridViewRow row in dgvPreview.SelectedRows)
-            {
-                indeces.Add(row.Index);
-            }
+            List<int> indeces = new() { e.Row.Index };
             OnSelectedRowsDeleted?.Invoke(indeces.ToArray());
             btnRefresh.Enabled = false;
         }
@@ -392,7 +398,7 @@ namespace Masters.SegmentHeating
         /// </summary>
         private void dgvPreview_RowHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
-            DataGridViewRow row = dgvPreview.SelectedRows[0];
+            DataGridViewRow row = loadedRow = dgvPreview.SelectedRows[0];
             var infos = GetRowValues(row);
             var lines = infos[Columns.Lines].Split('|');
             var sourceLength = infos[Columns.Source].Split(';');

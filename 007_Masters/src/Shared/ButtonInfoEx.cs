@@ -58,6 +58,19 @@ namespace Masters.Shared
             _tooltipTimer.Start();
         }
 
+        /// <summary>
+        /// The timer stops and the tip closes with the button, so neither outlives its window.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                _tooltipTimer.Dispose();
+                _tooltipCastom.Hide();
+            }
+            base.Dispose(disposing);
+        }
+
         private void TooltipTimer_Tick(object? sender, EventArgs e)
         {
             // Stopped on the first tick, so each hover shows the tip at most once.
