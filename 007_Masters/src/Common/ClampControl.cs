@@ -29,7 +29,7 @@ namespace Masters.Common
             cmbKind.Items.Clear();
             // Items are Kind names so that Enum.TryParse in CreateRowInfo and Enum.Parse in
             // GetDataGridLines can read them back.
-            cmbKind.Items.AddRange(new object[] { Kind.Hard.ToString(), Kind.Flexable.ToString(), Kind.Symmetric.ToString(), Kind.Contact.ToString() });
+            cmbKind.Items.AddRange(Enum.GetNames(typeof(Kind)));
         }
 
         public string DataName { get; }

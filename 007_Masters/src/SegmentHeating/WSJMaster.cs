@@ -387,8 +387,7 @@ namespace Masters.SegmentHeating
         /// </summary>
         private void dgvPreview_UserDeletingRow(object sender, DataGridViewRowCancelEventArgs e)
         {
-            List<int> indeces = new() { e.Row.Index };
-            OnSelectedRowsDeleted?.Invoke(indeces.ToArray());
+            OnSelectedRowsDeleted?.Invoke(new[] { e.Row.Index });
             btnRefresh.Enabled = false;
         }
 
