@@ -55,7 +55,7 @@ namespace ClientLogic
         public bool IsConnected => this.tcpClient != null && this.tcpClient.Connected;
 
         /// <summary>
-        /// This is the method tthat question the servers.
+        /// Sends a request to the server and stores its answer.
         /// </summary>
         /// <param name="request">The request to send to the server.</param>
         public void RequestServer(string request)
@@ -71,9 +71,7 @@ namespace ClientLogic
 
                 List<byte> answerToRead = new List<byte>();
 
-                // This starting value is always overwritten by the first ReadByte before it is
-                // tested.
-                int serverAnswerLength = 10;
+                int answerByte;
 
                 byte[] dataToSend = Encoding.UTF8.GetBytes(request + "\n");
 
@@ -82,16 +80,16 @@ namespace ClientLogic
                 // ReadByte returns 10 for the '\n' that ends the reply, so the newline is consumed
                 // but never stored; it returns -1 when the server closes the stream before sending
                 // it.
-                while ((serverAnswerLength = serverHandle.ReadByte()) != 10)
+                while ((answerByte = serverHandle.ReadByte()) != 10)
                 {
-                    if (serverAnswerLength == -1)
+                    if (answerByte == -1)
                     {
                         throw new AccidentServerDisconnectionException();
                     }
 
                     // Bytes are gathered raw and decoded only once the line is complete, so a
                     // multi-byte UTF-8 character split across reads still decodes correctly.
-                    answerToRead.Add((byte)serverAnswerLength);
+                    answerToRead.Add((byte)answerByte);
                 }
 
                 string retData = Encoding.UTF8.GetString(answerToRead.ToArray());
