@@ -15,19 +15,19 @@ namespace ServerLogicCP
 			clients = new Dictionary<string, List<ClientToken>>();
 		}
 
-		public List<ClientToken> this[string key] { get => ((IDictionary<string, List<ClientToken>>)clients)[key]; set => ((IDictionary<string, List<ClientToken>>)clients)[key] = value; }
+		public List<ClientToken> this[string key] { get => clients[key]; set => clients[key] = value; }
 
-		public ICollection<string> Keys => ((IDictionary<string, List<ClientToken>>)clients).Keys;
+		public ICollection<string> Keys => clients.Keys;
 
-		public ICollection<List<ClientToken>> Values => ((IDictionary<string, List<ClientToken>>)clients).Values;
+		public ICollection<List<ClientToken>> Values => clients.Values;
 
-		public int Count => ((ICollection<KeyValuePair<string, List<ClientToken>>>)clients).Count;
+		public int Count => clients.Count;
 
 		public bool IsReadOnly => false;
 
 		public void Add(string key, List<ClientToken> value)
 		{
-			((IDictionary<string, List<ClientToken>>)clients).Add(key, value);
+			clients.Add(key, value);
 		}
 
 		public void Add(KeyValuePair<string, List<ClientToken>> item)
@@ -47,7 +47,7 @@ namespace ServerLogicCP
 
 		public bool ContainsKey(string key)
 		{
-			return ((IDictionary<string, List<ClientToken>>)clients).ContainsKey(key);
+			return clients.ContainsKey(key);
 		}
 
 		public void CopyTo(KeyValuePair<string, List<ClientToken>>[] array, int arrayIndex)
@@ -65,7 +65,7 @@ namespace ServerLogicCP
 
 		public bool Remove(string key)
 		{
-			return ((IDictionary<string, List<ClientToken>>)clients).Remove(key);
+			return clients.Remove(key);
 		}
 
 		public bool Remove(KeyValuePair<string, List<ClientToken>> item)

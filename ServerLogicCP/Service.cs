@@ -134,17 +134,17 @@ namespace ServerLogicCP
 				string clientIp = tcpClient.Client.RemoteEndPoint.ToString().Split(':')[0];
 				NetworkStream streamClient = tcpClient.GetStream();
 				List<byte> request = new List<byte>();
-				int bit;
+				int requestByte;
 				while (true)
 				{
-					while ((bit = streamClient.ReadByte()) != 10)
+					while ((requestByte = streamClient.ReadByte()) != 10)
 					{
-						if (bit == -1)
+						if (requestByte == -1)
 						{
 							tcpClient.Close();
 							return;
 						}
-						request.Add((byte)bit);
+						request.Add((byte)requestByte);
 					}
 					string stringRequest = Encoding.UTF8.GetString(request.ToArray());
 					if (stringRequest == "END") break;
