@@ -117,22 +117,21 @@ namespace PreProc
         }
 
         /// <summary>
-        /// Validates timing and returns one parameter object per interval. The generic names
-        /// LoadData and BoundData hide the concrete types of the same names inside this method.
+        /// Validates timing and returns one parameter object per interval.
         /// </summary>
-        public List<ResultParam> GetParameters<LoadData, BoundData, ResultParam>(IEnumerable<ICondData> data)
-            where LoadData : CondData
-            where BoundData : CondData
+        public List<ResultParam> GetParameters<TLoad, TBound, ResultParam>(IEnumerable<ICondData> data)
+            where TLoad : CondData
+            where TBound : CondData
             where ResultParam : GeneralParameters, new()
         {
             // Thermal kind items are checked as loads against the boundary set as well.
             var loadCond = data.Where(md => md.Kind == DataKind.Нагрев).OrderBy(md => md.StartTime).ToList();//сосредоточенные источники тепла (дуги), среда, нагрев
-            var loadData = data.Where(ld => ld is LoadData).OrderBy(ld => ld.StartTime).ToList();//выполняются механические и структурные задачи
-            var boundData = data.Where(bd => bd is BoundData).OrderBy(bd => bd.StartTime).ToList();//граничные условия в виде среды выполнения (Load, TermMedia) или крепления(Clamp)
+            var loadData = data.Where(ld => ld is TLoad).OrderBy(ld => ld.StartTime).ToList();//выполняются механические и структурные задачи
+            var boundData = data.Where(bd => bd is TBound).OrderBy(bd => bd.StartTime).ToList();//граничные условия в виде среды выполнения (Load, TermMedia) или крепления(Clamp)
             // The second type argument is used only in error messages. The check compares loadCond
             // against boundData.
-            CheckLoadDataInsideBoundDataInterval<LoadData, MatData>(boundData, loadCond);//Проверка условия- внешние процессы инициируются только во время самой задачи
-            CheckLoadDataInsideBoundDataInterval<LoadData, BoundData>(loadData, boundData);
+            CheckLoadDataInsideBoundDataInterval<TLoad, MatData>(boundData, loadCond);//Проверка условия- внешние процессы инициируются только во время самой задачи
+            CheckLoadDataInsideBoundDataInterval<TLoad, TBound>(loadData, boundData);
             return ParametrizeResultParameters<ResultParam>();
         }
 
@@ -327,19 +326,19 @@ namespace PreProc
         /// boundaries are empty or start later, when loads fall outside their overall span, or when
         /// consecutive boundaries leave a gap that no other boundary bridges.
         /// </summary>
-        private static void CheckLoadDataInsideBoundDataInterval<LoadData, BoundData>(List<ICondData> loadData, List<ICondData> boundData)
+        private static void CheckLoadDataInsideBoundDataInterval<TLoad, TBound>(List<ICondData> loadData, List<ICondData> boundData)
         {
             if (boundData.Count == 0)
             {
-                throw new Exception($"Нет данных среды выполнения {typeof(BoundData)}");
+                throw new Exception($"Нет данных среды выполнения {typeof(TBound)}");
             }
             else if (boundData.Min(bd => bd.StartTime) != 0)
             {
-                throw new Exception($"{typeof(BoundData)} не началась с началом процесса");
+                throw new Exception($"{typeof(TBound)} не началась с началом процесса");
             }
             if (loadData.Count > 0 && (loadData.Min(id => id.StartTime) < boundData.Min(od => od.StartTime) || loadData.Max(id => id.StopTime) > boundData.Max(od => od.StopTime)))
             {
-                throw new Exception($"{typeof(LoadData)} вне {typeof(BoundData)} по времени выполнения");
+                throw new Exception($"{typeof(TLoad)} вне {typeof(TBound)} по времени выполнения");
             }
             if (boundData.Count > 1)
             {
@@ -349,7 +348,7 @@ namespace PreProc
                     // stop to after the later start.
                     if (boundData[i - 1].StopTime < boundData[i].StartTime && !boundData.Any(x => x.StartTime < boundData[i - 1].StopTime && x.StopTime > boundData[i].StartTime))
                     {
-                        throw new Exception($"Неопределенность: между {typeof(BoundData)} есть пустые промежутки");
+                        throw new Exception($"Неопределенность: между {typeof(TBound)} есть пустые промежутки");
                     }
                 }
             }
@@ -368,7 +367,7 @@ namespace PreProc
                     && boundData.Max(bd => bd.StopTime) != maxLoadStop
                     && !boundData.Any(bd => bd.StartTime < maxLoadStop && bd.StopTime > maxLoadStop))
                 {
-                    throw new Exception($"нагрузка {typeof(LoadData)} заканчивается, но внешний процесс {typeof(BoundData)} не закончился и не продолжился. Создается неопределенность");
+                    throw new Exception($"нагрузка {typeof(TLoad)} заканчивается, но внешний процесс {typeof(TBound)} не закончился и не продолжился. Создается неопределенность");
                 }
             }
         }
@@ -389,12 +388,12 @@ namespace PreProc
                     parametrizedParams[i].RestartFile = $"{taskKind}_{i}_{parametrizedParams[i - 1].TimeSettings.StartTime}_{parametrizedParams[i - 1].TimeSettings.StopTime}.db";
                 }
 
-                var mainInitialize = JsonConvert.SerializeObject(parametrizedParams[i], settingsSerializer);
+                var mainJson = JsonConvert.SerializeObject(parametrizedParams[i], settingsSerializer);
 
                 var mainName = $"{taskKind}_{i + 1}_{parametrizedParams[i].TimeSettings.StartTime}_{parametrizedParams[i].TimeSettings.StopTime}.tsf";
 
                 // Float times go into file names in the current culture format.
-                System.IO.File.WriteAllBytes(System.IO.Path.Combine(_path, mainName), Encoding.UTF8.GetBytes(mainInitialize));
+                System.IO.File.WriteAllBytes(System.IO.Path.Combine(_path, mainName), Encoding.UTF8.GetBytes(mainJson));
             }
         }
 
@@ -413,7 +412,7 @@ namespace PreProc
             CreateFilesForSingleProcess(tasksName[0], mainParameters);
 
             // Throws on an empty minor list.
-            minorParameters[0].ThermalFile = $"{tasksName[0]}_{1}_{minorParameters[0].TimeSettings.StartTime}_{minorParameters[0].TimeSettings.StopTime}.db";
+            minorParameters[0].ThermalFile = $"{tasksName[0]}_1_{minorParameters[0].TimeSettings.StartTime}_{minorParameters[0].TimeSettings.StopTime}.db";
 
             for (int i = 0; i < minorParameters.Count; i++)
             {
@@ -423,11 +422,11 @@ namespace PreProc
                     minorParameters[i].ThermalFile = $"{tasksName[0]}_{i + 1}_{minorParameters[i].TimeSettings.StartTime}_{minorParameters[i].TimeSettings.StopTime}.db";
                 }
 
-                var minorInitialize = JsonConvert.SerializeObject(minorParameters[i], settingsSerializer);
+                var minorJson = JsonConvert.SerializeObject(minorParameters[i], settingsSerializer);
 
                 var minorName = $"{tasksName[1]}_{i + 1}_{minorParameters[i].TimeSettings.StartTime}_{minorParameters[i].TimeSettings.StopTime}.tsf";
 
-                System.IO.File.WriteAllBytes(System.IO.Path.Combine(_path, minorName), Encoding.UTF8.GetBytes(minorInitialize));
+                System.IO.File.WriteAllBytes(System.IO.Path.Combine(_path, minorName), Encoding.UTF8.GetBytes(minorJson));
             }
         }
 
@@ -450,19 +449,18 @@ namespace PreProc
                 }
                 else allNames.Add(name);
             }
-            var newnames = allNames.Distinct();
-            var MyNames = string.Join("|", newnames).ToString();
+            var names = string.Join("|", allNames.Distinct());
             // The pattern expects prefix_number_start_stop.tsf. The number starts at 1, a time may
             // be "*", and the unescaped dots match any character.
-            var текст = @"^((" + MyNames + @")_(([1-9])(\d)*)_((\d{1,})|((\d{1,}).(\d{1,5}))|\*)_((\d{1,})|((\d{1,}).(\d{1,5}))|\*)(.tsf))$";
+            var pattern = @"^((" + names + @")_(([1-9])(\d)*)_((\d{1,})|((\d{1,}).(\d{1,5}))|\*)_((\d{1,})|((\d{1,}).(\d{1,5}))|\*)(.tsf))$";
             foreach (var dataStr in dataStrs)
             {
-                var dataF = System.IO.Path.GetFileName(dataStr);
-                if (!Regex.IsMatch(dataF, текст))
+                var fileName = System.IO.Path.GetFileName(dataStr);
+                if (!Regex.IsMatch(fileName, pattern))
                 {
                     throw new Exception("Имя полученного файла не соответствует шаблону: <тип процесса>_<номер задачи>_<время начала>_<время окончания>.tsf");
                 }
-                var task = dataF.Split('_')[0];
+                var task = fileName.Split('_')[0];
                 allTasks.Add($"{task} {dataStr} {TaskStatus.выполнить}");
 
             }
