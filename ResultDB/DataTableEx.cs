@@ -7,12 +7,12 @@ namespace ResultDB
     {
         public static string[] GetTableSchema(this DataTable table)
         {
-            var tempStr = new string[table.Columns.Count];
+            var columnNames = new string[table.Columns.Count];
             for (int i = 0; i < table.Columns.Count; i++)
             {
-                tempStr[i] = table.Columns[i].ColumnName;
+                columnNames[i] = table.Columns[i].ColumnName;
             }           
-            return tempStr;
+            return columnNames;
         }
 
         public static float GetTableData(this DataTable table, int objNumber, string resDescr)

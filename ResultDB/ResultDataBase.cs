@@ -70,8 +70,7 @@ namespace ResultDB
         /// <returns></returns>
         public string CreateAddCommand(string table, string columns, string values)
         {
-            var tempStr = $"INSERT INTO {QuoteIdentifier(table)} ({columns}) VALUES ({values});";
-            return tempStr;
+            return $"INSERT INTO {QuoteIdentifier(table)} ({columns}) VALUES ({values});";
         }
          
         public int AddData(string queStr)

@@ -31,17 +31,17 @@ namespace ResultDB
         }
 
 
-        public bool TryGetValue<T>(string tableName, int objNumber, string resDescr, out T resu)
+        public bool TryGetValue<T>(string tableName, int objNumber, string resDescr, out T value)
         {
             var tempTable = Data.Tables[tableName];
 
             var tempRow = tempTable.Rows.Find(objNumber);
             if (tempRow != null && tempTable.Columns.Contains(resDescr))
             {
-                resu = (T)tempRow[resDescr];
+                value = (T)tempRow[resDescr];
                 return true;
             }
-            resu = default;
+            value = default;
             return false;
         }
 
