@@ -3,7 +3,7 @@ using Geometry.Interfaces;
 using Model.Interfaces;
 using System.Drawing;
 
-namespace Results.ScenePresenter;
+namespace PostProc.ScenePresenter;
 
 /// <summary>
 /// Wraps a single coordinate so result geometry can be handed to code that expects an IPoint; it

@@ -28,18 +28,18 @@ namespace PostProc.IO.ResultExport
             foreach (var obj in objs)
             {
                 // Objects that are neither a Node nor an IElement are written with the value 0.
-                var resInOnj = 0f;
+                var value = 0f;
                 if (obj is Node)
                 {
-                    resInOnj = result.GetValue(0, obj.Number, resDescr);
+                    value = result.GetValue(0, obj.Number, resDescr);
                 }
                 if (obj is IElement)
                 {
-                    resInOnj = result.GetValue(1, obj.Number, resDescr);
+                    value = result.GetValue(1, obj.Number, resDescr);
                 }
                 // The centre is written with its default ToString, so its layout and number format
                 // depend on that type and the current culture.
-                resSaver.WriteLine($"{obj.Number} {obj.CalcCentr()} {resInOnj}");
+                resSaver.WriteLine($"{obj.Number} {obj.CalcCentr()} {value}");
             }
             // The blank line separates the blocks written by successive calls to the same file.
             resSaver.WriteLine("");

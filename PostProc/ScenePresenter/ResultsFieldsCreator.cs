@@ -11,7 +11,7 @@ namespace PostProc.ScenePresenter;
 /// <summary>
 /// A flat, coloured patch of a contour plot that holds exactly one surface.
 /// </summary>
-public class ResultFigure : ISurfaceObject<ResultSurface, Results.ScenePresenter.ResultPoint>
+public class ResultFigure : ISurfaceObject<ResultSurface, ResultPoint>
 {
     protected ResultSurface surface = default!;
 
@@ -22,12 +22,12 @@ public class ResultFigure : ISurfaceObject<ResultSurface, Results.ScenePresenter
     public ResultFigure(IEnumerable<Point3D> points, Color color)
     {
         Color = color;
-        List<Results.ScenePresenter.ResultPoint> psts = [];
+        List<ResultPoint> resultPoints = [];
         foreach (var point in points)
         {
-            psts.Add(new(point));
+            resultPoints.Add(new(point));
         }
-        surface = new ResultSurface(psts, color);
+        surface = new ResultSurface(resultPoints, color);
     }
 
     public IPoint this[int ind] => surface[ind];
@@ -48,12 +48,12 @@ public class ResultFigure : ISurfaceObject<ResultSurface, Results.ScenePresenter
     {
         get
         {
-            var sum1 = 0f;
+            var sum = 0f;
             foreach (var item in surface.GetCoordinates())
             {
-                sum1 += item._x;
+                sum += item._x;
             }
-            return sum1 / NumberOfPoints;
+            return sum / NumberOfPoints;
         }
     }
 
@@ -61,12 +61,12 @@ public class ResultFigure : ISurfaceObject<ResultSurface, Results.ScenePresenter
     {
         get
         {
-            var sum1 = 0f;
+            var sum = 0f;
             foreach (var item in surface.GetCoordinates())
             {
-                sum1 += item._y;
+                sum += item._y;
             }
-            return sum1 / NumberOfPoints;
+            return sum / NumberOfPoints;
         }
     }
 
@@ -74,12 +74,12 @@ public class ResultFigure : ISurfaceObject<ResultSurface, Results.ScenePresenter
     {
         get
         {
-            var sum1 = 0f;
+            var sum = 0f;
             foreach (var item in surface.GetCoordinates())
             {
-                sum1 += item._z;
+                sum += item._z;
             }
-            return sum1 / NumberOfPoints;
+            return sum / NumberOfPoints;
         }
     }
 
@@ -131,7 +131,7 @@ public class ResultFigure : ISurfaceObject<ResultSurface, Results.ScenePresenter
         surface.SetNumber(number);
     }
 
-    public IEnumerable<Results.ScenePresenter.ResultPoint> GetVertexes()
+    public IEnumerable<ResultPoint> GetVertexes()
     {
         return surface.GetVertexes();
     }
@@ -174,7 +174,7 @@ public class ResultsFieldsCreator
     public IEnumerable<ResultFigure> CreateSurfaceObjects(Result result, string table, string resDescr,
                                                           IEnumerable<ISurfaceElement> surfaceObjects)
     {
-        var SGC = new SurfaceGradientsCreator();
+        var gradientsCreator = new SurfaceGradientsCreator();
         List<ResultFigure> outList = [];
         foreach (ISurfaceElement surfaceElement in surfaceObjects)
         {
@@ -202,14 +202,14 @@ public class ResultsFieldsCreator
                         {
                             // SetScaleItems has to run first, because itemRanges is null before it
                             // does.
-                            var items = SGC.CreateGradientObjects(itemRanges, [resItems[0], resItems[1], resItems[2]]);
+                            var items = gradientsCreator.CreateGradientObjects(itemRanges, [resItems[0], resItems[1], resItems[2]]);
                             outList.AddRange(items);
-                            items = SGC.CreateGradientObjects(itemRanges, [resItems[0], resItems[2], resItems[3]]);
+                            items = gradientsCreator.CreateGradientObjects(itemRanges, [resItems[0], resItems[2], resItems[3]]);
                             outList.AddRange(items);
                         }
                         else
                         {
-                            var items = SGC.CreateGradientObjects(itemRanges, resItems);
+                            var items = gradientsCreator.CreateGradientObjects(itemRanges, resItems);
                             outList.AddRange(items);
                         }
                     }

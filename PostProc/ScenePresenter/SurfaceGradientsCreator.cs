@@ -29,7 +29,7 @@ public static class SwapValues
 
 public class SurfaceGradientsCreator
 {
-    private float difference = 0.000001f;
+    private float tolerance = 0.000001f;
     /// <summary>
     /// Clips one polygon into the pieces that fall in each colour band, running along its edges and
     /// taking the points where each edge enters and leaves the band.
@@ -74,14 +74,14 @@ public class SurfaceGradientsCreator
                         foreach (var item in resItems.Bigrams(true))
                         {
                             var resultPair = item;
-                            var flag = false;
+                            var reversed = false;
                             // Each edge is oriented from the lower value to the higher, so the
                             // interpolation below runs the same way for every edge.
                             if (item.Item1.Value.CompareTo(item.Item2.Value) > 0)
                             {
                                 resultPair = new Tuple<ResultItem, ResultItem>(item.Item2,
                                                                                item.Item1);
-                                flag = true;
+                                reversed = true;
                             }
                             if (TryIntervalsIntersec(range, resultPair.Item1,
                                                      resultPair.Item2, out var nodeIntersecCoords))
@@ -96,7 +96,7 @@ public class SurfaceGradientsCreator
                                 {
                                     nodeIntersecCoords[1] = resultPair.Item2.Coord;
                                 }
-                                if (flag)
+                                if (reversed)
                                 {
                                     // Puts the edge back in its original direction, so the points
                                     // still follow the polygon's winding.
@@ -115,7 +115,7 @@ public class SurfaceGradientsCreator
                         }
                         // Fewer than three points do not make an area, and ResultSurface would
                         // reject them.
-                        if (edgeList.Count() > 2)
+                        if (edgeList.Count > 2)
                         {
                             outValResult.Add(new ResultFigure(edgeList, itemsRanges[i].Color));
                         }
@@ -134,7 +134,7 @@ public class SurfaceGradientsCreator
         edCoords = [];
         // When the two values are nearly equal the division below would blow up, so the edge is
         // either entirely in the band or not at all.
-        if (Math.Abs(res1.Value - res0.Value) < difference)
+        if (Math.Abs(res1.Value - res0.Value) < tolerance)
         {
             if (res0.Value >= itemRange.Min && res0.Value <= itemRange.Max)
             {
@@ -164,15 +164,15 @@ public class SurfaceGradientsCreator
 
     private bool CheckAllResultsInsideRange(ItemRange itemRange, List<ResultItem> resultItems)
     {
-        int flag = 0;
+        int insideCount = 0;
         foreach (var item in resultItems)
         {
             if (item.Value >= itemRange.Min && item.Value <= itemRange.Max)
             {
-                flag++;
+                insideCount++;
             }
         }
-        if (flag == resultItems.Count)
+        if (insideCount == resultItems.Count)
         {
             return true;
         }
@@ -187,11 +187,11 @@ public class SurfaceGradientsCreator
         var resMin = nodesResults.Min();
         // Returns 1 when every value is above the top bound, -1 when every value is below the
         // bottom bound, and 0 otherwise.
-        if (maxRange - resMin < difference)
+        if (maxRange - resMin < tolerance)
         {
             return 1;
         }
-        if (minRange - resMax > difference)
+        if (minRange - resMax > tolerance)
         {
             return -1;
         }

@@ -19,7 +19,7 @@ namespace PostProc.IO.GridExport
             foreach (var figure in figures)
             {
                 // Each figure becomes its own solid block, so the file holds one solid per figure.
-                stlWriter.WriteLine($"solid Версия " + $"{version.Major}.{version.Minor}.{version.Build}");
+                stlWriter.WriteLine($"solid Версия {version.Major}.{version.Minor}.{version.Build}");
 
                 foreach (var surface in figure.GetSurfaces())
                 {

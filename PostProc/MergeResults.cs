@@ -28,16 +28,16 @@ public class MergeResults
         {
             throw new Exception("Неверный тип данных колонки с номерами элементов");
         }
-        foreach (DataRow item in res.Data.Tables[0].Rows)
+        foreach (DataRow row in res.Data.Tables[0].Rows)
         {
-            var nodeNumber = (int)item[0];
+            var nodeNumber = (int)row[0];
             float resValue = 0;
             // Nodes with no entry in the map keep their own value.
             if (interfaceNodes.ContainsKey(nodeNumber))
             {
-                foreach (var item0 in interfaceNodes[nodeNumber])
+                foreach (var elementNumber in interfaceNodes[nodeNumber])
                 {
-                    resValue += res.GetValue(1, item0, resultDescr);
+                    resValue += res.GetValue(1, elementNumber, resultDescr);
                 }
                 // An empty list divides by zero, and in float that writes NaN or infinity rather
                 // than throwing.

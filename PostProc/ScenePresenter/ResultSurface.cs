@@ -8,12 +8,12 @@ using System.Drawing;
 /// <summary>
 /// A polygon of result points with at least three vertices.
 /// </summary>
-public class ResultSurface : ISurface<Results.ScenePresenter.ResultPoint>, INormal, ISquare
+public class ResultSurface : ISurface<ResultPoint>, INormal, ISquare
 {
-    private List<Results.ScenePresenter.ResultPoint> points = [];
+    private List<ResultPoint> points = [];
     public bool ViewState { get; set; } = true;
     public bool ExistState { get; set; } = true;
-    public ResultSurface(List<Results.ScenePresenter.ResultPoint> points, Color color)
+    public ResultSurface(List<ResultPoint> points, Color color)
     {
         if (points.Count < 3)
         {
@@ -23,7 +23,7 @@ public class ResultSurface : ISurface<Results.ScenePresenter.ResultPoint>, INorm
         Color = color;
     }
 
-    public Results.ScenePresenter.ResultPoint this[int ind] { get => points[ind]; set => points[ind] = value; }
+    public ResultPoint this[int ind] { get => points[ind]; set => points[ind] = value; }
 
     public int Number => 0;
 
@@ -94,7 +94,7 @@ public class ResultSurface : ISurface<Results.ScenePresenter.ResultPoint>, INorm
         throw new NotImplementedException();
     }
 
-    public IEnumerable<Results.ScenePresenter.ResultPoint> GetVertexes()
+    public IEnumerable<ResultPoint> GetVertexes()
     {
         foreach (var item in points)
         {
@@ -102,7 +102,7 @@ public class ResultSurface : ISurface<Results.ScenePresenter.ResultPoint>, INorm
         }
     }
 
-    public int GetVertexIndex(Results.ScenePresenter.ResultPoint vertex)
+    public int GetVertexIndex(ResultPoint vertex)
     {
         throw new NotImplementedException();
     }

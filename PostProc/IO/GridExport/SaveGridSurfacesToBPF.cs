@@ -14,17 +14,17 @@ namespace PostProc.IO.GridExport
 
         public void SaveGrid(IEnumerable<ResultFigure> figures, string savePath)
         {
-            var surfacesList = new Dictionary<int, List<string>>();
-            var nodesList = new Dictionary<Point3D, int>();
+            var surfaces = new Dictionary<int, List<string>>();
+            var nodeNumbers = new Dictionary<Point3D, int>();
             int count = 0;
             // This is the number of figures minus one, so with 3 figures the surface keys run 2,
             // 3, 4.
-            int surfaceCount = figures.Select(x => x.NumberOfPoints).Count() - 1;
+            int surfaceNumber = figures.Count() - 1;
 
             foreach (var figure in figures)
             {
-                surfacesList.Add(surfaceCount, []);
-                var curSurface = surfacesList[surfaceCount];
+                surfaces.Add(surfaceNumber, []);
+                var curSurface = surfaces[surfaceNumber];
 
                 foreach (var point in figure.GetCoordinates())
                 {
@@ -32,18 +32,18 @@ namespace PostProc.IO.GridExport
                     // Points are deduplicated by Point3D equality, so a node shared by several
                     // surfaces gets one number; numbering starts at 0 in order of first
                     // appearance.
-                    if (!nodesList.Keys.Contains(point))
+                    if (!nodeNumbers.Keys.Contains(point))
                     {
-                        nodesList.Add(point, count);
+                        nodeNumbers.Add(point, count);
                         curSurface.Add(count.ToString());
                         count++;
                         continue;
                     }
 
-                    curSurface.Add(nodesList[point].ToString());
+                    curSurface.Add(nodeNumbers[point].ToString());
                 }
 
-                surfaceCount++;
+                surfaceNumber++;
             }
 
             // An existing file is overwritten, so saving twice to one path keeps one export.
@@ -55,26 +55,26 @@ namespace PostProc.IO.GridExport
             bpfSaver.WriteLine("");
             bpfSaver.WriteLine("Узлы");
 
-            foreach (var node in nodesList)
+            foreach (var node in nodeNumbers)
             {
                 // The point's text form is written with '|' replaced by spaces to give
                 // space-separated coordinates.
                 bpfSaver.WriteLine($"{node.Value} {node.Key.ToString().Replace('|', ' ')}");
             }
 
-            bpfSaver.WriteLine($"#Узлы");
+            bpfSaver.WriteLine("#Узлы");
 
-            bpfSaver.WriteLine($"Элемент2D");
+            bpfSaver.WriteLine("Элемент2D");
 
-            foreach (var surface in surfacesList)
+            foreach (var surface in surfaces)
             {
                 bpfSaver.WriteLine($"{surface.Key} {string.Join(" ", surface.Value)}");
             }
 
-            bpfSaver.WriteLine($"#Элемент2D");
-            bpfSaver.WriteLine($"Элемент3D");
+            bpfSaver.WriteLine("#Элемент2D");
+            bpfSaver.WriteLine("Элемент3D");
             // The 3D element section is always written empty.
-            bpfSaver.WriteLine($"#Элемент3D");
+            bpfSaver.WriteLine("#Элемент3D");
         }
     }
 }

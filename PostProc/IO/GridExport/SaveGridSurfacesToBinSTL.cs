@@ -22,7 +22,7 @@ namespace PostProc.IO.GridExport
             using (var stlWriter = new BinaryWriter(File.Open(savePath, FileMode.Create)))
             {
                 var version = Assembly.GetExecutingAssembly().GetName().Version;
-                var info = Encoding.UTF8.GetBytes($"Версия " + $"{version.Major}.{version.Minor}.{version.Build}");
+                var info = Encoding.UTF8.GetBytes($"Версия {version.Major}.{version.Minor}.{version.Build}");
                 // Binary STL needs an 80-byte header; shorter text is zero-padded to 80 bytes.
                 var head = new byte[Math.Max(info.Length, 80)];
 

@@ -31,24 +31,24 @@ namespace PostProc.IO.ResultExport
             {
                 // Objects that are neither a Node nor an IElement keep 0 as their value and are
                 // still written.
-                var resInOnj = 0f;
+                var value = 0f;
 
                 if (obj is Node)
                 {
                     // Category 0 is used for nodes and category 1 for elements when reading the
                     // value.
-                    resInOnj = result.GetValue(0, obj.Number, resDescr);
+                    value = result.GetValue(0, obj.Number, resDescr);
                 }
                 if (obj is IElement)
                 {
-                    resInOnj = result.GetValue(1, obj.Number, resDescr);
+                    value = result.GetValue(1, obj.Number, resDescr);
                 }
 
                 csvWriter.WriteField(obj.Number);
                 // The centre goes into a single field, in whatever form CalcCentr's result takes
                 // as text.
                 csvWriter.WriteField(obj.CalcCentr());
-                csvWriter.WriteField(resInOnj);
+                csvWriter.WriteField(value);
                 csvWriter.NextRecord();
             }
         }

@@ -99,7 +99,7 @@ public class PostProcController
     /// Every palette runs from the same violet to the same red; the default branch covers 10 bands,
     /// which the range checks guarantee.
     /// </summary>
-    private Color[] CreateColorRange(decimal intervals)
+    private Color[] CreateColorRange(int intervals)
     {
         switch (intervals)
         {
@@ -174,7 +174,7 @@ public class PostProcController
         {
             // Math.Round on a float converts to double, so precision must be within 0 to 15 or it
             // throws.
-            var newItem = item.Select(x => x = (float)Math.Round(x, precision)).ToArray();
+            var newItem = item.Select(x => (float)Math.Round(x, precision)).ToArray();
             item[0] = newItem[0];
             item[1] = newItem[1];
         }
@@ -186,7 +186,7 @@ public class PostProcController
 
     public IResultsExporter ResultsExporter { get; } = new ResultsExporter();
 
-    public IGridExporter GridExporter { get; } = new IO.GridExport.GridExporter();
+    public IGridExporter GridExporter { get; } = new GridExporter();
 
     /// <summary>
     /// Values above the top band or below the bottom band take the end colours; a value on a shared
