@@ -1,5 +1,5 @@
 using Geometry;
-using Geometry.Exteisions;
+using Geometry.Extensions;
 
 namespace PostProc.ScenePresenter;
 

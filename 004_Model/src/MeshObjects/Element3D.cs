@@ -1,5 +1,5 @@
 using Geometry;
-using Geometry.Exteisions;
+using Geometry.Extensions;
 using Geometry.Interfaces;
 using MathNet.Numerics.LinearAlgebra;
 using Model.Interfaces;

@@ -1,4 +1,4 @@
-using Geometry.Exteisions;
+using Geometry.Extensions;
 using Model.Interfaces.MeshObjects;
 using Model.MeshObjects;
 using OperationalController.ObjsCreator;

@@ -19,7 +19,7 @@ namespace Geometry
         }
         public float GetLength()
         {
-            return (float)Math.Sqrt(Math.Pow(P1._x - P0._x, 2) + Math.Pow(P1._y - P0._y, 2) + Math.Pow(P1._z - P0._z, 2)); ;
+            return (float)Math.Sqrt(Math.Pow(P1._x - P0._x, 2) + Math.Pow(P1._y - P0._y, 2) + Math.Pow(P1._z - P0._z, 2));
         }
 
         private float PointOnPlane(Plane plane, Point3D point)
@@ -78,8 +78,8 @@ namespace Geometry
             var d1 = Vector.GetVectorLength(temp1);
             // The projections are weighted by the opposite endpoint's distance; with d0 = 1 and d1
             // = 3, k0 = 0.75 and k1 = 0.25.
-            var k0 = (float)(1 - d0 / (d0 + d1));
-            var k1 = (float)(d0 / (d0 + d1));
+            var k0 = 1 - d0 / (d0 + d1);
+            var k1 = d0 / (d0 + d1);
 
             p0 = p0.Mult(k0);
             p1 = p1.Mult(k1);

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace Geometry.Exteisions
+namespace Geometry.Extensions
 {
     public static class EnumerableExtensions
     {

@@ -1,4 +1,4 @@
-using Geometry.Exteisions;
+using Geometry.Extensions;
 using Geometry.Interfaces;
 using System;
 using System.Collections.Generic;
@@ -36,16 +36,16 @@ namespace Geometry
         private double GetPolygonArea()
         {
             double area = 0;
-            var i = points.Count;
+            var count = points.Count;
 
-            for (int k = 0; k < (i - 1); k++)
+            for (int k = 0; k < (count - 1); k++)
             {
                 area += points[k]._x * points[k + 1]._y - points[k + 1]._x * points[k]._y;
             }
 
             // Closing term from the last vertex back to the first; an empty list throws on index
             // minus 1.
-            area += points[i - 1]._x * points[0]._y - points[0]._x * points[i - 1]._y;
+            area += points[count - 1]._x * points[0]._y - points[0]._x * points[count - 1]._y;
 
             // Shoelace formula; Abs makes the result independent of traversal direction.
             return 0.5 * Math.Abs(area);

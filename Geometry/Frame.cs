@@ -68,29 +68,18 @@ namespace Geometry
                                                                            {Dir_Z._x,Dir_Z._y,Dir_Z._z},
                                                                        });
 
-            var I = Matrix<float>.Build.DenseOfArray(new float[,]
-                                                                       {
-                                                                           {1,0,0},
-                                                                           {0,1,0},
-                                                                           {0,0,1}
-                                                                       });
-
             var TransitionMatrix_Transpose = TransitionMatrix.Transpose();
-
-            // Multiplying by the identity leaves the transpose unchanged; the name det holds a
-            // matrix, not a determinant.
-            var det = I * TransitionMatrix_Transpose;
 
             // Exact float comparison: nearly parallel axes give a tiny non-zero determinant and
             // pass this check.
-            if (det.Determinant() == 0)
+            if (TransitionMatrix_Transpose.Determinant() == 0)
             {
                 throw new Exception("Матрица вырождена, обратной матрицы не существует");
             }
 
             // For orthonormal axes the inverse of the transpose equals the matrix with the axes as
             // rows, so global offsets map onto local X, Y, Z.
-            this.InverseTransitionMatrix = det.Inverse();
+            this.InverseTransitionMatrix = TransitionMatrix_Transpose.Inverse();
         }
 
         /// <summary>
