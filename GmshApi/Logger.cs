@@ -73,11 +73,11 @@ namespace GmshApi
         /// <summary>
         /// Resolved when each Logger is constructed, so the library must be loaded first.
         /// </summary>
-        Logger.gmshLoggerWriteFun gmshLoggerWrite = GmshKernel.GetFunction<Logger.gmshLoggerWriteFun>("gmshLoggerWrite");
-        Logger.gmshLoggerStartFun gmshLoggerStart = GmshKernel.GetFunction<Logger.gmshLoggerStartFun>("gmshLoggerStart");
-        Logger.gmshLoggerStopFun gmshLoggerStop = GmshKernel.GetFunction<Logger.gmshLoggerStopFun>("gmshLoggerStop");
-        Logger.gmshLoggerGetFun gmshLoggerGet = GmshKernel.GetFunction<Logger.gmshLoggerGetFun>("gmshLoggerGet");
-        Logger.gmshLoggerGetLastErrorFun gmshLoggerGetLastError = GmshKernel.GetFunction<Logger.gmshLoggerGetLastErrorFun>("gmshLoggerGetLastError");
+        gmshLoggerWriteFun gmshLoggerWrite = GmshKernel.GetFunction<gmshLoggerWriteFun>("gmshLoggerWrite");
+        gmshLoggerStartFun gmshLoggerStart = GmshKernel.GetFunction<gmshLoggerStartFun>("gmshLoggerStart");
+        gmshLoggerStopFun gmshLoggerStop = GmshKernel.GetFunction<gmshLoggerStopFun>("gmshLoggerStop");
+        gmshLoggerGetFun gmshLoggerGet = GmshKernel.GetFunction<gmshLoggerGetFun>("gmshLoggerGet");
+        gmshLoggerGetLastErrorFun gmshLoggerGetLastError = GmshKernel.GetFunction<gmshLoggerGetLastErrorFun>("gmshLoggerGetLastError");
 
         /// <summary>
         /// Both strings are marshalled as ANSI for the duration of the call.

@@ -143,13 +143,13 @@ namespace GmshApi
         /// These fields are initialized before the constructor body runs, so they are resolved
         /// before the sub-objects are created.
         /// </summary>
-        Gmsh.gmshInitializeFun gmshInitialize = GmshKernel.GetFunction<Gmsh.gmshInitializeFun>("gmshInitialize");
-        Gmsh.gmshIsInitializedFun gmshIsInitialized = GmshKernel.GetFunction<Gmsh.gmshIsInitializedFun>("gmshIsInitialized");
-        Gmsh.gmshFinalizeFun gmshFinalize = GmshKernel.GetFunction<Gmsh.gmshFinalizeFun>("gmshFinalize");
-        Gmsh.gmshOpenFun gmshOpen = GmshKernel.GetFunction<Gmsh.gmshOpenFun>("gmshOpen");
-        Gmsh.gmshMergeFun gmshMerge = GmshKernel.GetFunction<Gmsh.gmshMergeFun>("gmshMerge");
-        Gmsh.gmshWriteFun gmshWrite = GmshKernel.GetFunction<Gmsh.gmshWriteFun>("gmshWrite");
-        Gmsh.gmshClearFun gmshClear = GmshKernel.GetFunction<Gmsh.gmshClearFun>("gmshClear");
+        gmshInitializeFun gmshInitialize = GmshKernel.GetFunction<gmshInitializeFun>("gmshInitialize");
+        gmshIsInitializedFun gmshIsInitialized = GmshKernel.GetFunction<gmshIsInitializedFun>("gmshIsInitialized");
+        gmshFinalizeFun gmshFinalize = GmshKernel.GetFunction<gmshFinalizeFun>("gmshFinalize");
+        gmshOpenFun gmshOpen = GmshKernel.GetFunction<gmshOpenFun>("gmshOpen");
+        gmshMergeFun gmshMerge = GmshKernel.GetFunction<gmshMergeFun>("gmshMerge");
+        gmshWriteFun gmshWrite = GmshKernel.GetFunction<gmshWriteFun>("gmshWrite");
+        gmshClearFun gmshClear = GmshKernel.GetFunction<gmshClearFun>("gmshClear");
 
         /// <summary>
         /// argv is marshalled as an array of ANSI string pointers.

@@ -130,8 +130,8 @@ namespace GmshApi
         /// Static fields are resolved on first use of Memory, so GmshKernel.DLL must be set by
         /// then, or the type initializer throws and Memory stays unusable.
         /// </summary>
-        static Memory.gmshMallocFun gmshMalloc = GmshKernel.GetFunction<Memory.gmshMallocFun>("gmshMalloc");
-        static Memory.gmshFreeFun gmshFree = GmshKernel.GetFunction<Memory.gmshFreeFun>("gmshFree");
+        static gmshMallocFun gmshMalloc = GmshKernel.GetFunction<gmshMallocFun>("gmshMalloc");
+        static gmshFreeFun gmshFree = GmshKernel.GetFunction<gmshFreeFun>("gmshFree");
 
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
         private delegate IntPtr gmshMallocFun(IntPtr n);

@@ -40,9 +40,9 @@ namespace GmshApi
         /// Resolved per instance at construction, which requires GmshKernel.DLL to be set
         /// beforehand.
         /// </summary>
-        Geo.gmshModelGeoAddSurfaceLoopFun gmshModelGeoAddSurfaceLoop = GmshKernel.GetFunction<Geo.gmshModelGeoAddSurfaceLoopFun>("gmshModelGeoAddSurfaceLoop");
-        Geo.gmshModelGeoAddVolumeFun gmshModelGeoAddVolume = GmshKernel.GetFunction<Geo.gmshModelGeoAddVolumeFun>("gmshModelGeoAddVolume");
-        Geo.gmshModelGeoSynchronizeFun gmshModelGeoSynchronize = GmshKernel.GetFunction<Geo.gmshModelGeoSynchronizeFun>("gmshModelGeoSynchronize");
+        gmshModelGeoAddSurfaceLoopFun gmshModelGeoAddSurfaceLoop = GmshKernel.GetFunction<gmshModelGeoAddSurfaceLoopFun>("gmshModelGeoAddSurfaceLoop");
+        gmshModelGeoAddVolumeFun gmshModelGeoAddVolume = GmshKernel.GetFunction<gmshModelGeoAddVolumeFun>("gmshModelGeoAddVolume");
+        gmshModelGeoSynchronizeFun gmshModelGeoSynchronize = GmshKernel.GetFunction<gmshModelGeoSynchronizeFun>("gmshModelGeoSynchronize");
 
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
         private delegate Int32 gmshModelGeoAddSurfaceLoopFun(Int32[] surfaceTags, IntPtr surfaceTags_n, Int32 tag, ref Int32 ierr);

@@ -221,10 +221,10 @@ namespace GmshApi
     public string[] List ()
     {
       var ierr = 0;
-      var namesPtr = IntPtr.Zero;
       var names = IntPtr.Zero;
-      gmshModelList(ref namesPtr, ref names, ref ierr);
-      return Memory.GetArrayOfString(namesPtr, names);
+      var names_n = IntPtr.Zero;
+      gmshModelList(ref names, ref names_n, ref ierr);
+      return Memory.GetArrayOfString(names, names_n);
     }
 
     public string GetCurrent ()
@@ -342,8 +342,7 @@ namespace GmshApi
     public int GetDimension ()
     {
       var ierr = 0;
-      var d = gmshModelGetDimension(ref ierr);
-      return d;
+      return gmshModelGetDimension(ref ierr);
     }
 
     /// <summary>
@@ -480,8 +479,7 @@ namespace GmshApi
     public int IsInside (int dim, int tag, double[] coord, bool parametric = false)
     {
       var ierr = 0;
-      var isInside = gmshModelIsInside(dim, tag, coord, coord.Length, Convert.ToInt32(parametric), ref ierr);
-      return isInside;
+      return gmshModelIsInside(dim, tag, coord, coord.Length, Convert.ToInt32(parametric), ref ierr);
     }
 
     /// <summary>
@@ -533,19 +531,19 @@ namespace GmshApi
     public string[] GetAttribute (string name)
     {
       var ierr = 0;
-      var values_ = IntPtr.Zero;
-      var values__n = IntPtr.Zero;
-      gmshModelGetAttribute(name, ref values_, ref values__n, ref ierr);
-      return Memory.GetArrayOfString(values_, values__n);
+      var values = IntPtr.Zero;
+      var values_n = IntPtr.Zero;
+      gmshModelGetAttribute(name, ref values, ref values_n, ref ierr);
+      return Memory.GetArrayOfString(values, values_n);
     }
 
     public string[] GetAttributeNames ()
     {
       var ierr = 0;
-      var names_ = IntPtr.Zero;
-      var names__n = IntPtr.Zero;
-      gmshModelGetAttributeNames(ref names_, ref names__n, ref ierr);
-      return Memory.GetArrayOfString(names_, names__n);
+      var names = IntPtr.Zero;
+      var names_n = IntPtr.Zero;
+      gmshModelGetAttributeNames(ref names, ref names_n, ref ierr);
+      return Memory.GetArrayOfString(names, names_n);
     }
 
     public void RemoveAttribute (string name)

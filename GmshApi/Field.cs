@@ -125,18 +125,18 @@ namespace GmshApi
         /// These delegates are resolved when each Field is constructed, so creating one before the
         /// library is loaded fails.
         /// </summary>
-        Field.gmshModelMeshFieldAddFun gmshModelMeshFieldAdd = GmshKernel.GetFunction<Field.gmshModelMeshFieldAddFun>("gmshModelMeshFieldAdd");
-        Field.gmshModelMeshFieldRemoveFun gmshModelMeshFieldRemove = GmshKernel.GetFunction<Field.gmshModelMeshFieldRemoveFun>("gmshModelMeshFieldRemove");
-        Field.gmshModelMeshFieldListFun gmshModelMeshFieldList = GmshKernel.GetFunction<Field.gmshModelMeshFieldListFun>("gmshModelMeshFieldList");
-        Field.gmshModelMeshFieldGetTypeFun gmshModelMeshFieldGetType = GmshKernel.GetFunction<Field.gmshModelMeshFieldGetTypeFun>("gmshModelMeshFieldGetType");
-        Field.gmshModelMeshFieldSetNumberFun gmshModelMeshFieldSetNumber = GmshKernel.GetFunction<Field.gmshModelMeshFieldSetNumberFun>("gmshModelMeshFieldSetNumber");
-        Field.gmshModelMeshFieldGetNumberFun gmshModelMeshFieldGetNumber = GmshKernel.GetFunction<Field.gmshModelMeshFieldGetNumberFun>("gmshModelMeshFieldGetNumber");
-        Field.gmshModelMeshFieldSetStringFun gmshModelMeshFieldSetString = GmshKernel.GetFunction<Field.gmshModelMeshFieldSetStringFun>("gmshModelMeshFieldSetString");
-        Field.gmshModelMeshFieldGetStringFun gmshModelMeshFieldGetString = GmshKernel.GetFunction<Field.gmshModelMeshFieldGetStringFun>("gmshModelMeshFieldGetString");
-        Field.gmshModelMeshFieldSetNumbersFun gmshModelMeshFieldSetNumbers = GmshKernel.GetFunction<Field.gmshModelMeshFieldSetNumbersFun>("gmshModelMeshFieldSetNumbers");
-        Field.gmshModelMeshFieldGetNumbersFun gmshModelMeshFieldGetNumbers = GmshKernel.GetFunction<Field.gmshModelMeshFieldGetNumbersFun>("gmshModelMeshFieldGetNumbers");
-        Field.gmshModelMeshFieldSetAsBackgroundMeshFun gmshModelMeshFieldSetAsBackgroundMesh = GmshKernel.GetFunction<Field.gmshModelMeshFieldSetAsBackgroundMeshFun>("gmshModelMeshFieldSetAsBackgroundMesh");
-        Field.gmshModelMeshFieldSetAsBoundaryLayerFun gmshModelMeshFieldSetAsBoundaryLayer = GmshKernel.GetFunction<Field.gmshModelMeshFieldSetAsBoundaryLayerFun>("gmshModelMeshFieldSetAsBoundaryLayer");
+        gmshModelMeshFieldAddFun gmshModelMeshFieldAdd = GmshKernel.GetFunction<gmshModelMeshFieldAddFun>("gmshModelMeshFieldAdd");
+        gmshModelMeshFieldRemoveFun gmshModelMeshFieldRemove = GmshKernel.GetFunction<gmshModelMeshFieldRemoveFun>("gmshModelMeshFieldRemove");
+        gmshModelMeshFieldListFun gmshModelMeshFieldList = GmshKernel.GetFunction<gmshModelMeshFieldListFun>("gmshModelMeshFieldList");
+        gmshModelMeshFieldGetTypeFun gmshModelMeshFieldGetType = GmshKernel.GetFunction<gmshModelMeshFieldGetTypeFun>("gmshModelMeshFieldGetType");
+        gmshModelMeshFieldSetNumberFun gmshModelMeshFieldSetNumber = GmshKernel.GetFunction<gmshModelMeshFieldSetNumberFun>("gmshModelMeshFieldSetNumber");
+        gmshModelMeshFieldGetNumberFun gmshModelMeshFieldGetNumber = GmshKernel.GetFunction<gmshModelMeshFieldGetNumberFun>("gmshModelMeshFieldGetNumber");
+        gmshModelMeshFieldSetStringFun gmshModelMeshFieldSetString = GmshKernel.GetFunction<gmshModelMeshFieldSetStringFun>("gmshModelMeshFieldSetString");
+        gmshModelMeshFieldGetStringFun gmshModelMeshFieldGetString = GmshKernel.GetFunction<gmshModelMeshFieldGetStringFun>("gmshModelMeshFieldGetString");
+        gmshModelMeshFieldSetNumbersFun gmshModelMeshFieldSetNumbers = GmshKernel.GetFunction<gmshModelMeshFieldSetNumbersFun>("gmshModelMeshFieldSetNumbers");
+        gmshModelMeshFieldGetNumbersFun gmshModelMeshFieldGetNumbers = GmshKernel.GetFunction<gmshModelMeshFieldGetNumbersFun>("gmshModelMeshFieldGetNumbers");
+        gmshModelMeshFieldSetAsBackgroundMeshFun gmshModelMeshFieldSetAsBackgroundMesh = GmshKernel.GetFunction<gmshModelMeshFieldSetAsBackgroundMeshFun>("gmshModelMeshFieldSetAsBackgroundMesh");
+        gmshModelMeshFieldSetAsBoundaryLayerFun gmshModelMeshFieldSetAsBoundaryLayer = GmshKernel.GetFunction<gmshModelMeshFieldSetAsBoundaryLayerFun>("gmshModelMeshFieldSetAsBoundaryLayer");
 
 
         /// <summary>
