@@ -18,12 +18,12 @@ namespace Project.Tasks.LocalFrames
         /// Zero velocity is rejected here and the setter rejects negative values, so a frame built
         /// this way has a positive velocity. BaseLine must be assigned before RefLine.
         /// </summary>
-        public MovedFrame(IGroup baseLine, IGroup refLine, float _velocity) : this()
+        public MovedFrame(IGroup baseLine, IGroup refLine, float velocity) : this()
         {
-            if (_velocity == 0)
+            if (velocity == 0)
                 throw new Exception("Скорость не может равняться нулю!");
 
-            Velocity = _velocity;
+            Velocity = velocity;
             BaseLine = baseLine;
             RefLine = refLine;
         }

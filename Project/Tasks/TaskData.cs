@@ -217,9 +217,9 @@ public class TaskData : ITaskData, IList<ICondData>
     /// Replaces the items and also takes the databases, task type and task kind from the loaded
     /// data.
     /// </summary>
-    public void Load(string projectFile, IGroupData gropData)
+    public void Load(string projectFile, IGroupData groupData)
     {
-        var taskData = Loader.Load(projectFile, gropData);
+        var taskData = Loader.Load(projectFile, groupData);
         this.taskData.Clear();
         this.taskData.AddRange(taskData);
         this.Materials = taskData.Materials;
@@ -239,11 +239,11 @@ public class TaskData : ITaskData, IList<ICondData>
     }
 
     /// <summary>
-    /// Keeps only conditions whose group is still in gropData, in their original order.
+    /// Keeps only conditions whose group is still in groupData, in their original order.
     /// </summary>
-    public void ClearNotExisted(IGroupData gropData)
+    public void ClearNotExisted(IGroupData groupData)
     {
-        var tasks = taskData.Where(x => gropData.Contains(x.Group)).ToList();
+        var tasks = taskData.Where(x => groupData.Contains(x.Group)).ToList();
         taskData.Clear();
         taskData.AddRange(tasks);
     }
@@ -325,9 +325,9 @@ public class TaskData : ITaskData, IList<ICondData>
         {
             if (strs.Length < 8)
                 throw new Exception(info + " - Строка данных имеет неверный формат!");
-            var heatData = new ClampData(group, start, stop);
-            heatData.TrySetKind(strs[7]);
-            data = heatData;
+            var clampData = new ClampData(group, start, stop);
+            clampData.TrySetKind(strs[7]);
+            data = clampData;
         }
 
         // A value that does not parse leaves Value unchanged instead of failing.
@@ -370,9 +370,9 @@ public class TaskData : ITaskData, IList<ICondData>
             function = new PT();
         else if (v.Contains(".py"))
         {
-            var scriptFunContent = new CustomFrameFunction();
-            scriptFunContent.CreateEngine(funStr[0]);
-            function = scriptFunContent;
+            var scriptFunction = new CustomFrameFunction();
+            scriptFunction.CreateEngine(funStr[0]);
+            function = scriptFunction;
         }
         else throw new Exception("Неизвестная функция " + v);
         TrySetParams(funStr, function);

@@ -87,8 +87,8 @@ namespace Project.Tasks
         /// </summary>
         public void TrySetValue(string v)
         {
-            if (double.TryParse(v, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out double increment))
-                Value = increment;
+            if (double.TryParse(v, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out double value))
+                Value = value;
             else
                 throw new Exception($"Для условия {Kind} значение {v} должно быть числом!");
         }

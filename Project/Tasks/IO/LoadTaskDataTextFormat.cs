@@ -33,27 +33,27 @@ namespace Project.Tasks.IO
                     // Spaces are removed from the key so "База Материалов" matches
                     // "БазаМатериалов"; the value loses its first character, expected to be the
                     // space after ':'.
-                    string kStr = key_value[0].Replace(" ", "");
+                    string key = key_value[0].Replace(" ", "");
                     string value = key_value[1].Remove(0, 1);
 
-                    if (kStr == "БазаМатериалов")
+                    if (key == "БазаМатериалов")
                     {
                         // Index 1 is the first word after the leading space; a value with no space
                         // throws IndexOutOfRange.
                         string path = (key_value[1].Split(' '))[1];
                         tData.Materials = new MaterialDB.MaterialData.MaterialDBData(path, dir);
                     }
-                    if (kStr == "БазаФункций")
+                    if (key == "БазаФункций")
                     {
                         string path = (key_value[1].Split(' '))[1];
                         tData.Functions = new MaterialDB.FunctionData.FunctionDBData(path, dir);
                     }
-                    if (kStr == "Тип" && Enum.TryParse(key_value[1].Replace(" ", ""), out TaskKind taskKind))
+                    if (key == "Тип" && Enum.TryParse(key_value[1].Replace(" ", ""), out TaskKind taskKind))
                     {
                         tData.TaskKind = taskKind;
                     }
                     // Any word other than Plain, AxiPlain or Volume falls back to Volume_mixed.
-                    if (kStr == "Вид")
+                    if (key == "Вид")
                     {
                         if (key_value[1].Split(' ')[1] == "Plain")
                         {
@@ -71,7 +71,7 @@ namespace Project.Tasks.IO
                     }
                     // Keys that name a DataKind become conditions; every match adds a new
                     // condition, so duplicate lines add duplicates.
-                    if (Enum.TryParse(kStr, out DataKind dataKind))
+                    if (Enum.TryParse(key, out DataKind dataKind))
                     {
                         ICondData cData = tData.Create(dataKind, value, groupData);
                         tData.Add(cData);

@@ -29,9 +29,7 @@ namespace Project.IO
             // The model saver writes the file first. The project section is then appended (append
             // is true) in UTF-16, so this order must hold.
             modelSaver.Save(project.ModelData, fullPath);
-            StreamWriter sw = new StreamWriter(fullPath, true, Encoding.Unicode);
-            sw.AutoFlush = true;
-            using (StreamWriter writer = sw)
+            using (StreamWriter writer = new StreamWriter(fullPath, true, Encoding.Unicode) { AutoFlush = true })
             {
 
                 writer.WriteLine("");

@@ -43,16 +43,16 @@ namespace Project.IO
 
             // Model and task loader messages are raised again with this loader as sender, so
             // callers subscribe in one place.
-            modelLoader.LoadEvent += (ar1, ar2) => { LoadEvent?.Invoke(this, new LoadEventArgs(ar2.Message)); };
+            modelLoader.LoadEvent += (sender, args) => { LoadEvent?.Invoke(this, new LoadEventArgs(args.Message)); };
 
             var modelData = modelLoader.Load(fullPath);
             project.ModelData = modelData;
-            var ioTask = new Project.Tasks.IO.LoadTaskDataTextFormat();
+            var taskLoader = new Project.Tasks.IO.LoadTaskDataTextFormat();
 
-            ioTask.LoadEvent += (ar1, ar2) => { LoadEvent?.Invoke(this, new LoadEventArgs(ar2.Message)); };
+            taskLoader.LoadEvent += (sender, args) => { LoadEvent?.Invoke(this, new LoadEventArgs(args.Message)); };
             // Tasks are read from the same file after the model, because conditions look up their
             // groups by name in the loaded GroupData.
-            var taskData = ioTask.Load(fullPath, project.ModelData.GroupData);
+            var taskData = taskLoader.Load(fullPath, project.ModelData.GroupData);
 
             project.TaskData = taskData;
             return project;

@@ -46,8 +46,8 @@ namespace Project.Tasks.Functions.FrameFunctions
             else if (r > MaxSemiaxis)
                 return false;
 
-            float LC = (elementCenter._y < 0) ? BackPart : FrontPart;
-            return Math.Pow(elementCenter._x / (Width / 2), 2) + Math.Pow(elementCenter._y / LC, 2) + Math.Pow(elementCenter._z / Depth, 2) - 1 <= 0;
+            float semiaxisY = (elementCenter._y < 0) ? BackPart : FrontPart;
+            return Math.Pow(elementCenter._x / (Width / 2), 2) + Math.Pow(elementCenter._y / semiaxisY, 2) + Math.Pow(elementCenter._z / Depth, 2) - 1 <= 0;
         }
 
 
