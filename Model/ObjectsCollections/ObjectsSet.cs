@@ -63,7 +63,7 @@ namespace Model.ObjectsCollections {
 
         public bool ViewState {
             // Visible when at least one member is visible; an empty set reports false.
-            get { return objectsSet.Values.Any(x => x.ViewState) ? true : false; }
+            get { return objectsSet.Values.Any(x => x.ViewState); }
         }
 
         public int Number { get; set; }
@@ -75,20 +75,20 @@ namespace Model.ObjectsCollections {
         public void Append(IObjectsSet<T> appSet) {
             // Shift applied to incoming numbers; stays 0 when this set is empty or the ranges do
             // not overlap.
-            int raznost = 0;
+            int difNumber = 0;
             if (objectsSet.Count != 0) {
                 int max = objectsSet.Max(x => x.Key);
                 // An empty incoming set gives min 0, which triggers the shift but adds nothing.
                 int min = appSet.DefaultIfEmpty().Min(x => x.Key);
                 if (min <= max) {
-                    raznost = max + 1;
+                    difNumber = max + 1;
                 }
             }
 
             foreach (var obj in appSet) {
                 // Incoming objects are renumbered in place; a resulting duplicate key throws from
                 // Dictionary.Add.
-                int k = obj.Value.Number + raznost;
+                int k = obj.Value.Number + difNumber;
                 obj.Value.SetNumber(k);
                 objectsSet.Add(k, obj.Value);
             }

@@ -18,7 +18,7 @@ namespace Model.IO
     {
         public event Action<object, ILoaderEventArgs> LoadEvent;
 
-        Dictionary<int, Model.MeshObjects.Node> allNodes = new Dictionary<int, Node>();
+        Dictionary<int, Node> allNodes = new Dictionary<int, Node>();
         Dictionary<int, IElement> allElements = new Dictionary<int, IElement>();
 
         public IModelData Load(string path)
@@ -30,7 +30,7 @@ namespace Model.IO
                 while (!sr.EndOfStream)
                 {
                     string line = sr.ReadLine();
-                    string[] ss = line.Split().ToArray();
+                    string[] ss = line.Split();
                     if (line.Contains("BEGIN_NODES"))
                     {
                         // ReadNodes yields lazily, and allNodes fills only as this loop runs, so
@@ -66,7 +66,7 @@ namespace Model.IO
             LoadEvent?.Invoke(this, new LoaderEventArgs("Загрузка узлов..."));
             for (int i = 0; i < count; i++)
             {
-                string[] ss = reader.ReadLine().Split().ToArray();
+                string[] ss = reader.ReadLine().Split();
                 var num = int.Parse(ss[0]);
                 // Coordinates start at the seventh column. InvariantCulture makes the dot the
                 // decimal separator whatever the machine locale.
@@ -90,7 +90,7 @@ namespace Model.IO
             }
             for (int i = 0; i < count; i++)
             {
-                string[] ss = reader.ReadLine().Split().ToArray();
+                string[] ss = reader.ReadLine().Split();
                 int num = int.Parse(ss[0]);
                 int type = int.Parse(ss[1]);
                 // Node numbers start at the sixth column, and each must already be in allNodes.
@@ -137,7 +137,7 @@ namespace Model.IO
                 // Replacing quoted text with one token keeps the column positions fixed even when
                 // the quoted text holds spaces.
                 string new_s = ReplaceQuotes(s);
-                string[] strs = new_s.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).ToArray();
+                string[] strs = new_s.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
                 string name = strs[1];
                 // The query is lazy and is parsed again each time nums is enumerated. A
                 // non-numeric token after column seven throws only then.
@@ -170,7 +170,7 @@ namespace Model.IO
             if (objsType == ObjType.Элемент1D)
             {
                 ObjectsSet<Beam> newBeamSet = new ObjectsSet<Beam>(setName);
-                FillSet_v2<Beam>(newBeamSet, numbers);
+                FillSet<Beam>(newBeamSet, numbers);
                 newBeamSet.SetViewMode(ViewMode.Line);
                 newBeamSet.SetColor(color);
                 model.ObjectData.E1DCollection.Add(newBeamSet);
@@ -182,7 +182,7 @@ namespace Model.IO
                 model.ObjectData.E2DCollection.Add(setName);
                 var set = model.ObjectData.E2DCollection[setName];
 
-                FillSet_v2<Element2D>(set, numbers);
+                FillSet<Element2D>(set, numbers);
                 set.SetViewMode(ViewMode.LineSurface);
                 set.SetColor(color);
                 return;
@@ -191,13 +191,13 @@ namespace Model.IO
             // Every type other than 1D or 2D lands in the 3D collection.
             model.ObjectData.E3DCollection.Add(setName);
             var set3D = model.ObjectData.E3DCollection[setName];
-            FillSet_v2<Element3D>(set3D, numbers);
+            FillSet<Element3D>(set3D, numbers);
             set3D.SetViewMode(ViewMode.LineSurface);
 
             set3D.SetColor(color);
         }
 
-        private void FillSet_v2<T>(ObjectsSet<T> set, IEnumerable<int> numbers) where T : IElement
+        private void FillSet<T>(ObjectsSet<T> set, IEnumerable<int> numbers) where T : IElement
         {
             foreach (var num in numbers)
             {

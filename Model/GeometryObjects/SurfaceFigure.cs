@@ -79,9 +79,9 @@ public class SurfaceFigure : ModelObject, ISurfaceObject<GeometrySurface, Geomet
         HashSet<GeometryPoint> result = [];
         foreach (var item in surfaces)
         {
-            foreach (var item2 in item.GetVertexes())
+            foreach (var vertex in item.GetVertexes())
             {
-                result.Add(item2);
+                result.Add(vertex);
             }
         }
         return result;

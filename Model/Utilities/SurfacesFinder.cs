@@ -22,7 +22,7 @@ namespace Model.Utilities {
                     continue;
                 }
                 Plane currentPlane = new Plane(nodes[indexes[0]].Position, nodes[indexes[1]].Position, nodes[indexes[2]].Position);
-                List<int> liezOn = new List<int>() { indexes[0], indexes[1], indexes[2] };
+                List<int> liesOn = new List<int>() { indexes[0], indexes[1], indexes[2] };
                 List<int> sides = new();
 
                 for (int i = 0; i < nodes.Length; i++) {
@@ -33,7 +33,7 @@ namespace Model.Utilities {
                     // Points within epsilon of the plane count as coplanar and join the face
                     // instead of voting on a side.
                     if (Math.Abs(currentPlane.PointPosition(nodes[i].Position)) < epsilon) {
-                        liezOn.Add(i);
+                        liesOn.Add(i);
                         continue;
                     }
                     else {
@@ -50,9 +50,9 @@ namespace Model.Utilities {
                 // Marks every coplanar point of this face so later triples drawn from it are
                 // skipped at the check above.
                 bool[] used = new bool[nodes.Length];
-                liezOn.ForEach(i => used[i] = true);
+                liesOn.ForEach(i => used[i] = true);
                 usedSurfaces.Add(used);
-                yield return liezOn.Select(i => nodes[i]).ToArray();
+                yield return liesOn.Select(i => nodes[i]).ToArray();
             }
         }
 

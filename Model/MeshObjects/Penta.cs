@@ -86,9 +86,9 @@ namespace Model.MeshObjects
 			// Coordinates has six rows, so more than six nodes would overflow it.
 			for (int i = 0; i < nodes.Count; i++)
 			{
-				Coordinates[i, 0] = (double)nodes[i].Position._x;
-				Coordinates[i, 1] = (double)nodes[i].Position._y;
-				Coordinates[i, 2] = (double)nodes[i].Position._z;
+				Coordinates[i, 0] = nodes[i].Position._x;
+				Coordinates[i, 1] = nodes[i].Position._y;
+				Coordinates[i, 2] = nodes[i].Position._z;
 			}
 			var jacobi = diffs * Coordinates;
 			return jacobi;

@@ -216,7 +216,7 @@ namespace Model.IO
             // скипаем лишнюю строку
             reader.ReadLine();
             // получаем количество читаемых полей данных для одного элемента
-            int help3 = int.Parse(tokens[1]);
+            int maxFieldsCount = int.Parse(tokens[1]);
             // tokens[1] is the number of fields per record line, and tokens[4] is the number of
             // records.
             int elementsCount = int.Parse(tokens[4]);
@@ -232,7 +232,7 @@ namespace Model.IO
                 // номер читаемого элемента
                 int elementNumber = indexList[10];
                 // в случае обнаружения наличия двух строк в конструкции элемента, читаем следующую строку
-                if (OFFSET_TO_READ_NODES + elementIndicesCount > help3)
+                if (OFFSET_TO_READ_NODES + elementIndicesCount > maxFieldsCount)
                 {
                     // The node list continues on one more line when 11 plus the slot count exceeds
                     // the fields per line. With 19 fields and 20 slots, 31 > 19. Only one extra

@@ -23,9 +23,9 @@ namespace Model
             // The enum member's name doubles as the set name, so each single set is named after
             // the type it holds.
             NodesSet = new ObjectsSet<Node>(ObjType.Узел.ToString());
-            ((ISetView)NodesSet).SetColor(Color.FromArgb(0, 0, 255));
+            NodesSet.SetColor(Color.FromArgb(0, 0, 255));
             PointsSet = new ObjectsSet<GeometryPoint>(ObjType.Точка.ToString());
-            ((ISetView)PointsSet).SetColor(Color.FromArgb(255, 207, 64));
+            PointsSet.SetColor(Color.FromArgb(255, 207, 64));
             CurveSet = new ObjectsSet<Curve>(ObjType.Кривая.ToString());
             SurfaceSet = new SurfacesSet(ObjType.Поверхность.ToString());
         }
@@ -464,16 +464,16 @@ namespace Model
             switch (objType)
             {
                 case ObjType.Точка:
-                    ((ISetView)PointsSet).SetBackColor();
+                    PointsSet.SetBackColor();
                     break;
                 case ObjType.Кривая:
-                    ((ISetView)CurveSet).SetBackColor();
+                    CurveSet.SetBackColor();
                     break;
                 case ObjType.Поверхность:
-                    ((ISetView)SurfaceSet).SetBackColor();
+                    SurfaceSet.SetBackColor();
                     break;
                 case ObjType.Узел:
-                    ((ISetView)NodesSet).SetBackColor();
+                    NodesSet.SetBackColor();
                     break;
                 case ObjType.Элемент1D:
                     foreach (var item in E1DCollection)

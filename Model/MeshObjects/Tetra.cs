@@ -115,9 +115,9 @@ namespace Model.MeshObjects
 			var Coordinates = Matrix<double>.Build.Dense(4, 3);
 			for (int i = 0; i < 4; i++)
 			{
-				Coordinates[i, 0] = (double)nodes[i].Position._x;
-				Coordinates[i, 1] = (double)nodes[i].Position._y;
-				Coordinates[i, 2] = (double)nodes[i].Position._z;
+				Coordinates[i, 0] = nodes[i].Position._x;
+				Coordinates[i, 1] = nodes[i].Position._y;
+				Coordinates[i, 2] = nodes[i].Position._z;
 			}
 			var jacobi = diffs * Coordinates;
 			return jacobi;

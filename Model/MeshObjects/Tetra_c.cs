@@ -87,9 +87,9 @@ namespace Model.MeshObjects
 			var Coordinates = Matrix<double>.Build.Dense(4, 3);
 			for (int i = 0; i < 4; i++)
 			{
-				Coordinates[i, 0] = (double)nodes[i].Position._x;
-				Coordinates[i, 1] = (double)nodes[i].Position._y;
-				Coordinates[i, 2] = (double)nodes[i].Position._z;
+				Coordinates[i, 0] = nodes[i].Position._x;
+				Coordinates[i, 1] = nodes[i].Position._y;
+				Coordinates[i, 2] = nodes[i].Position._z;
 			}
 			var jacobi = diffs * Coordinates;
 			return jacobi;
@@ -120,14 +120,13 @@ namespace Model.MeshObjects
 
 		public override double[] GetFormFunctions(IIntegralPoint intPoint)
 		{
-			double w = intPoint["ksi"];
-			double l1 = intPoint["eta"];
-			double l2 = intPoint["dze"];
-			// The names are reused: l3 here is the origin node's function and goes first in the
-			// result.
-			double l3 = 1 - w - l1 - l2;
+			double ksi = intPoint["ksi"];
+			double eta = intPoint["eta"];
+			double dze = intPoint["dze"];
+			// The origin node's function goes first in the result.
+			double origin = 1 - ksi - eta - dze;
 
-			var ret = new double[4] { l3, w, l1, l2 };
+			var ret = new double[4] { origin, ksi, eta, dze };
 			return ret;
 		}
 

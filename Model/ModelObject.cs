@@ -214,7 +214,7 @@ namespace Model
                 centr = centr.Sum(point);
             }
 
-            return centr.Div((float)this.NumberOfPoints);
+            return centr.Div(this.NumberOfPoints);
         }
 
         /// <summary>

@@ -88,8 +88,8 @@ namespace Model.MeshObjects
 			var Coordinates = Matrix<double>.Build.Dense(3, 2);
 			for (int i = 0; i < nodes.Count; i++)
 			{
-				Coordinates[i, 0] = (double)nodes[i].Position._x;
-				Coordinates[i, 1] = (double)nodes[i].Position._y;
+				Coordinates[i, 0] = nodes[i].Position._x;
+				Coordinates[i, 1] = nodes[i].Position._y;
 			}
 			var jacobi = diffs * Coordinates;
 			return jacobi;

@@ -99,8 +99,8 @@ namespace Model.IO
         private Node ParseNodeFromLine(string[] tokens)
         {
             int index = int.Parse(tokens[0]);
-            var help = tokens.Skip(1).Select(x => float.Parse(x, NumberStyles.Float, CultureInfo.InvariantCulture)).ToArray();
-            var point = new Point3D(help[0], help[1], help[2]);
+            var coordinates = tokens.Skip(1).Select(x => float.Parse(x, NumberStyles.Float, CultureInfo.InvariantCulture)).ToArray();
+            var point = new Point3D(coordinates[0], coordinates[1], coordinates[2]);
             return new Node(index, point);
         }
 
