@@ -1,4 +1,4 @@
-#:project ../008_OperationalController/OperationalController.csproj
+#:project ../OperationalController/OperationalController.csproj
 // Example: append a mesh file to a new project, print its counts and export it to STL.
 // Usage: dotnet run examples/fem.cs -- <mesh file: .inp .asc .dat .stl .cdb .bpf2> [out.stl]
 using OperationalController;

@@ -50,14 +50,13 @@ public class InterfacedNodesFinder : IInterfacedNodesFinder
             {
                 foreach (Node? node in element.GetVertexes())
                 {
-                    int hash = node.Number;
-                    if (!result.ContainsKey(hash))
+                    if (!result.ContainsKey(node.Number))
                     {
-                        result.Add(hash, new() { element.Number });
+                        result.Add(node.Number, new() { element.Number });
                     }
-                    else if (!result[hash].Contains(element.Number))
+                    else if (!result[node.Number].Contains(element.Number))
                     {
-                        result[hash].Add(element.Number);
+                        result[node.Number].Add(element.Number);
                     }
                 }
             }

@@ -265,17 +265,15 @@ namespace OperationalController
         {
             Node[] nodesArr = new Node[]
             {
-                    new Node(numbN++, new Geometry.Point3D((float)p0._x,(float)p0._y,0)),
-                    new Node(numbN++, new Geometry.Point3D((float)p1._x,(float)p1._y,0)),
-                    new Node(numbN++, new Geometry.Point3D((float)p2._x,(float)p2._y,0)),
-                    new Node(numbN++, new Geometry.Point3D((float)p3._x,(float)p3._y,0))
+                    new Node(numbN++, new Point3D((float)p0._x,(float)p0._y,0)),
+                    new Node(numbN++, new Point3D((float)p1._x,(float)p1._y,0)),
+                    new Node(numbN++, new Point3D((float)p2._x,(float)p2._y,0)),
+                    new Node(numbN++, new Point3D((float)p3._x,(float)p3._y,0))
             };
             numbE++;
-            Quad quad = new Quad(numbE, nodesArr);
-
-            return quad;
+            return new Quad(numbE, nodesArr);
         }
-        private List<Point2D> GetBorderPoints(int numberOfElem,Geometry.Point2D fPoint, Geometry.Point2D sPoint)
+        private List<Point2D> GetBorderPoints(int numberOfElem,Point2D fPoint, Point2D sPoint)
         {
             List<Point2D> points = new List<Point2D>();
             Segment2D seg = new Segment2D(fPoint, sPoint);
@@ -283,11 +281,11 @@ namespace OperationalController
             // For example, 4 parts on a length of 8 give points at 0, 2, 4, 6 and 8. The end
             // points are added as given rather than computed, so neighbouring segments share exact
             // corners.
-            float lengt = seg.GetLength() / numberOfElem;
-            float numb = 0;
+            float segmentLength = seg.GetLength() / numberOfElem;
+            float distance = 0;
             points.Add(fPoint);
             for (int i = 0; i < numberOfElem - 1; i++)
-            { points.Add(seg.GetPointOnLine(numb += lengt)); }
+            { points.Add(seg.GetPointOnLine(distance += segmentLength)); }
             points.Add(sPoint);
             return points;
         }
@@ -532,7 +530,7 @@ namespace OperationalController
             if (ModelData.ObjectData.NodesSet.ContainsKey(number))
                 throw new Exception("Обект с таким номером уже добавлен в набор");
             
-            ModelData.ObjectData.NodesSet.Add(number, new Node(number, new Geometry.Point3D(x, y, z)));
+            ModelData.ObjectData.NodesSet.Add(number, new Node(number, new Point3D(x, y, z)));
         }
         private void UpdateModelData(MeshExtruder extruder, IEnumerable<Element3D> collection)
         {
@@ -548,8 +546,8 @@ namespace OperationalController
             // taken as the one just added. Its numeric suffix is kept when it is renamed, for
             // example "append_3" becomes "extrude_3".
             var addedSet = ModelData.ObjectData.E3DCollection.Where(col => col.Key.StartsWith("append_")).Select(col => col.Value).Last();
-            string str = addedSet.Name.Split('_').Last();
-            ModelData.ObjectData.E3DCollection.ChangeName(addedSet.Name, "extrude_" + str);
+            string suffix = addedSet.Name.Split('_').Last();
+            ModelData.ObjectData.E3DCollection.ChangeName(addedSet.Name, "extrude_" + suffix);
 
             ObjectsSet<Node> nodes = new ObjectsSet<Node>("Extrude");//набор созданных новых узлов
             foreach (Node node in extruder.Nodes.Values)
@@ -600,7 +598,7 @@ namespace OperationalController
                     objsPresenter = presentersCreator.CreatePointObjectsPresenter(ModelData.ObjectData.NodesSet.Values);
                     break;
                 case ObjType.Кривая:
-                    objsPresenter = (ILinesObjsPresenter)presentersCreator?.CreateLineObjectsPresenter(ModelData.ObjectData.CurveSet.Values);
+                    objsPresenter = presentersCreator.CreateLineObjectsPresenter(ModelData.ObjectData.CurveSet.Values);
                     break;
                 case ObjType.Поверхность:
                     objsPresenter = presentersCreator.CreateSurfaceObjectsPresenter(ModelData.ObjectData.SurfaceSet.Values);
@@ -636,7 +634,7 @@ namespace OperationalController
                     objsPresenter = presentersCreator.CreatePointObjectsPresenter(ModelData.ObjectData.NodesSet.Values);
                     break;
                 case ObjType.Кривая:
-                    objsPresenter = (ILinesObjsPresenter)presentersCreator?.CreateLineObjectsPresenter(ModelData.ObjectData.CurveSet.Values);
+                    objsPresenter = presentersCreator.CreateLineObjectsPresenter(ModelData.ObjectData.CurveSet.Values);
                     break;
                 case ObjType.Поверхность:
                     objsPresenter = presentersCreator.CreateSurfaceObjectsPresenter(ModelData.ObjectData.SurfaceSet.Values);
@@ -753,9 +751,9 @@ namespace OperationalController
         }
         public void DeleteGeometryObject(int dim, int number, bool recursive = false)
         {
-            void RemoveFromModelData(int t, int tag)
+            void RemoveFromModelData(int entityDim, int tag)
             {
-                switch (t)
+                switch (entityDim)
                 {
                     case 0:
                         ModelData.ObjectData.Remove(ObjType.Точка, tag);
@@ -797,9 +795,9 @@ namespace OperationalController
             GmshController.Gmsh.Model.Occ.Remove(new int[] { dim, number }, recursive);
             GmshController.Gmsh.Model.Occ.Synchronize();
 
-            foreach (var (item1, item2) in tagsRemoved)
+            foreach (var (removedDim, removedTag) in tagsRemoved)
             {
-                RemoveFromModelData(item1, item2);
+                RemoveFromModelData(removedDim, removedTag);
             }
         }
         private HashSet<(int dim, int tag)> CollectLowerAdjacencies(int dim, int tag)
@@ -824,12 +822,12 @@ namespace OperationalController
                 CollectLowerAdjacencies(dim - 1, lowerTag, result);
             }
         }
-        public void ExportMesh(string v)
+        public void ExportMesh(string path)
         {
             if (project == null)
                 throw new Exception($"Проект не создан");
 
-            var extention = Path.GetExtension(v);
+            var extention = Path.GetExtension(path);
             IModelSaver saver;
             if (extention == ".stl" || extention == ".STL")
             {
@@ -842,7 +840,7 @@ namespace OperationalController
             else
                 throw new Exception("Неизвестный формат сетки");
 
-            saver.Save(project.ModelData, v);
+            saver.Save(project.ModelData, path);
         }
         private IInterfacedNodesFinder interfacedNodesFinder { get; } = new InterfacedNodesFinder();
         public Dictionary<int, List<int>> FindInterfacedNodes(List<int> nodes, int elemDim)
@@ -988,11 +986,11 @@ namespace OperationalController
             }
             else
             {
-                var adgObjType = GetObjType(dimNewObj);
+                var adjacentObjType = GetObjType(dimNewObj);
 
                 foreach (var number in adjacentTags)
                 {
-                    yield return GetModelObject(adgObjType, number);
+                    yield return GetModelObject(adjacentObjType, number);
                 }
             }
         }
@@ -1280,11 +1278,11 @@ namespace OperationalController
             if (Regex.IsMatch(projectFile, @"(([а-яА-Я])|([ ]))"))
                 throw new ArgumentException("В пути файла присутствуют символы кириллицы или пробелы. Выберите другой файл или переименуйте этот!");
 
-            string Path = System.IO.Path.GetDirectoryName(projectFile);
-            string FileName = "новый_проект.bpf2";
+            string directory = System.IO.Path.GetDirectoryName(projectFile);
+            string fileName = "новый_проект.bpf2";
 
             // The new project file sits next to the imported file under a fixed name.
-            project = new ProjectData(Path + "//" + FileName);
+            project = new ProjectData(directory + "//" + fileName);
 
             //загрузка файла stp в Gmsh
             GmshController.Gmsh.Clear();
@@ -1312,11 +1310,11 @@ namespace OperationalController
         }
         public void ImportMesh(string filePath)
         {
-            string Path = System.IO.Path.GetDirectoryName(filePath);
-            string FileName = "новый_проект.bpf2";
+            string directory = System.IO.Path.GetDirectoryName(filePath);
+            string fileName = "новый_проект.bpf2";
 
             // Importing replaces the current project, so any unsaved data is lost.
-            project = new ProjectData(Path + "//" + FileName);
+            project = new ProjectData(directory + "//" + fileName);
 
             string format = System.IO.Path.GetExtension(filePath);
             IModelLoader loader;
@@ -1347,7 +1345,7 @@ namespace OperationalController
             else
                 throw new Exception($"неправильно задано расширение файла");
 
-            loader.LoadEvent += (ar1, ar2) => MessageEvent?.Invoke(ar2.Message);
+            loader.LoadEvent += (sender, args) => MessageEvent?.Invoke(args.Message);
             var modelData = loader.Load(filePath);
             // The object data and group data of the loaded model replace those of the fresh
             // project.
@@ -1361,7 +1359,7 @@ namespace OperationalController
         {
             //считываем во временный проект
             LoadProjectFromTextFormat loader = new LoadProjectFromTextFormat();
-            loader.LoadEvent += (ar1, ar2) => MessageEvent?.Invoke(ar2.Message);
+            loader.LoadEvent += (sender, args) => MessageEvent?.Invoke(args.Message);
             project = loader.Load(path);
         }
         public void Save(string path)
@@ -1402,8 +1400,8 @@ namespace OperationalController
                     }
                     else if (data[0] == "Алгоритм3D")
                     {
-                        double alg2D = double.Parse(data[1]);
-                        gmsh.Option.SetNumber("Mesh.Algorithm3D", alg2D);
+                        double alg3D = double.Parse(data[1]);
+                        gmsh.Option.SetNumber("Mesh.Algorithm3D", alg3D);
                     }
                     else if (data[0] == "Масш.фактор")
                     {
@@ -1425,17 +1423,17 @@ namespace OperationalController
                     else if (data[0] == ObjType.Точка.ToString())
                     {
                         // The point is addressed as the dim/tag pair (0, tag).
-                        int[] dT = new[] { 0, int.Parse(data[1]) };
+                        int[] dimTag = new[] { 0, int.Parse(data[1]) };
                         double size = double.Parse(data[2]);
-                        gmsh.Model.Mesh.SetSize(dT, size);
+                        gmsh.Model.Mesh.SetSize(dimTag, size);
                     }
                     else if (data[0] == ObjType.Кривая.ToString())
                     {
                         // The line layout is: curve tag, node count, mesh type, coefficient.
-                        int numb = int.Parse(data[2]);
+                        int numNodes = int.Parse(data[2]);
                         var type = ToEnum<GmshApi.MeshType>(data[3]);
                         double coef = double.Parse(data[4]);
-                        GmshController.SetTransfiniteCurve(int.Parse(data[1]),numb,type,coef);
+                        GmshController.SetTransfiniteCurve(int.Parse(data[1]),numNodes,type,coef);
                     }
                     else if (data[0] == ObjType.Поверхность.ToString())
                     {
@@ -1444,8 +1442,8 @@ namespace OperationalController
                         if (data[2] == "embeded")
                         {
                             int[] tags = GetArray(data[3]);
-                            int dimTag = int.Parse(data[1]);
-                            GmshController.Gmsh.Model.Mesh.Embed(1, tags, 2, dimTag);
+                            int surfaceTag = int.Parse(data[1]);
+                            GmshController.Gmsh.Model.Mesh.Embed(1, tags, 2, surfaceTag);
                             continue;
                         }
 
@@ -1618,7 +1616,7 @@ namespace OperationalController
             else
                 throw new Exception($"неправильно задано расширение файла");
 
-            loader.LoadEvent += (ar1, ar2) => MessageEvent?.Invoke(ar2.Message);
+            loader.LoadEvent += (sender, args) => MessageEvent?.Invoke(args.Message);
             var modelData = loader.Load(path);
             // Unlike ImportMesh, this adds the loaded model to the existing project, and it also
             // accepts .bpf2.
@@ -1739,7 +1737,7 @@ namespace OperationalController
         public List<List<int>> FindCoincidentObjects(ObjType objType, float distance)
         {
             List<IModelObject> objs = ModelData.ObjectData.GetObjects(objType).ToList();
-            coincidentObjectsFinder.ProgressEvent += (ar1, ar2) => MessageEvent?.Invoke(ar2.ToString());
+            coincidentObjectsFinder.ProgressEvent += (sender, progress) => MessageEvent?.Invoke(progress.ToString());
             return coincidentObjectsFinder.Find(objs, distance);
         }
         private SurfaceMeshCreator.ISurfaceMeshCreator surfaceMeshCreator { get; set; }

@@ -206,17 +206,17 @@ namespace OperationalController.MeshObjsCreator
         private int[] DetectCurveLoop(int[] curves, int pointTag)
         {
             var currentCurve = curves[0];
-            var isSeacrh = new HashSet<int>(curves);
+            var unvisited = new HashSet<int>(curves);
 
             var result = new List<int>();
-            while (isSeacrh.Count != 0)
+            while (unvisited.Count != 0)
             {
                 // Only odd entries are kept, leaving the two point tags of the curve's start and
                 // end.
                 var borders = controller.Gmsh.Model.GetBoundary(new int[] { 1, currentCurve }, false, false, false).Where((v, i) => (i & 1) == 1).ToArray();
                 if (pointTag != borders[0] && pointTag != borders[1])
                     throw new Exception($"Точка {pointTag} не принадлежит кривой {currentCurve}");
-                isSeacrh.Remove(currentCurve);
+                unvisited.Remove(currentCurve);
                 var change = 1;
                 // A curve reached through its end point is reversed, and the walk continues from
                 // its start point.
@@ -228,56 +228,56 @@ namespace OperationalController.MeshObjsCreator
                 result.Add(currentCurve);
                 pointTag = borders[change];
                 // Only curves not yet visited count, so the curve just walked through is ignored.
-                var adjacency = controller.Gmsh.Model.GetAdjacencies(0, pointTag).Item1.Where(v => isSeacrh.Contains(v));
+                var adjacency = controller.Gmsh.Model.GetAdjacencies(0, pointTag).Item1.Where(v => unvisited.Contains(v));
                 if (adjacency != null)
                 {
-                    var toList = adjacency.ToList();
-                    if (toList.Count > 0)
+                    var nextCurves = adjacency.ToList();
+                    if (nextCurves.Count > 0)
                     {
                         // More than one unvisited curve at a point means the chain branches.
-                        if (toList.Count > 1)
+                        if (nextCurves.Count > 1)
                             throw new Exception($"У точки {pointTag} найдено более 2 общих кривых, контур не валидный");
-                        currentCurve = toList[0];
+                        currentCurve = nextCurves[0];
                     }
                     // No unvisited curve at this point ends the walk, and the rest are reported below.
                     else break;
                 }
             }
-            if (isSeacrh.Count > 0) throw new Exception("Найдена обособленная группа кривых, контур не валидный");
+            if (unvisited.Count > 0) throw new Exception("Найдена обособленная группа кривых, контур не валидный");
             return result.ToArray();
         }
 
         private List<Element2D> CreateNextLayer(IEnumerable<Element2D> curLayer, Matrix4x4 curBasis)
         {
-            List<Element2D> letLayer = new List<Element2D>();
+            List<Element2D> nextLayer = new List<Element2D>();
             // Nodes shared by several elements are transformed once per layer, keyed by their old
             // number, so the new layer keeps the same connectivity.
             Dictionary<int, Node> localData = new Dictionary<int, Node>();
             foreach (var element in curLayer)
             {
-                List<Node> letNodes = new List<Node>();
+                List<Node> nextNodes = new List<Node>();
                 foreach (var node in element.GetVertexes())
                 {
                     if (!localData.ContainsKey(node.Number))
                     {
                         Vector4 transCoords = new Vector4(node._x, node._y, node._z, 1);
                         transCoords = Vector4.Transform(transCoords, curBasis);
-                        var letNode = new Node(nodeTag, new Geometry.Point3D(transCoords.X, transCoords.Y, transCoords.Z));
+                        var nextNode = new Node(nodeTag, new Geometry.Point3D(transCoords.X, transCoords.Y, transCoords.Z));
                         // Every new node takes a fresh global number from nodeTag.
-                        Nodes.Add(nodeTag++, letNode);
-                        letNodes.Add(letNode);
-                        localData.Add(node.Number, letNode);
+                        Nodes.Add(nodeTag++, nextNode);
+                        nextNodes.Add(nextNode);
+                        localData.Add(node.Number, nextNode);
                     }
-                    else letNodes.Add(localData[node.Number]);
+                    else nextNodes.Add(localData[node.Number]);
                 }
-                var vertexes = letNodes.ToArray();
+                var vertexes = nextNodes.ToArray();
                 Element2D newElem;
                 // Anything not of three vertices becomes a Quad.
                 if (vertexes.Length != 3) newElem = new Quad(element.Number, vertexes);
                 else newElem = new Triangle_c(element.Number, vertexes);
-                letLayer.Add(newElem);
+                nextLayer.Add(newElem);
             }
-            return letLayer;
+            return nextLayer;
         }
 
         private void DetectDirection(int pointTag)
@@ -339,14 +339,14 @@ namespace OperationalController.MeshObjsCreator
             var steps = new List<double>();
             foreach (var curve in curveTags)
             {
-                var tabs = Math.Abs(curve);
+                var tag = Math.Abs(curve);
                 double curveLength;
                 // Circles use the measured arc length; other curves use the parameter span as
                 // their length.
-                if (controller.Gmsh.Model.GetType(1, tabs).Contains("Circle")) curveLength = controller.CalcCurveLength(tabs);
+                if (controller.Gmsh.Model.GetType(1, tag).Contains("Circle")) curveLength = controller.CalcCurveLength(tag);
                 else
                 {
-                    var paramBounds = controller.Gmsh.Model.GetParametrizationBounds(1, tabs);
+                    var paramBounds = controller.Gmsh.Model.GetParametrizationBounds(1, tag);
                     curveLength = paramBounds.Item2[0] - paramBounds.Item1[0];
                 }
                 // Steps are fractions of the curve, e.g. step 2 on length 10 gives 0.2.
@@ -364,12 +364,12 @@ namespace OperationalController.MeshObjsCreator
             var stepFactor = 1 / step;
             // The leftover part is placed first; e.g. step 0.3 gives 0, 0.1, 0.3, 0.3, 0.3, which
             // sums to 1.
-            var reminder = (stepFactor - (int)stepFactor) * step;
+            var remainder = (stepFactor - (int)stepFactor) * step;
             var mainParts = (int)stepFactor;
             for (int i = 0; i < mainParts; i++) result.Add(step);
-            if (reminder > 0.0001)
+            if (remainder > 0.0001)
             {
-                result[1] = reminder;
+                result[1] = remainder;
                 result.Add(step);
             }
             return result.ToArray();
@@ -379,16 +379,16 @@ namespace OperationalController.MeshObjsCreator
             (List<(Vector3 tangent, Vector3 normal, Vector3 binormal, Vector3 origin, Vector3 edge)> components,
              (Vector3 tangent, Vector3 normal, Vector3 binormal, Vector3 origin, Vector3 edge) firstComponent)
         {
-            var inithalLocalMatrix = CreateLocalMatrix(firstComponent.tangent, firstComponent.normal, firstComponent.binormal);
+            var initialLocalMatrix = CreateLocalMatrix(firstComponent.tangent, firstComponent.normal, firstComponent.binormal);
             // The transposed start frame undoes the start orientation, so each matrix maps the
             // start section onto the frame at that point.
-            inithalLocalMatrix = Matrix4x4.Transpose(inithalLocalMatrix);
-            var inithalOrigin = firstComponent.origin;
+            initialLocalMatrix = Matrix4x4.Transpose(initialLocalMatrix);
+            var initialOrigin = firstComponent.origin;
             var result = new List<Matrix4x4>();
             for (int i = 0; i < components.Count; i++)
             {
                 var localMatrix = CreateLocalMatrix(components[i].tangent, components[i].normal, components[i].binormal);
-                var convertMatrix = GetConvertMatrix(localMatrix, components[i].origin, inithalLocalMatrix, inithalOrigin);
+                var convertMatrix = GetConvertMatrix(localMatrix, components[i].origin, initialLocalMatrix, initialOrigin);
                 result.Add(convertMatrix);
             }
             return result;

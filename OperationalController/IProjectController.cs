@@ -266,7 +266,7 @@ public interface IProjectController
     /// <param name="linesNodes"></param>
     IEnumerable<ILineObject<Node>> CreateBoundaryEdges(List<string> linesNodes);
     void CreateQuadMeshOnPoligon(List<Point2D> points, int numberOfElem);
-    void ExportMesh(string v);
+    void ExportMesh(string path);
     IEnumerable<IModelObject> GetAdjacentGeometryObjects(IModelObject obj, int direction);
     /// <summary>
     /// Получение объекта геометрической модели

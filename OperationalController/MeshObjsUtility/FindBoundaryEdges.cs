@@ -20,7 +20,7 @@ public class FindBoundaryEdges : IBoundaryEdgesFinder
     /// <param name="linesNodes">Множество Id граничных линий</param>
     /// <param name="modelData">Данные модели</param>
     /// <returns>Множество граничных линий</returns>
-    public IEnumerable<ILineObject<Model.MeshObjects.Node>> CreateBoundaryEdges(List<string> linesNodes, IModelData modelData)
+    public IEnumerable<ILineObject<Node>> CreateBoundaryEdges(List<string> linesNodes, IModelData modelData)
     {
         int counter = 0;
         foreach (var item in linesNodes)
@@ -30,8 +30,8 @@ public class FindBoundaryEdges : IBoundaryEdgesFinder
             var id1 = Convert.ToInt32(temp[0]);
             var id2 = Convert.ToInt32(temp[1]);
 
-            Model.MeshObjects.Node node1 = modelData.ObjectData.NodesSet[id1];
-            Model.MeshObjects.Node node2 = modelData.ObjectData.NodesSet[id2];
+            Node node1 = modelData.ObjectData.NodesSet[id1];
+            Node node2 = modelData.ObjectData.NodesSet[id2];
             Beam beam = new Beam(counter, [node1, node2])
             {
                 Color = System.Drawing.Color.Red
@@ -124,7 +124,6 @@ public class FindBoundaryEdges : IBoundaryEdgesFinder
         List<Point3D> normals = [];
         foreach (var el in adjElems)
         {
-            var element = el.Key;
 
             foreach (var surf in el.Value)
             {
@@ -135,8 +134,8 @@ public class FindBoundaryEdges : IBoundaryEdgesFinder
 
         // Only the first two face normals are compared; an absolute cosine below 0.8 (about 37 to
         // 143 degrees) marks the edge as boundary.
-        var c = Vector.GetCosAngleVectors(normals[0], normals[1]);
-        if (Math.Abs(c) < 0.8f)
+        var cosine = Vector.GetCosAngleVectors(normals[0], normals[1]);
+        if (Math.Abs(cosine) < 0.8f)
         {
             return true;
         }

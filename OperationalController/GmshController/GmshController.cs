@@ -39,12 +39,12 @@ namespace OperationalController.GmshController
         {
             // Only the extension of the current file name is checked, so the fragment step runs
             // only for STEP imports.
-            var modelName = System.IO.Path.GetExtension(Gmsh.Model.GetFileName());
+            var extension = System.IO.Path.GetExtension(Gmsh.Model.GetFileName());
 
-            if (modelName.Contains(".stp") || modelName.Contains(".step"))
+            if (extension.Contains(".stp") || extension.Contains(".step"))
             {
-                var dTag = Gmsh.Model.GetDimension();
-                var entities = Gmsh.Model.Occ.GetEntities(dTag);
+                var dim = Gmsh.Model.GetDimension();
+                var entities = Gmsh.Model.Occ.GetEntities(dim);
                 // Fragmenting all entities of the top dimension against an empty tool list merges
                 // coincident faces between imported solids; Synchronize then pushes the changed
                 // CAD into the model.
@@ -178,7 +178,7 @@ namespace OperationalController.GmshController
                         }
 
                         // Point elements yield null here and are still added to the results.
-                        var element = CreateModelObject(ref properties.elementName, (int)nodeTags[j], objNodes);
+                        var element = CreateModelObject(properties.elementName, (int)nodeTags[j], objNodes);
                         results.Add(element);
                     }
                 }
@@ -331,12 +331,12 @@ namespace OperationalController.GmshController
                 {
                     var color = Color.FromArgb(rnd.Next(256), rnd.Next(256), rnd.Next(256));
 
-                    var dex = volumes[i];
+                    var dim = volumes[i];
                     var vol3DTag = volumes[i + 1];
-                    var surfaces = Gmsh.Model.GetAdjacencies(dex, vol3DTag);
+                    var surfaces = Gmsh.Model.GetAdjacencies(dim, vol3DTag);
 
 
-                    var name = Gmsh.Model.GetEntityName(dex, vol3DTag);
+                    var name = Gmsh.Model.GetEntityName(dim, vol3DTag);
                     // Unnamed volumes fall back to their tag; named ones drop the "Shapes/"
                     // prefix.
                     if (name == "" || name == null)
@@ -344,7 +344,7 @@ namespace OperationalController.GmshController
                     else
                         name = name.Replace("Shapes/", "");
 
-                    var sigures = new SurfaceFigure[surfaces.Item2.Length];
+                    var volumeSurfaces = new SurfaceFigure[surfaces.Item2.Length];
                     for (int j = 0; j < surfaces.Item2.Length; j++)
                     {
                         var surfaceTag = surfaces.Item2[j];
@@ -354,10 +354,10 @@ namespace OperationalController.GmshController
                         if (!allSurfaces.ContainsKey(surfaceTag))
                             throw new Exception($"Поверхность с номером {surfaceTag} не найдена");
 
-                        sigures[j] = allSurfaces[surfaceTag];
+                        volumeSurfaces[j] = allSurfaces[surfaceTag];
                     }
 
-                    var volume = new VolumeFigure(vol3DTag, sigures);
+                    var volume = new VolumeFigure(vol3DTag, volumeSurfaces);
                     volume.Name = name;
 
                     volume.SetColor(color);
@@ -437,7 +437,7 @@ namespace OperationalController.GmshController
 
             return true;
         }
-        private IElement CreateModelObject(ref string elementName, long elementId, Node[] nodes)
+        private IElement CreateModelObject(string elementName, long elementId, Node[] nodes)
         {
             if (elementName.Contains("Point"))
             {
@@ -510,13 +510,13 @@ namespace OperationalController.GmshController
         }
         private bool RemoveAdjointEntities(int dim, int tag)
         {
-            var adjaq = Gmsh.Model.GetAdjacencies(dim, tag);
+            var adjacencies = Gmsh.Model.GetAdjacencies(dim, tag);
 
-            for (int i = 0; i < adjaq.Item1.Length; i++)
+            for (int i = 0; i < adjacencies.Item1.Length; i++)
             {
                 // Recurses upward by dimension, so a point removes its curves, their surfaces and
                 // their volumes first.
-                if (!RemoveAdjointEntities(dim + 1, adjaq.Item1[i]))
+                if (!RemoveAdjointEntities(dim + 1, adjacencies.Item1[i]))
                     return false;
             }
 
@@ -533,7 +533,7 @@ namespace OperationalController.GmshController
 
         public List<VolumeFigure> CreateVolumeFigures()
         {
-            var volumeBilder = new List<VolumeFigure>();
+            var volumeBuilder = new List<VolumeFigure>();
 
             if (Gmsh.Model.GetDimension() > 2)
             {
@@ -546,25 +546,25 @@ namespace OperationalController.GmshController
 
                     for (int i = 0; i < volumes.Length; i += 2)
                     {
-                        var dex = volumes[i];
+                        var dim = volumes[i];
                         var vol3DTag = volumes[i + 1];
-                        var surfaces = Gmsh.Model.GetAdjacencies(dex, vol3DTag);
-                        var sigures = new SurfaceFigure[surfaces.Item2.Length];
+                        var surfaces = Gmsh.Model.GetAdjacencies(dim, vol3DTag);
+                        var volumeSurfaces = new SurfaceFigure[surfaces.Item2.Length];
 
                         for (int j = 0; j < surfaces.Item2.Length; j++)
                         {
                             var surfaceTag = surfaces.Item2[j];
                             var surfaceFig = ByNumberFinder.Find(surfaceFigures, surfaceTag);
                             if (surfaceFig == null) throw new Exception($"Поверхность с номером {surfaceTag} не найдена");
-                            sigures[j] = surfaceFig;
+                            volumeSurfaces[j] = surfaceFig;
                         }
 
-                        volumeBilder.Add(new VolumeFigure(vol3DTag, sigures));
+                        volumeBuilder.Add(new VolumeFigure(vol3DTag, volumeSurfaces));
                     }
                 }
             }
 
-            return volumeBilder;
+            return volumeBuilder;
         }
 
         #region Параметры сетки
@@ -612,16 +612,16 @@ namespace OperationalController.GmshController
                 }
             }
 
-            double[] csurf = list.Distinct().ToArray();
-            double[] vsurf = surfaces.Select(x => (double)x).ToArray();
+            double[] curveTags = list.Distinct().ToArray();
+            double[] surfaceTags = surfaces.Select(x => (double)x).ToArray();
 
-            string[] strPow = new string[] { "градиентная", $"{power}", $"{distMax}", $"{surfSize}", $"{coreSize}" };
-            Gmsh.Model.SetAttribute($"transfinite vol {tag}", strPow);
+            string[] attributeValues = new string[] { "градиентная", $"{power}", $"{distMax}", $"{surfSize}", $"{coreSize}" };
+            Gmsh.Model.SetAttribute($"transfinite vol {tag}", attributeValues);
             // The field reuses the volume tag as its field number, so each volume can hold one
             // such field.
             Gmsh.Model.Mesh.Field.Add(FieldType.MinMax, tag);
-            Gmsh.Model.Mesh.Field.SetNumbers(tag, nameof(ExtendOptions.CurvesList), csurf);
-            Gmsh.Model.Mesh.Field.SetNumbers(tag, nameof(ExtendOptions.SurfacesList), vsurf);
+            Gmsh.Model.Mesh.Field.SetNumbers(tag, nameof(ExtendOptions.CurvesList), curveTags);
+            Gmsh.Model.Mesh.Field.SetNumbers(tag, nameof(ExtendOptions.SurfacesList), surfaceTags);
             Gmsh.Model.Mesh.Field.SetNumber(tag, nameof(ExtendOptions.Power), power);
             Gmsh.Model.Mesh.Field.SetNumber(tag, nameof(ExtendOptions.DistMax), distMax);
             Gmsh.Model.Mesh.Field.SetNumber(tag, nameof(ExtendOptions.CoreSize), coreSize);
@@ -644,15 +644,15 @@ namespace OperationalController.GmshController
                 Gmsh.Model.Mesh.SetTransfiniteSurface(tag, arrangement, null);
 
             var nodes = string.Join(",", cornerTags);
-            string[] strPow = new string[] { nodes, $"{arrangement}" };
+            string[] attributeValues = new string[] { nodes, $"{arrangement}" };
 
-            Gmsh.Model.SetAttribute($"transfinite surface {tag}", strPow);
+            Gmsh.Model.SetAttribute($"transfinite surface {tag}", attributeValues);
         }
         public void SetRecombineSurface(int tag)
         {
             Gmsh.Model.Mesh.SetRecombine(2, tag);
-            string[] recPow = new string[] { "quad" };
-            Gmsh.Model.SetAttribute($"recombine surface {tag}", recPow);
+            string[] attributeValues = new string[] { "quad" };
+            Gmsh.Model.SetAttribute($"recombine surface {tag}", attributeValues);
         }
         public bool GetRecombineSurface(int tag)
         {
@@ -664,8 +664,8 @@ namespace OperationalController.GmshController
         }
         public void SetTransfiniteCurve(int tag, int numNodes, MeshType meshType = MeshType.Progression, double coef = 1)
         {
-            string[] strPow = new string[] { $"{numNodes}", $"{meshType}", $"{coef}" };
-            Gmsh.Model.SetAttribute($"transfinite curve {tag}", strPow);
+            string[] attributeValues = new string[] { $"{numNodes}", $"{meshType}", $"{coef}" };
+            Gmsh.Model.SetAttribute($"transfinite curve {tag}", attributeValues);
             Gmsh.Model.Mesh.SetTransfiniteCurve(tag, numNodes, meshType, coef);
         }
         public string[] GetTransfiniteCurve(int tag)
@@ -685,19 +685,19 @@ namespace OperationalController.GmshController
             var res = Gmsh.Model.Mesh.GetSizes(dimTag);
             return res[0];
         }
-        public void SetSize(int tag, double meshDize)
+        public void SetSize(int tag, double meshSize)
         {
             int[] dimTag = new int[] { 0, tag };
-            Gmsh.Model.Mesh.SetSize(dimTag, meshDize);
+            Gmsh.Model.Mesh.SetSize(dimTag, meshSize);
         }
         public int[] GetSurfaceNodes(int tag)
         {
             int dim = 2;
 
-            var curves1 = Gmsh.Model.GetAdjacencies(dim, tag);
+            var curves = Gmsh.Model.GetAdjacencies(dim, tag);
             var list = new List<int>();
 
-            foreach (var curve in curves1.Item2)
+            foreach (var curve in curves.Item2)
             {
                 var points = Gmsh.Model.GetAdjacencies(1, curve);
                 foreach (var point in points.Item2)

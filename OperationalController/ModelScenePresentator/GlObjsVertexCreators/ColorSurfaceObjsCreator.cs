@@ -24,18 +24,18 @@ namespace OperationalController.ModelScenePresentator.GlObjsVertexCreators
                 // triangles and 24 floats; fewer than 3 points yields none.
                 for (int i = 0; i < surface.NumberOfPoints - 2; i++)
                 {
-                    vertexAtributes[stride + 12 * i] = surfObject.Color.R / (float)255;
-                    vertexAtributes[stride + 12 * i + 1] = surfObject.Color.G / (float)255;
-                    vertexAtributes[stride + 12 * i + 2] = surfObject.Color.B / (float)255;
-                    vertexAtributes[stride + 12 * i + 3] = surfObject.Color.A / (float)255;
-                    vertexAtributes[stride + 12 * i + 4] = surfObject.Color.R / (float)255;
-                    vertexAtributes[stride + 12 * i + 5] = surfObject.Color.G / (float)255;
-                    vertexAtributes[stride + 12 * i + 6] = surfObject.Color.B / (float)255;
-                    vertexAtributes[stride + 12 * i + 7] = surfObject.Color.A / (float)255;
-                    vertexAtributes[stride + 12 * i + 8] = surfObject.Color.R / (float)255;
-                    vertexAtributes[stride + 12 * i + 9] = surfObject.Color.G / (float)255;
-                    vertexAtributes[stride + 12 * i + 10] = surfObject.Color.B / (float)255;
-                    vertexAtributes[stride + 12 * i + 11] = surfObject.Color.A / (float)255;
+                    vertexAtributes[stride + 12 * i] = surfObject.Color.R / 255f;
+                    vertexAtributes[stride + 12 * i + 1] = surfObject.Color.G / 255f;
+                    vertexAtributes[stride + 12 * i + 2] = surfObject.Color.B / 255f;
+                    vertexAtributes[stride + 12 * i + 3] = surfObject.Color.A / 255f;
+                    vertexAtributes[stride + 12 * i + 4] = surfObject.Color.R / 255f;
+                    vertexAtributes[stride + 12 * i + 5] = surfObject.Color.G / 255f;
+                    vertexAtributes[stride + 12 * i + 6] = surfObject.Color.B / 255f;
+                    vertexAtributes[stride + 12 * i + 7] = surfObject.Color.A / 255f;
+                    vertexAtributes[stride + 12 * i + 8] = surfObject.Color.R / 255f;
+                    vertexAtributes[stride + 12 * i + 9] = surfObject.Color.G / 255f;
+                    vertexAtributes[stride + 12 * i + 10] = surfObject.Color.B / 255f;
+                    vertexAtributes[stride + 12 * i + 11] = surfObject.Color.A / 255f;
                 }
 
                 // Advances by the same count written above so the next surface starts right after

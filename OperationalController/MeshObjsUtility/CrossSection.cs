@@ -60,8 +60,7 @@ public class CrossSection : ICrossSectionMaker
             // 3. Плоскость сечения не пересекает 3D мешь объекта -> сечение отсутсвует
         }
 
-        var dd = new SurfaceFigure(0, geometrySurfaces.ToArray());
-        return dd;
+        return new SurfaceFigure(0, geometrySurfaces.ToArray());
     }
 
     private bool IsIntersect(Segment3D segment, Plane plane)

@@ -17,10 +17,10 @@ namespace OperationalController.MeshObjsUtility
                 throw new Exception("Модель не содержит узлов!");
             }
             IEnumerable<IElement> elems = objsData.GetAllElements();
-            IInterfacedNodesFinder nodsFinder = new InterfacedNodesFinder();
-            var nodsElement = nodsFinder.Find(elems);
+            IInterfacedNodesFinder nodesFinder = new InterfacedNodesFinder();
+            var nodeElements = nodesFinder.Find(elems);
             IEnumerable<int> objsNode =  objsData.NodesSet.Values.Select(x => x.Number);
-            IEnumerable<int> elemNode = nodsElement.Keys.Distinct();
+            IEnumerable<int> elemNode = nodeElements.Keys.Distinct();
             // Except also removes duplicate node numbers from the result.
             return objsNode.Except(elemNode);
         }

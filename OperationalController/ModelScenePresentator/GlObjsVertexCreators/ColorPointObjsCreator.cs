@@ -18,10 +18,10 @@ namespace OperationalController.ModelScenePresentator.GlObjsVertexCreators
             Color color = pointObject.Color;
 
             // Channels are scaled from 0..255 to 0..1, for example red 128 becomes about 0.502.
-            vertexAtributes[stride] = color.R / (float)255;
-            vertexAtributes[stride + 1] = color.G / (float)255;
-            vertexAtributes[stride + 2] = color.B / (float)255;
-            vertexAtributes[stride + 3] = color.A / (float)255;
+            vertexAtributes[stride] = color.R / 255f;
+            vertexAtributes[stride + 1] = color.G / 255f;
+            vertexAtributes[stride + 2] = color.B / 255f;
+            vertexAtributes[stride + 3] = color.A / 255f;
 
             stride += 4;
         }

@@ -17,24 +17,17 @@ namespace OperationalController.MeshObjsCreator
         {
             var result = FindOpenSurfaces(elements);
 
-            foreach (ElementSurface element in result)
+            foreach (ElementSurface surface in result)
             {
-                if (element.GetVertexes().Count() == 3)
+                if (surface.GetVertexes().Count() == 3)
                 {
-                    var item1 = element[0];
-                    var item2 = element[1];
-                    var item3 = element[2];
                     // Each face gets StartNumber and then the counter rises, so numbers are
                     // consecutive in the order faces are found.
-                    yield return new Triangle_c(StartNumber, item1, item2, item3);
+                    yield return new Triangle_c(StartNumber, surface[0], surface[1], surface[2]);
                 }
                 else
                 {
-                    var item1 = element[0];
-                    var item2 = element[1];
-                    var item3 = element[2];
-                    var item4 = element[3];
-                    yield return new Quad(StartNumber, item1, item2, item3, item4);
+                    yield return new Quad(StartNumber, surface[0], surface[1], surface[2], surface[3]);
                 }
                 StartNumber++;
             }

@@ -88,8 +88,8 @@ public interface IGmshController
     /// Установить размер сетки на геометрическом объекте
     /// </summary>
     /// <param name="tag">Тэг объекта</param>
-    /// <param name="meshDize">Значение размера</param>
-    void SetSize(int tag, double meshDize);
+    /// <param name="meshSize">Значение размера</param>
+    void SetSize(int tag, double meshSize);
     /// <summary>
     /// Получить все узлы конечно-элементной сетки
     /// </summary>

@@ -35,7 +35,7 @@ namespace OperationalController.MeshObjsUtility
                             Point3D? newVector = node.Position.Sub(targetFirstNode.Position);
                             // The cosine is rounded to two decimals first, which also keeps Acos
                             // from NaN when rounding error pushes it just past ±1.
-                            double val = Math.Acos(Math.Round((double)newVector.GetCosAngleVectors(vectorForCompare), 2));
+                            double val = Math.Acos(Math.Round(newVector.GetCosAngleVectors(vectorForCompare), 2));
                             if (val <= ConvertGradusToRadian(angleInGradus) && !searchedNodes.Contains(node.Number))
                             {
                                 targetFirstNode = node;

@@ -11,6 +11,6 @@ namespace OperationalController;
 /// </summary>
 public interface IBoundaryEdgesFinder
 {
-    IEnumerable<ILineObject<Node>> CreateBoundaryEdges(List<string> linesNodesб, IModelData modelData);
+    IEnumerable<ILineObject<Node>> CreateBoundaryEdges(List<string> linesNodes, IModelData modelData);
     List<string> Find(IEnumerable<ISurfaceElement> surfaceElements);
 }

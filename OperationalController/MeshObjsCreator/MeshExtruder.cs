@@ -214,8 +214,8 @@ namespace OperationalController.MeshObjsCreator
                 };
                 var key = $"{emptyEdges[0]}{emptyEdges[1]}";
                 var indices = penta_map[key];
-                Penta pen_c = new(elementTag++, new Node[6] { nodes[emptyEdges[0]], nodes[indices[0]], nodes[indices[0] + 4], nodes[emptyEdges[1]], nodes[indices[1]], nodes[indices[1] + 4] });
-                elements.Add(pen_c);
+                Penta penta = new(elementTag++, new Node[6] { nodes[emptyEdges[0]], nodes[indices[0]], nodes[indices[0] + 4], nodes[emptyEdges[1]], nodes[indices[1]], nodes[indices[1] + 4] });
+                elements.Add(penta);
             }
             else if (emptyEdges.Count == 1)
             {
@@ -231,8 +231,8 @@ namespace OperationalController.MeshObjsCreator
                 int[] v = map[emptyEdges[0]];
                 Tetra_c t1 = new(elementTag++, new Node[4] { nodes[v[0]], nodes[v[1]], nodes[v[1] + 4], nodes[emptyEdges[0]] });
                 Tetra_c t2 = new(elementTag++, new Node[4] { nodes[v[0]], nodes[v[1] + 4], nodes[v[0] + 4], nodes[emptyEdges[0]] });
-                Penta pen = new(elementTag++, new Node[6] { nodes[v[0]], nodes[v[1]], nodes[v[2]], nodes[v[0] + 4], nodes[v[1] + 4], nodes[v[2] + 4] });
-                elements.Add(t1); elements.Add(t2); elements.Add(pen);
+                Penta penta = new(elementTag++, new Node[6] { nodes[v[0]], nodes[v[1]], nodes[v[2]], nodes[v[0] + 4], nodes[v[1] + 4], nodes[v[2] + 4] });
+                elements.Add(t1); elements.Add(t2); elements.Add(penta);
             }
             return elements;
         }
@@ -266,7 +266,7 @@ namespace OperationalController.MeshObjsCreator
             }
             else if(edges.Length == 2)
             {
-                return DoPentaTwooEdgeSplitting(pentaNodes, edges);
+                return DoPentaTwoEdgeSplitting(pentaNodes, edges);
             }
             else
             {
@@ -538,13 +538,13 @@ namespace OperationalController.MeshObjsCreator
                 // Subtracting 4 turns the top indices of the collapsed edges into their bottom
                 // indices.
                 List<int> nonCoincedentIndices = indexes.Except(new HashSet<int>() { coincidents[0] - 4, coincidents[1] - 4 }).ToList();
-                Penta would_be_pen_ = new Penta(0, new Node[]
+                Penta prism = new Penta(0, new Node[]
                 { 
                     nodes[nonCoincedentIndices[0]], nodes[nonCoincedentIndices[0] + 4], nodes[coincidents[0]],
                     nodes[nonCoincedentIndices[1]], nodes[nonCoincedentIndices[1] + 4], nodes[coincidents[1]]
                 });
 
-                return SplitPenta(would_be_pen_);
+                return SplitPenta(prism);
             }
 
             int i1 = (coincidents[0] + 1) % 4;
@@ -553,12 +553,12 @@ namespace OperationalController.MeshObjsCreator
             int i4 = i2 + 4;
             int notIncludInPentaIndex = (coincidents[0] - 2) % 4;
             List<Tetra_c> resultElements = DoPyramidSplitting(new Node[] { nodes[i1], nodes[i4], nodes[coincidents[0]] }, new Node[] { nodes[i2], nodes[i3] });
-            Penta pen = new Penta(0, new Node[]
+            Penta penta = new Penta(0, new Node[]
             { 
                 nodes[notIncludInPentaIndex], nodes[i1], nodes[i2],
                 nodes[notIncludInPentaIndex + 4], nodes[i3], nodes[i4]
             });
-            resultElements.AddRange(SplitPenta(pen));
+            resultElements.AddRange(SplitPenta(penta));
 
             return resultElements;
         }
@@ -607,15 +607,13 @@ namespace OperationalController.MeshObjsCreator
             var middle_2 = max - 3;
             var middle_1 = min + 3;
             var additional = new HashSet<int>() { 0, 1, 2 }.Except(new int[] { middle_2, min }).First() + 3;
-            var middle_4 = middle_2;
-            var middle_3 = min;
             var elements = DoPyramidSplitting(new Node[] { nodes[middle_2], nodes[middle_1], nodes[additional] }, new Node[] { nodes[origin_1], nodes[origin_2 ]});
-            var tetra_c = GetSingleTetraFromSplitting(new Node[] { nodes[0], nodes[1], nodes[2], nodes[additional] }, new Node[] { nodes[middle_4], nodes[additional], nodes[middle_3], nodes[additional] });
+            var tetra_c = GetSingleTetraFromSplitting(new Node[] { nodes[0], nodes[1], nodes[2], nodes[additional] }, new Node[] { nodes[middle_2], nodes[additional], nodes[min], nodes[additional] });
             elements.Add(tetra_c);
             return elements;
         }
 
-        private List<Tetra_c> DoPentaTwooEdgeSplitting(Node[] nodes, int[][] indices)
+        private List<Tetra_c> DoPentaTwoEdgeSplitting(Node[] nodes, int[][] indices)
         {
             SortIndices(indices);
             // Once sorted, the lower index is the bottom vertex, so equal first entries mean both

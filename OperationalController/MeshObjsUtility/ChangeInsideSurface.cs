@@ -21,7 +21,7 @@ public class ChangeInsideSurface
     {
         // The key is the face's node numbers sorted and joined by spaces, so the same face listed
         // in any node order gives one key.
-        Dictionary<string, List<ISurface<U>>> n_n_k_surfs = [];
+        Dictionary<string, List<ISurface<U>>> surfacesByNodes = [];
         foreach (var item in surfaceObjects)
         {
             // Hidden objects and objects with at most one side are neither checked nor changed.
@@ -39,18 +39,18 @@ public class ChangeInsideSurface
 
                 // The first face with a key is shown; any later face with that key is shared by
                 // touching elements, so both it and the first are hidden.
-                if (!n_n_k_surfs.ContainsKey(key))
+                if (!surfacesByNodes.ContainsKey(key))
                 {
                     // на этом построении не найдено дубликата с участием этого узла
                     surf.ViewState = true;
-                    n_n_k_surfs.Add(key, [surf]);
+                    surfacesByNodes.Add(key, [surf]);
                 }
                 else
                 {
                     // дубликат найден
                     surf.ViewState = false;
-                    n_n_k_surfs[key][0].ViewState = false;
-                    n_n_k_surfs[key].Add(surf);
+                    surfacesByNodes[key][0].ViewState = false;
+                    surfacesByNodes[key].Add(surf);
                 }
             }
         }

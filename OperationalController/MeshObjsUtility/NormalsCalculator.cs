@@ -19,12 +19,12 @@ namespace OperationalController.MeshObjsUtility
                 Point3D? elCentr = el.CalcCentr();
                 foreach (ElementSurface surface in el.GetSurfaces())
                 {
-                    Point3D? normAll = surface.CalcNormal();
-                    Plane pl = new(surface[0].Position, normAll);
+                    Point3D? normal = surface.CalcNormal();
+                    Plane plane = new(surface[0].Position, normal);
                     // Projection minus centre is the perpendicular from centre to face, oriented
                     // outward whatever the winding of the surface; its length is the
                     // centre-to-face distance, not a unit.
-                    Point3D normPoint = elCentr.GetPointProectionOnPlane(pl).Sub(elCentr);
+                    Point3D normPoint = elCentr.GetPointProectionOnPlane(plane).Sub(elCentr);
                     foreach (var node in surface.GetVertexes())
                     {
                         // Only visible nodes collect contributions; hidden nodes never appear in

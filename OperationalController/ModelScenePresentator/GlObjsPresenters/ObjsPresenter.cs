@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 
-namespace ModelController.ModelScenePresentator.GlObjsPresenters
+namespace OperationalController.ModelScenePresentator.GlObjsPresenters
 {
 	/// <summary>
 	/// Abstract base for presenting model objects in an OpenGL scene; subclasses supply object

@@ -24,15 +24,15 @@ namespace OperationalController.MeshObjsCreator
 
             foreach (var node in smaller)
             {
-                var connectedMeshes = ConnectOneToMany(node, larger, startIndex);
-                foreach (var i in connectedMeshes)
+                var connectedBeams = ConnectOneToMany(node, larger, startIndex);
+                foreach (var beam in connectedBeams)
                 {
                     // A zero-length beam means the two nodes coincide; it is skipped and does not
                     // advance startIndex.
-                    if (i.CalcLength() < 0.0001f) continue;
+                    if (beam.CalcLength() < 0.0001f) continue;
 
-                    startIndex = i.Number + 1;
-                    yield return i;
+                    startIndex = beam.Number + 1;
+                    yield return beam;
                 }
             }
         }
@@ -69,11 +69,11 @@ namespace OperationalController.MeshObjsCreator
             var binded = 0;
             // Only nodes within searchRadius are considered, nearest first, and at most
             // maxIncidentBeams of them.
-            foreach (var i in octree.GetNearby(new Vector3(node._x, node._y, node._z), (float)searchRadius)
+            foreach (var nearby in octree.GetNearby(new Vector3(node._x, node._y, node._z), (float)searchRadius)
                 .OrderBy(n => GetSquaredDistance(n, node))
                 .Take(maxIncidentBeams))
             {
-                yield return new Beam(startIndex + binded, [node, i]);
+                yield return new Beam(startIndex + binded, [node, nearby]);
 
                 binded++;
             }

@@ -19,9 +19,9 @@ namespace OperationalController.MeshObjsCreator
             {
                 // startIndex goes up by one per beam, so numbers across all source nodes are
                 // consecutive from zero.
-                foreach (var i in ConnectOneToMany(node, larger, startIndex))
+                foreach (var beam in ConnectOneToMany(node, larger, startIndex))
                 {
-                    yield return i;
+                    yield return beam;
                     startIndex++;
                 }
             }
@@ -33,7 +33,7 @@ namespace OperationalController.MeshObjsCreator
             int startIndex)
         {
             var binded = 0;
-            foreach (var i in slave
+            foreach (var slaveNode in slave
                 .Where(n => GetSquaredDistance(node, n) <= searchRadius * searchRadius)
                 .OrderBy(n => GetSquaredDistance(node, n))
                 .ThenBy(n => incidentEdgesCount[n])
@@ -41,8 +41,8 @@ namespace OperationalController.MeshObjsCreator
             {
                 // Counted before yielding, so the next source node sees this beam in its
                 // tie-break.
-                incidentEdgesCount[i]++;
-                yield return new Beam(startIndex + binded, [node, i]);
+                incidentEdgesCount[slaveNode]++;
+                yield return new Beam(startIndex + binded, [node, slaveNode]);
 
                 binded++;
             }

@@ -24,10 +24,10 @@ namespace OperationalController.ModelScenePresentator.GlObjsVertexCreators
             // offsets drift from CreateIndexes.
             for (int i = 0; i < nodeObject.NumberOfPoints; i++)
             {
-                vertexAtributes[stride + 4*i] = color.R / (float)255;
-                vertexAtributes[stride + 4 * i+1] = color.G / (float)255;
-                vertexAtributes[stride + 4 * i+2] = color.B / (float)255;
-                vertexAtributes[stride + 4 * i+3] = color.A / (float)255;
+                vertexAtributes[stride + 4*i] = color.R / 255f;
+                vertexAtributes[stride + 4 * i+1] = color.G / 255f;
+                vertexAtributes[stride + 4 * i+2] = color.B / 255f;
+                vertexAtributes[stride + 4 * i+3] = color.A / 255f;
             }
 
             stride += nodeObject.NumberOfPoints * 4;
