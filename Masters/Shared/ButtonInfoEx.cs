@@ -82,8 +82,7 @@ namespace Masters.Shared
                 // tip appears only if the pointer is still over the button when the delay ends.
                 if (_current.Bounds.Contains(_current.Parent.PointToClient(Cursor.Position)))
                 {
-                    Image image = _bitmap;
-                    _tooltipCastom.Show(this, image, _help);
+                    _tooltipCastom.Show(this, _bitmap, _help);
                 }
             }
         }

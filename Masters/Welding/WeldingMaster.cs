@@ -65,7 +65,7 @@ namespace Masters.Welding
                     break;
                 case GroupType.Element3D:
                     materialsControl1.AddGroup(type, groupName);
-                    weldingHeatingControl1.AddElement3DGroup(groupName); ;
+                    weldingHeatingControl1.AddElement3DGroup(groupName);
                     break;
             }
         }

@@ -216,13 +216,13 @@ namespace Masters.SegmentHeating
         /// Rows are removed in the order given, and each removal shifts the rows below it up by
         /// one. Only a descending order removes exactly the listed rows.
         /// </summary>
-        private void DeleteRows(int[] indeces)
+        private void DeleteRows(int[] indices)
         {
-            foreach (int index in indeces)
+            foreach (int index in indices)
             {
                 dgvPreview.Rows.RemoveAt(index);
             }
-            OnSelectedRowsDeleted?.Invoke(indeces);
+            OnSelectedRowsDeleted?.Invoke(indices);
             btnRefresh.Enabled = false;
         }
         private void DrawItem(ComboBox cmb, DrawItemEventArgs e)
@@ -258,8 +258,7 @@ namespace Masters.SegmentHeating
             using (var dialog = new OpenFileDialog { Filter = "python scipt(*.py)|*.py" })
             {
                 if (dialog.ShowDialog() == DialogResult.Cancel) return;
-                string path = dialog.FileName;
-                txbHeatingScript.Text = path;
+                txbHeatingScript.Text = dialog.FileName;
             }
         }
 
@@ -322,13 +321,13 @@ namespace Masters.SegmentHeating
                 DataGridViewRow row = loadedRow;
                 // The form has no field for source length, so it is taken from element 0 of the
                 // selected row's "length;width;depth" cell.
-                float[] sourceLength = GetRowValues(row)[Columns.Source].Split(';').Select(float.Parse).ToArray();
+                float[] sourceSizes = GetRowValues(row)[Columns.Source].Split(';').Select(float.Parse).ToArray();
                 WSJEventArgs newArgs = UpdateRow(new WSJEventArgs(
                        baseLine: cmbTrajectory.Text,
                        refLine: cmbRefLine.Text,
                        heatingZone: cmbHeatingZone.Text,
                        functionPath: txbHeatingScript.Text,
-                       sourceLength: sourceLength[0],
+                       sourceLength: sourceSizes[0],
                        sourceWidth: float.Parse(txbSourceWidth.Text),
                        sourceDepth: float.Parse(txbSourceDepth.Text),
                        inputPower: float.Parse(txbPower.Text),
@@ -372,12 +371,12 @@ namespace Masters.SegmentHeating
         {
             // Indices go in descending order, e.g. 3 rows give 2,1,0, so each RemoveAt leaves the
             // remaining indices valid.
-            int[] rows = new int[dgvPreview.Rows.Count];
+            int[] indices = new int[dgvPreview.Rows.Count];
             for (int i = 0; i < dgvPreview.Rows.Count; i++)
             {
-                rows[i] = i;
+                indices[i] = i;
             }
-            DeleteRows(rows.Reverse().ToArray());
+            DeleteRows(indices.Reverse().ToArray());
             btnRefresh.Enabled = false;
         }
 
@@ -398,29 +397,29 @@ namespace Masters.SegmentHeating
         private void dgvPreview_RowHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
             DataGridViewRow row = loadedRow = dgvPreview.SelectedRows[0];
-            var infos = GetRowValues(row);
-            var lines = infos[Columns.Lines].Split('|');
-            var sourceLength = infos[Columns.Source].Split(';');
-            var shiftings = infos[Columns.LocalShifting].Split(';');
-            var startTime = infos[Columns.Start];
+            var values = GetRowValues(row);
+            var lines = values[Columns.Lines].Split('|');
+            var sourceSizes = values[Columns.Source].Split(';');
+            var shiftings = values[Columns.LocalShifting].Split(';');
+            var startTime = values[Columns.Start];
             // The grid stores stop rather than duration, so heating time is recovered as stop
             // minus start, e.g. 7 - 2 = 5.
-            var heatingTime = (float.Parse(infos[Columns.Stop]) - float.Parse(startTime)).ToString();
+            var heatingTime = (float.Parse(values[Columns.Stop]) - float.Parse(startTime)).ToString();
             cmbTrajectory.Text = lines[0];
             cmbRefLine.Text = lines[1];
-            cmbHeatingZone.Text = infos[Columns.Group];
-            txbHeatingScript.Text = infos[Columns.Script];
-            nudSegments.Value = int.Parse(infos[Columns.Segments]);
+            cmbHeatingZone.Text = values[Columns.Group];
+            txbHeatingScript.Text = values[Columns.Script];
+            nudSegments.Value = int.Parse(values[Columns.Segments]);
             txbStartTime.Text = startTime;
             txbHeatingTime.Text = heatingTime;
-            txbPower.Text = infos[Columns.InputPower];
+            txbPower.Text = values[Columns.InputPower];
             // The value must lie within nudEfficiency's range of 0.01 to 1, or setting Value
             // throws.
-            nudEfficiency.Value = decimal.Parse(infos[Columns.Efficiency]);
+            nudEfficiency.Value = decimal.Parse(values[Columns.Efficiency]);
             // Element 0 is the source length, which has no field on the form. Only width and depth
             // are loaded.
-            txbSourceWidth.Text = sourceLength[1];
-            txbSourceDepth.Text = sourceLength[2];
+            txbSourceWidth.Text = sourceSizes[1];
+            txbSourceDepth.Text = sourceSizes[2];
             txbShiftX.Text = shiftings[0];
             txbShiftY.Text = shiftings[1];
             txbShiftZ.Text = shiftings[2];

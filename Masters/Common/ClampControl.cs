@@ -209,13 +209,13 @@ namespace Masters.Common
 
         private void ChbDirection_Click(object sender, EventArgs e)
         {
-            var CHbox = (CheckBox)sender;
+            var checkBox = (CheckBox)sender;
 
-            if (CHbox.Checked)
+            if (checkBox.Checked)
             {
                 // Tags "0"–"2" are the axes and "3" is LRF. Checking one side clears the other, so
                 // LRF never coexists with an axis. Unchecking changes nothing.
-                if (CHbox.Tag.ToString() == "0" || CHbox.Tag.ToString() == "1" || CHbox.Tag.ToString() == "2")
+                if (checkBox.Tag.ToString() == "0" || checkBox.Tag.ToString() == "1" || checkBox.Tag.ToString() == "2")
                 {
                     chbLRF.Checked = false;
                 }

@@ -306,22 +306,22 @@ namespace Masters.Common
 
         public void Set_DataGridLines(IEnumerable<string> lines)
         {
-            var @params = new List<string>();
+            var rows = new List<string>();
             foreach (var line in lines)
             {
-                var parametrs = line.Split(' ');
+                var fields = line.Split(' ');
                 // Accepts lines of 8 space-separated fields, for example "1 * * None Pipe 0 10
                 // Steel", where field 4 is the group, 5 and 6 are start and stop, and 7 is the
                 // material, and the 10-field form of GetDataGridLines with the group type and
                 // parameter after the group. Any other count throws.
-                if(parametrs.Length == 8)
-                    @params.Add($"{parametrs[4]} {GroupType.None} * {parametrs[7]} {parametrs[5]} {parametrs[6]}");
-                else if (parametrs.Length == 10)
-                    @params.Add($"{parametrs[4]} {parametrs[5]} {parametrs[6]} {parametrs[9]} {parametrs[7]} {parametrs[8]}");
+                if(fields.Length == 8)
+                    rows.Add($"{fields[4]} {GroupType.None} * {fields[7]} {fields[5]} {fields[6]}");
+                else if (fields.Length == 10)
+                    rows.Add($"{fields[4]} {fields[5]} {fields[6]} {fields[9]} {fields[7]} {fields[8]}");
                 else throw new Exception(Masters.Properties.Resources.UnknownMaterialsString);
             }
 
-            dataGridView.Set_DataGridLines(@params);
+            dataGridView.Set_DataGridLines(rows);
         }
 
         public IEnumerable<string> GetDataGridLines()

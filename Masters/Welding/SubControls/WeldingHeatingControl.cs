@@ -376,16 +376,16 @@ namespace Masters.Welding.SubControls
             // Example: "A|B;10;0|0|0|0|0|0" for trajectory A, reference B, speed 10 and no shift
             // or rotation.
             string mrf = GetTrajectoryData() + ";" +
-                string.Format($"{txbShiftX.Text}|{txbShiftY.Text}|{txbShiftZ.Text}|{txbRotX.Text}|{txbRotY.Text}|{txbRotZ.Text}");
+                $"{txbShiftX.Text}|{txbShiftY.Text}|{txbShiftZ.Text}|{txbRotX.Text}|{txbRotY.Text}|{txbRotZ.Text}";
 
-            float p = 0;
+            float power = 0;
             string specifyLine = "";
             string equationStr;
             if (rdbARC.Checked)
             {
                 // Power is parsed and re-printed, so the grid shows the float's own formatting,
                 // and trailing zeros of the entered value are dropped.
-                p = float.Parse(txbARCEnergy.Text);
+                power = float.Parse(txbARCEnergy.Text);
                 specifyLine = "SPH;" + txbARCWeldPool.Text;
                 // SPH — источник тепла типа дуговая сварка, 
                 // Width — ширина сварочной ванны
@@ -393,7 +393,7 @@ namespace Masters.Welding.SubControls
             }
             else
             {
-                p = float.Parse(txbLWPower.Text);
+                power = float.Parse(txbLWPower.Text);
                 // The order is length, bottom, upper. DeleteNodeGroup, GetDataGridLines and the
                 // row-header handler index by this order.
                 specifyLine = $"CIL;{txbLWBeamLenght.Text};{txbLWBeamBottomDiam.Text};{txbLWBeamUpperDiam.Text}";
@@ -402,10 +402,9 @@ namespace Masters.Welding.SubControls
                 equationStr = $"CIL,X=VAR,Y=VAR,Z=VAR,Length={txbLWBeamLenght.Text},UpperDiam={txbLWBeamUpperDiam.Text},BottomDiam={txbLWBeamBottomDiam.Text}";
             }
             // MRF — set поле задающее подвижную опорную систему координат, само поле опционально. 
-            string setnew2 = $"MRF({cmbTraj.Text}|{cmbRef.Text},{txbVelosity.Text},{txbShiftX.Text}|{txbShiftY.Text}|{txbShiftZ.Text}|{txbRotX.Text}|{txbRotY.Text}|{txbRotZ.Text})";
+            string movedFrame = $"MRF({cmbTraj.Text}|{cmbRef.Text},{txbVelosity.Text},{txbShiftX.Text}|{txbShiftY.Text}|{txbShiftZ.Text}|{txbRotX.Text}|{txbRotY.Text}|{txbRotZ.Text})";
 
-            // energyCalibration
-            string koefE = cmbEnergyCalibration.Text.Length == 0 ? "*" : cmbEnergyCalibration.Text;
+            string energyCalibration = cmbEnergyCalibration.Text.Length == 0 ? "*" : cmbEnergyCalibration.Text;
 
             float endTime;
             // Provisional end one time unit after start: a start of 2.5 gives 3.5, and an
@@ -414,13 +413,13 @@ namespace Masters.Welding.SubControls
 
             float stopTime = 0;
             if (CalculateHeatSourceMotionTime != null)
-                stopTime = CalculateHeatSourceMotionTime($"{DataName} : {p} {equationStr} {setnew2} None {cmbWeldZone.Text} {txbStartTime.Text} {endTime}");
+                stopTime = CalculateHeatSourceMotionTime($"{DataName} : {power} {equationStr} {movedFrame} None {cmbWeldZone.Text} {txbStartTime.Text} {endTime}");
             // 0 and -1 from the callback mean no usable motion time.
             if (stopTime == 0 || stopTime == -1) stopTime = endTime;
 
             return new string[] {
-                p.ToString(), // мощность
-                koefE,
+                power.ToString(), // мощность
+                energyCalibration,
                 specifyLine + ";" + "MRF" + ';' + mrf,
                 cmbWeldZone.Text,
                 txbStartTime.Text,
@@ -537,10 +536,9 @@ namespace Masters.Welding.SubControls
                 // Throws when nothing is selected, and the message is shown. The old row is
                 // captured before Add, so Remove hits it. The replacement is appended at the end.
                 // If CreateRowInfo throws, the old row stays.
-                var _row = dataGridView.SelectedRows[0];
-                var rows = dataGridView.Rows;
-                rows.Add(CreateRowInfo());
-                dataGridView.Rows.Remove(_row);
+                var selectedRow = dataGridView.SelectedRows[0];
+                dataGridView.Rows.Add(CreateRowInfo());
+                dataGridView.Rows.Remove(selectedRow);
                 btnRefresh.Enabled = false;
             }
             catch (Exception ex)
@@ -558,16 +556,16 @@ namespace Masters.Welding.SubControls
                     rdbLW_Click(sender, e);
                 else return;
 
-                var rleftright = dataGridView[0, e.RowIndex].Value.ToString();
+                var power = dataGridView[0, e.RowIndex].Value.ToString();
                 var torch = dataGridView[2, e.RowIndex].Value.ToString().Split(';');
                 if (torch[0] == "SPH")
                 {
-                    txbARCEnergy.Text = rleftright;
+                    txbARCEnergy.Text = power;
                     txbARCWeldPool.Text = torch[1];
                 }
                 else if (torch[0] == "CIL")
                 {
-                    txbLWPower.Text = rleftright;
+                    txbLWPower.Text = power;
                     txbLWBeamLenght.Text = torch[1];
                     txbLWBeamBottomDiam.Text = torch[2];
                     txbLWBeamUpperDiam.Text = torch[3];
@@ -575,11 +573,11 @@ namespace Masters.Welding.SubControls
 
                 cmbWeldZone.Text = dataGridView[3, e.RowIndex].Value.ToString();
 
-                string rEnergy = dataGridView[1, e.RowIndex].Value.ToString();
+                string energyCalibration = dataGridView[1, e.RowIndex].Value.ToString();
                 // "*" is the no-calibration marker written by CreateRowInfo and Set_DataGridLines.
-                chbEnergyCalibration.Checked = rEnergy != "*";
-                cmbEnergyCalibration.Enabled = rEnergy != "*";
-                cmbEnergyCalibration.Text = rEnergy != "*" ? rEnergy : "";
+                chbEnergyCalibration.Checked = energyCalibration != "*";
+                cmbEnergyCalibration.Enabled = energyCalibration != "*";
+                cmbEnergyCalibration.Text = energyCalibration != "*" ? energyCalibration : "";
 
                 txbStartTime.Text = dataGridView[4, e.RowIndex].Value.ToString();
                 float rstopTime = Convert.ToSingle(dataGridView[5, e.RowIndex].Value.ToString());
@@ -687,16 +685,16 @@ namespace Masters.Welding.SubControls
         {
             CreatePictureBox(Resources.LW, new Point(Width / 2, btnLWInfo.Location.Y));
         }
-        private string ARColdValue = "";
+        private string oldArcValue = "";
         private void txb_Enter_SaveOldValue(object sender, EventArgs e)
         {
-            ARColdValue = ((TextBoxEx)sender).Text;
+            oldArcValue = ((TextBoxEx)sender).Text;
         }
         private void subParameter_Leave(object sender, EventArgs e)
         {
             if (txbARCI.IsValueValid() && txbARCU.IsValueValid()
                 && !string.IsNullOrEmpty(txbARCI.Text) && !string.IsNullOrEmpty(txbARCU.Text)
-                && ((TextBoxEx)sender).Text != ARColdValue)
+                && ((TextBoxEx)sender).Text != oldArcValue)
             {
                 // Example: I = 200 and U = 25 give 5000.
                 txbARCEnergy.Text = (float.Parse(txbARCI.Text) * float.Parse(txbARCU.Text)).ToString();
@@ -704,7 +702,7 @@ namespace Masters.Welding.SubControls
         }
         private void txbEnergy_Leave(object sender, EventArgs e)
         {
-            if (txbARCEnergy.IsValueValid() && txbARCEnergy.Text != ARColdValue)
+            if (txbARCEnergy.IsValueValid() && txbARCEnergy.Text != oldArcValue)
             {
                 txbARCI.Text = "";
                 txbARCU.Text = "";
