@@ -199,17 +199,17 @@ namespace Masters.SegmentHeating
             //InputPower, CalculatedPower, Efficiency, Script, Segments, Trajectory, Group, Source, GlobalShift, Start, Stop
             return new Dictionary<Columns, string>
             {
-                {Columns.InputPower, row.Cells[0].Value.ToString() },
-                {Columns.CalculatedPower, row.Cells[1].Value.ToString()},
-                {Columns.Efficiency, row.Cells[2].Value.ToString()},
-                {Columns.Script, row.Cells[3].Value.ToString()},
-                {Columns.Segments, row.Cells[4].Value.ToString()},
-                {Columns.Lines, row.Cells[5].Value.ToString()},
-                {Columns.Group, row.Cells[6].Value.ToString()},
-                {Columns.Source, row.Cells[7].Value.ToString()},
-                {Columns.LocalShifting, row.Cells[8].Value.ToString()},
-                {Columns.Start, row.Cells[9].Value.ToString()},
-                {Columns.Stop, row.Cells[10].Value.ToString()}
+                {Columns.InputPower, row.Cells[(int)Columns.InputPower].Value.ToString() },
+                {Columns.CalculatedPower, row.Cells[(int)Columns.CalculatedPower].Value.ToString()},
+                {Columns.Efficiency, row.Cells[(int)Columns.Efficiency].Value.ToString()},
+                {Columns.Script, row.Cells[(int)Columns.Script].Value.ToString()},
+                {Columns.Segments, row.Cells[(int)Columns.Segments].Value.ToString()},
+                {Columns.Lines, row.Cells[(int)Columns.Lines].Value.ToString()},
+                {Columns.Group, row.Cells[(int)Columns.Group].Value.ToString()},
+                {Columns.Source, row.Cells[(int)Columns.Source].Value.ToString()},
+                {Columns.LocalShifting, row.Cells[(int)Columns.LocalShifting].Value.ToString()},
+                {Columns.Start, row.Cells[(int)Columns.Start].Value.ToString()},
+                {Columns.Stop, row.Cells[(int)Columns.Stop].Value.ToString()}
             };
         }
         /// <summary>

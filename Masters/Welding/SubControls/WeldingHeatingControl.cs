@@ -103,7 +103,7 @@ namespace Masters.Welding.SubControls
                 bool isUpdated = false;
                 // The field after "MRF" is "<traj>|<ref>" for both kinds. Looking up MRF avoids
                 // the SPH/CIL offset difference.
-                string[] localMat = dataGridView[2, i].Value.ToString().Split(";");
+                string[] localMat = dataGridView[(int)Column.movingReferenceFrame, i].Value.ToString().Split(";");
                 int idx = Array.IndexOf(localMat, "MRF");
                 string[] references = localMat[idx + 1].Split('|');
                 if (references[0] == oldNodeGroup)
@@ -122,7 +122,7 @@ namespace Masters.Welding.SubControls
                 if (isUpdated)
                 {
                     localMat[idx + 1] = string.Join('|', references);
-                    dataGridView[2, i].Value = string.Join(';', localMat);
+                    dataGridView[(int)Column.movingReferenceFrame, i].Value = string.Join(';', localMat);
                 }
             }
         }
@@ -136,8 +136,8 @@ namespace Masters.Welding.SubControls
             cmbWeldZone.Items.Add(newElement3DGroup);
 
             for (int i = 0; i < dataGridView.Rows.Count; ++i)
-                if (dataGridView[3, i].Value.ToString() == oldElement3DGroup)
-                    dataGridView[3, i].Value = newElement3DGroup;
+                if (dataGridView[(int)Column.weldingArea, i].Value.ToString() == oldElement3DGroup)
+                    dataGridView[(int)Column.weldingArea, i].Value = newElement3DGroup;
         }
         /// <summary>
         /// Удаляет группу узлов
@@ -153,7 +153,7 @@ namespace Masters.Welding.SubControls
             List<DataGridViewRow> rowsToRemove = new List<DataGridViewRow>();
             for (int i = 0; i < dataGridView.Rows.Count; ++i)
             {
-                string[] localMat = dataGridView[2, i].Value.ToString().Split(';');
+                string[] localMat = dataGridView[(int)Column.movingReferenceFrame, i].Value.ToString().Split(';');
                 /* По определению в server-part:
                  * SPH = "SPH"         (Arc Weld Pool),                 SPH;Width=Double;MRF(TrajectoryNodeGroup,ReferenceNodeGroup, ...)
                  * CIL = "CIL"         (Laser Weld, Electron Beam),     CIL;Length=Double;BottomDiam=Double;UpperDiam=Double;MRF(TrajectoryNodeGroup,ReferenceNodeGroup, ...)
@@ -182,7 +182,7 @@ namespace Masters.Welding.SubControls
 
             List<DataGridViewRow> rowsToRemove = new List<DataGridViewRow>();
             for (int i = 0; i < dataGridView.Rows.Count; ++i)
-                if (dataGridView[3, i].Value.ToString() == element3DGroup)
+                if (dataGridView[(int)Column.weldingArea, i].Value.ToString() == element3DGroup)
                     rowsToRemove.Add(dataGridView.Rows[i]);
             foreach (DataGridViewRow row in rowsToRemove)
                 dataGridView.Rows.Remove(row);
@@ -266,8 +266,8 @@ namespace Masters.Welding.SubControls
             for (int i = 0; i < dataGridView.Rows.Count; i++)
             {
                 // Column 0 (power) leads each line. Column 1 (calibration) is never written out.
-                List<string> actionStrings = new List<string>() { dataGridView[0, i].Value.ToString() };
-                string[] localMat = dataGridView[2, i].Value.ToString().Split(';');
+                List<string> actionStrings = new List<string>() { dataGridView[(int)Column.heating, i].Value.ToString() };
+                string[] localMat = dataGridView[(int)Column.movingReferenceFrame, i].Value.ToString().Split(';');
 
                 /* По определению в server-part:
                  * SPH = "SPH"         (Arc Weld Pool),                 SPH;Width=Double;MRF(TrajectoryNodeGroup,ReferenceNodeGroup, ...)
@@ -293,9 +293,9 @@ namespace Masters.Welding.SubControls
                     throw new Exception(Resources.UndefinedHeatKindForWeldingProcessExc);
                 // Fixed fourth token; Set_DataGridLines skips it.
                 actionStrings.Add("None");
-                actionStrings.Add(dataGridView[3, i].Value.ToString());
-                actionStrings.Add(dataGridView[4, i].Value.ToString());
-                actionStrings.Add(dataGridView[5, i].Value.ToString());
+                actionStrings.Add(dataGridView[(int)Column.weldingArea, i].Value.ToString());
+                actionStrings.Add(dataGridView[(int)Column.startTime, i].Value.ToString());
+                actionStrings.Add(dataGridView[(int)Column.stopTime, i].Value.ToString());
                 yield return DataName + " : " + string.Join<string>(' ', actionStrings);
             }
 
@@ -550,14 +550,14 @@ namespace Masters.Welding.SubControls
         {
             try
             {
-                if (dataGridView[2, e.RowIndex].Value.ToString().Split(';')[0] == "SPH")
+                if (dataGridView[(int)Column.movingReferenceFrame, e.RowIndex].Value.ToString().Split(';')[0] == "SPH")
                     rdbARC_Click(sender, e);
-                else if (dataGridView[2, e.RowIndex].Value.ToString().Split(';')[0] == "CIL")
+                else if (dataGridView[(int)Column.movingReferenceFrame, e.RowIndex].Value.ToString().Split(';')[0] == "CIL")
                     rdbLW_Click(sender, e);
                 else return;
 
-                var power = dataGridView[0, e.RowIndex].Value.ToString();
-                var torch = dataGridView[2, e.RowIndex].Value.ToString().Split(';');
+                var power = dataGridView[(int)Column.heating, e.RowIndex].Value.ToString();
+                var torch = dataGridView[(int)Column.movingReferenceFrame, e.RowIndex].Value.ToString().Split(';');
                 if (torch[0] == "SPH")
                 {
                     txbARCEnergy.Text = power;
@@ -571,19 +571,19 @@ namespace Masters.Welding.SubControls
                     txbLWBeamUpperDiam.Text = torch[3];
                 }
 
-                cmbWeldZone.Text = dataGridView[3, e.RowIndex].Value.ToString();
+                cmbWeldZone.Text = dataGridView[(int)Column.weldingArea, e.RowIndex].Value.ToString();
 
-                string energyCalibration = dataGridView[1, e.RowIndex].Value.ToString();
+                string energyCalibration = dataGridView[(int)Column.calibration, e.RowIndex].Value.ToString();
                 // "*" is the no-calibration marker written by CreateRowInfo and Set_DataGridLines.
                 chbEnergyCalibration.Checked = energyCalibration != "*";
                 cmbEnergyCalibration.Enabled = energyCalibration != "*";
                 cmbEnergyCalibration.Text = energyCalibration != "*" ? energyCalibration : "";
 
-                txbStartTime.Text = dataGridView[4, e.RowIndex].Value.ToString();
-                float rstopTime = Convert.ToSingle(dataGridView[5, e.RowIndex].Value.ToString());
+                txbStartTime.Text = dataGridView[(int)Column.startTime, e.RowIndex].Value.ToString();
+                float rstopTime = Convert.ToSingle(dataGridView[(int)Column.stopTime, e.RowIndex].Value.ToString());
                 float rstartTime = Convert.ToSingle(txbStartTime.Text);
 
-                string[] local = dataGridView[2, e.RowIndex].Value.ToString().Split(';');
+                string[] local = dataGridView[(int)Column.movingReferenceFrame, e.RowIndex].Value.ToString().Split(';');
                 // Same offsets as in RenameNodeGroup: i+1 holds traj|ref, i+2 the speed, and i+3
                 // shift X, Y, Z followed by rotation X, Y, Z.
                 int i = Array.IndexOf(local, "MRF");
