@@ -48,9 +48,9 @@ namespace Project.Tasks.Functions
         /// </summary>
         public override string ToString()
         {
-            var pms = string.Join(",", parameters.Values);
+            var parametersText = string.Join(",", parameters.Values);
 
-            return Name + "," + pms;
+            return Name + "," + parametersText;
         }
     }
 

@@ -19,66 +19,66 @@ namespace Project.Tasks.IO
         {
             var lines = File.ReadLines(fullPath).SkipWhile(line => !line.Contains("Проект"));
             string dir = Path.GetDirectoryName(fullPath);
-            TaskData tData = new TaskData();
+            TaskData taskData = new TaskData();
             foreach (string line in lines)
             {
-                string[] key_value = line.Split(':');
-                if (key_value.Length > 1)
+                string[] keyValue = line.Split(':');
+                if (keyValue.Length > 1)
                 {
                     // Extra colons belong to the value, e.g. a point written with ':' in a
                     // LocalFrame entry, so the tail is rejoined.
-                    if (key_value.Length > 2)
-                        key_value[1] = string.Join(":", key_value.Skip(1)); //при создании точки через ":" в LocalFrame
+                    if (keyValue.Length > 2)
+                        keyValue[1] = string.Join(":", keyValue.Skip(1)); //при создании точки через ":" в LocalFrame
 
                     // Spaces are removed from the key so "База Материалов" matches
                     // "БазаМатериалов"; the value loses its first character, expected to be the
                     // space after ':'.
-                    string key = key_value[0].Replace(" ", "");
-                    string value = key_value[1].Remove(0, 1);
+                    string key = keyValue[0].Replace(" ", "");
+                    string value = keyValue[1].Remove(0, 1);
 
                     if (key == "БазаМатериалов")
                     {
                         // Index 1 is the first word after the leading space; a value with no space
                         // throws IndexOutOfRange.
-                        string path = (key_value[1].Split(' '))[1];
-                        tData.Materials = new MaterialDB.MaterialData.MaterialDBData(path, dir);
+                        string path = (keyValue[1].Split(' '))[1];
+                        taskData.Materials = new MaterialDB.MaterialData.MaterialDBData(path, dir);
                     }
                     if (key == "БазаФункций")
                     {
-                        string path = (key_value[1].Split(' '))[1];
-                        tData.Functions = new MaterialDB.FunctionData.FunctionDBData(path, dir);
+                        string path = (keyValue[1].Split(' '))[1];
+                        taskData.Functions = new MaterialDB.FunctionData.FunctionDBData(path, dir);
                     }
-                    if (key == "Тип" && Enum.TryParse(key_value[1].Replace(" ", ""), out TaskKind taskKind))
+                    if (key == "Тип" && Enum.TryParse(keyValue[1].Replace(" ", ""), out TaskKind taskKind))
                     {
-                        tData.TaskKind = taskKind;
+                        taskData.TaskKind = taskKind;
                     }
                     // Any word other than Plain, AxiPlain or Volume falls back to Volume_mixed.
                     if (key == "Вид")
                     {
-                        if (key_value[1].Split(' ')[1] == "Plain")
+                        if (keyValue[1].Split(' ')[1] == "Plain")
                         {
-                            tData.TaskType = TaskType.Plain;
+                            taskData.TaskType = TaskType.Plain;
                         }
-                        else if (key_value[1].Split(' ')[1] == "AxiPlain")
+                        else if (keyValue[1].Split(' ')[1] == "AxiPlain")
                         {
-                            tData.TaskType = TaskType.AxiPlain;
+                            taskData.TaskType = TaskType.AxiPlain;
                         }
-                        else if (key_value[1].Split(' ')[1] == "Volume")
+                        else if (keyValue[1].Split(' ')[1] == "Volume")
                         {
-                            tData.TaskType = TaskType.Volume;
+                            taskData.TaskType = TaskType.Volume;
                         }
-                        else tData.TaskType = TaskType.Volume_mixed;
+                        else taskData.TaskType = TaskType.Volume_mixed;
                     }
                     // Keys that name a DataKind become conditions; every match adds a new
                     // condition, so duplicate lines add duplicates.
                     if (Enum.TryParse(key, out DataKind dataKind))
                     {
-                        ICondData cData = tData.Create(dataKind, value, groupData);
-                        tData.Add(cData);
+                        ICondData condData = taskData.Create(dataKind, value, groupData);
+                        taskData.Add(condData);
                     }
                 }
             }
-            return tData;
+            return taskData;
         }
 
     }

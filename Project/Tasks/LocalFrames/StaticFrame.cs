@@ -65,11 +65,11 @@ namespace Project.Tasks.LocalFrames
         {
             if (BaseGroup != null)
             {
-                var bN = BaseGroup.Select(x => x.CalcCentr()).ToArray();
-                if (bN.Length != 3)
+                var baseNodes = BaseGroup.Select(x => x.CalcCentr()).ToArray();
+                if (baseNodes.Length != 3)
                     throw new Exception("Должно быть три узла");
 
-                frame = new Frame(bN[0], bN[1], bN[2]);
+                frame = new Frame(baseNodes[0], baseNodes[1], baseNodes[2]);
             }
             else
             {

@@ -66,8 +66,8 @@ namespace Project.Tasks.Functions.FrameFunctions
             {
                 var coeff = 1;               
                 var canonicalBall = halfBead * halfBead * halfBead;
-                var rslt = coeff / canonicalBall * Math.Exp(-((rad * rad) / (halfBead * halfBead)));
-                return this["Pulse"].GetValue() * rslt;
+                var result = coeff / canonicalBall * Math.Exp(-((rad * rad) / (halfBead * halfBead)));
+                return this["Pulse"].GetValue() * result;
             }
             return 0;
         }
