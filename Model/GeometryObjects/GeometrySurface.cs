@@ -103,9 +103,9 @@ namespace Model.GeometryObjects
     /// </summary>
     public float GetDistance(Point3D point)
     {
-      var normNorm = Vector.GetVectorNorm(CalcNormal());
+      var unitNormal = Vector.GetVectorNorm(CalcNormal());
       var vecBetween = point.Sub(points[0].Position);
-      var dist = normNorm._x * vecBetween._x + normNorm._y * vecBetween._y + normNorm._z * vecBetween._z;
+      var dist = unitNormal._x * vecBetween._x + unitNormal._y * vecBetween._y + unitNormal._z * vecBetween._z;
       return dist;   
     }
 
