@@ -108,13 +108,13 @@ namespace Geometry
 			float CS = C * C;
 			// A zero normal makes this divisor zero, so the result coordinates come out NaN or
 			// infinite rather than throwing.
-			float AB = AS + BS + CS;
+			float normalSquared = AS + BS + CS;
 			float D = plane.Shifting;
 
 			// The point moves along the normal by t, where t = -(Ax + By + Cz + D) / (A² + B² +
 			// C²); e.g. normal (0,0,2), D = -4, point (1,1,5) gives t = -6/4 = -1.5 and result
 			// (1,1,2).
-			float _t = (-1 * (A * this._x + B * this._y + C * this._z + D )) / AB;
+			float _t = (-1 * (A * this._x + B * this._y + C * this._z + D )) / normalSquared;
 
 			res._x = (this._x + A * _t);
 			res._y = (this._y + B * _t);
