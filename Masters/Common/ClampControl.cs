@@ -194,7 +194,6 @@ namespace Masters.Common
         #region private methods
         private void kindComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
-            _ = (ComboBox)sender;
             if (cmbKind.Text == Properties.Resources.kindComboBox_SelectedIndexChanged_Жесткое)
             {
                 chbLRF.Enabled = false;

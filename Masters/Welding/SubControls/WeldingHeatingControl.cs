@@ -103,9 +103,9 @@ namespace Masters.Welding.SubControls
                 bool isUpdated = false;
                 // The field after "MRF" is "<traj>|<ref>" for both kinds. Looking up MRF avoids
                 // the SPH/CIL offset difference.
-                string[] localMat = dataGridView[(int)Column.movingReferenceFrame, i].Value.ToString().Split(";");
-                int idx = Array.IndexOf(localMat, "MRF");
-                string[] references = localMat[idx + 1].Split('|');
+                string[] sourceFields = dataGridView[(int)Column.movingReferenceFrame, i].Value.ToString().Split(";");
+                int idx = Array.IndexOf(sourceFields, "MRF");
+                string[] references = sourceFields[idx + 1].Split('|');
                 if (references[0] == oldNodeGroup)
                 {
                     references[0] = newNodeGroup;
@@ -121,8 +121,8 @@ namespace Masters.Welding.SubControls
                 // The cell is rewritten only when the trajectory or reference name matched.
                 if (isUpdated)
                 {
-                    localMat[idx + 1] = string.Join('|', references);
-                    dataGridView[(int)Column.movingReferenceFrame, i].Value = string.Join(';', localMat);
+                    sourceFields[idx + 1] = string.Join('|', references);
+                    dataGridView[(int)Column.movingReferenceFrame, i].Value = string.Join(';', sourceFields);
                 }
             }
         }
@@ -153,7 +153,7 @@ namespace Masters.Welding.SubControls
             List<DataGridViewRow> rowsToRemove = new List<DataGridViewRow>();
             for (int i = 0; i < dataGridView.Rows.Count; ++i)
             {
-                string[] localMat = dataGridView[(int)Column.movingReferenceFrame, i].Value.ToString().Split(';');
+                string[] sourceFields = dataGridView[(int)Column.movingReferenceFrame, i].Value.ToString().Split(';');
                 /* По определению в server-part:
                  * SPH = "SPH"         (Arc Weld Pool),                 SPH;Width=Double;MRF(TrajectoryNodeGroup,ReferenceNodeGroup, ...)
                  * CIL = "CIL"         (Laser Weld, Electron Beam),     CIL;Length=Double;BottomDiam=Double;UpperDiam=Double;MRF(TrajectoryNodeGroup,ReferenceNodeGroup, ...)
@@ -161,10 +161,10 @@ namespace Masters.Welding.SubControls
                 string[] references;
                 // traj|ref sits at index 3 for SPH and at index 5 for CIL, because CIL has two
                 // more geometry fields before MRF.
-                if (localMat[0] == "SPH")
-                    references = localMat[3].Split('|');
+                if (sourceFields[0] == "SPH")
+                    references = sourceFields[3].Split('|');
                 else
-                    references = localMat[5].Split('|');
+                    references = sourceFields[5].Split('|');
                 // A row goes when the group is either its trajectory or its reference.
                 if (references[0] == nodeGroup || references[1] == nodeGroup)
                     rowsToRemove.Add(dataGridView.Rows[i]);
@@ -267,27 +267,27 @@ namespace Masters.Welding.SubControls
             {
                 // Column 0 (power) leads each line. Column 1 (calibration) is never written out.
                 List<string> actionStrings = new List<string>() { dataGridView[(int)Column.heating, i].Value.ToString() };
-                string[] localMat = dataGridView[(int)Column.movingReferenceFrame, i].Value.ToString().Split(';');
+                string[] sourceFields = dataGridView[(int)Column.movingReferenceFrame, i].Value.ToString().Split(';');
 
                 /* По определению в server-part:
                  * SPH = "SPH"         (Arc Weld Pool),                 SPH;Width=Double;MRF(TrajectoryNodeGroup,ReferenceNodeGroup, ...)
                  * CIL = "CIL"         (Laser Weld, Electron Beam),     CIL;Length=Double;BottomDiam=Double;UpperDiam=Double;MRF(TrajectoryNodeGroup,ReferenceNodeGroup, ...)
                  */
-                if (localMat[0] == "SPH")            // Arc Weld Pool
+                if (sourceFields[0] == "SPH")            // Arc Weld Pool
                 {
                     // Example: power 150, cell "SPH;5;MRF;A|B;10;0|0|0|0|0|0", zone Z, start 0,
                     // stop 3 gives "Нагрев : 150 SPH,X=VAR,Y=VAR,Z=VAR,Width=5
                     // MRF(A|B,10,0|0|0|0|0|0) None Z 0 3".
-                    actionStrings.Add($"SPH,X=VAR,Y=VAR,Z=VAR,Width=" + localMat[1]);
-                    actionStrings.Add($"MRF({localMat[3]},{localMat[4]},{localMat[5]})");
+                    actionStrings.Add("SPH,X=VAR,Y=VAR,Z=VAR,Width=" + sourceFields[1]);
+                    actionStrings.Add($"MRF({sourceFields[3]},{sourceFields[4]},{sourceFields[5]})");
                 }
-                else if (localMat[0] == "CIL")    // Laser Weld, Electron Beam
+                else if (sourceFields[0] == "CIL")    // Laser Weld, Electron Beam
                 {
                     // The cell stores bottom before upper, but this line writes upper before
                     // bottom. Set_DataGridLines relies on that, reading UpperDiam at index 5 and
                     // BottomDiam at index 6.
-                    actionStrings.Add($"CIL,X=VAR,Y=VAR,Z=VAR,Length={localMat[1]},UpperDiam={localMat[3]},BottomDiam={localMat[2]}");
-                    actionStrings.Add($"MRF({localMat[5]},{localMat[6]},{localMat[7]})");
+                    actionStrings.Add($"CIL,X=VAR,Y=VAR,Z=VAR,Length={sourceFields[1]},UpperDiam={sourceFields[3]},BottomDiam={sourceFields[2]}");
+                    actionStrings.Add($"MRF({sourceFields[5]},{sourceFields[6]},{sourceFields[7]})");
                 }
                 else
                     throw new Exception(Resources.UndefinedHeatKindForWeldingProcessExc);
@@ -315,56 +315,56 @@ namespace Masters.Welding.SubControls
             sideConditionsStrings.Clear();
             // Необрабатываемые в этом DataGridView actions (будут обрабатываться в других Control-ах) возвращаем в задачу
 
-            List<string> inputstrings = new List<string>();
-            List<string> outputstrings = new List<string>(7);
+            List<string> rows = new List<string>();
+            List<string> cells = new List<string>(7);
             foreach (string line in lines)
             {
-                // s_id heatingConditions mathExpression None weldingArea startTime stopTime
-                string[] substrs = line.Split(' ');
-                if (substrs.Length == 7)
+                // s_id heatingConditions movedFrame None weldingArea startTime stopTime
+                string[] fields = line.Split(' ');
+                if (fields.Length == 7)
                 {
-                    outputstrings.Add(substrs[0]);             // id: 1 
+                    cells.Add(fields[0]);             // id: 1 
                     // Calibration is not carried in solver lines, so rows loaded here always show
                     // none.
-                    outputstrings.Add("*");                    // calibration: 2
+                    cells.Add("*");                    // calibration: 2
                     // heatingConditions: [SPH|CIL] x0=0.0 y0=0.0 z0=0.0 v1=10.0 v2=20.0
-                    string[] heatingConditions = substrs[1].Split(',');
-                    // mathExpression: MRF(<TrajectoryNodeGroup>|<ReferenceNodeGroup>,<SPD>,<ShiftX>|<ShiftY>|<ShiftZ>|<RotateX>|<RotateY>|<RotateZ>)
-                    string mathExpression = substrs[2].Replace("MRF(", "").Replace(")", "").Replace(',', ';');
+                    string[] heatingConditions = fields[1].Split(',');
+                    // movedFrame: MRF(<TrajectoryNodeGroup>|<ReferenceNodeGroup>,<SPD>,<ShiftX>|<ShiftY>|<ShiftZ>|<RotateX>|<RotateY>|<RotateZ>)
+                    string movedFrame = fields[2].Replace("MRF(", "").Replace(")", "").Replace(',', ';');
                     // The heating tokens are kind,X,Y,Z, then parameters, so Width and Length are
-                    // at index 4. For mathExpression, "MRF(A|B,10,0|0|0|0|0|0)" becomes
+                    // at index 4. For movedFrame, "MRF(A|B,10,0|0|0|0|0|0)" becomes
                     // "A|B;10;0|0|0|0|0|0", the layout CreateRowInfo stores after MRF.
                     if (heatingConditions[0] == "SPH")   // Arc Weld Pool
-                        outputstrings.Add("SPH" + ';' +
+                        cells.Add("SPH" + ';' +
                             heatingConditions[4].Replace("Width=", "") + ';' +
                             "MRF" + ';' +
-                            mathExpression); // Format: SPH;Width=Double;MRF(TrajectoryNodeGroup,ReferenceNodeGroup, ...)
+                            movedFrame); // Format: SPH;Width=Double;MRF(TrajectoryNodeGroup,ReferenceNodeGroup, ...)
                     else if (heatingConditions[0] == "CIL") // Laser Weld, Electron Beam
-                        outputstrings.Add("CIL" + ';' +
+                        cells.Add("CIL" + ';' +
                             heatingConditions[4].Replace("Length=", "") + ';' +
                             heatingConditions[6].Replace("BottomDiam=", "") + ';' +
                             heatingConditions[5].Replace("UpperDiam=", "") + ';' +
-                            "MRF" + ';' + mathExpression); // Format: CIL;Length=Double;BottomDiam=Double;UpperDiam=Double;MRF(TrajectoryNodeGroup,ReferenceNodeGroup, ...)
+                            "MRF" + ';' + movedFrame); // Format: CIL;Length=Double;BottomDiam=Double;UpperDiam=Double;MRF(TrajectoryNodeGroup,ReferenceNodeGroup, ...)
                     else
                     {
                         // The line is kept whole. Clearing drops the id and "*" already added, so
                         // they do not leak into the next row.
                         sideConditionsStrings.Add(line);
-                        outputstrings.Clear();
+                        cells.Clear();
                         continue;
                     }
 
-                    outputstrings.Add(substrs[4]);             // weldingArea: 4
-                    outputstrings.Add(substrs[5]);             // startTime: 5
-                    outputstrings.Add(substrs[6]);             // stopTime: 6
+                    cells.Add(fields[4]);             // weldingArea: 4
+                    cells.Add(fields[5]);             // startTime: 5
+                    cells.Add(fields[6]);             // stopTime: 6
                     // Six fields in Column order.
-                    inputstrings.Add(string.Join<string>(' ', outputstrings));
-                    outputstrings.Clear();
+                    rows.Add(string.Join<string>(' ', cells));
+                    cells.Clear();
                 }
                 else throw new ArgumentException(string.Format("", line));
             }
             // The grid is replaced only after every line has parsed.
-            dataGridView.Set_DataGridLines(inputstrings);
+            dataGridView.Set_DataGridLines(rows);
         }
         #endregion
 
@@ -462,18 +462,18 @@ namespace Masters.Welding.SubControls
         public void CreatePictureBox(Bitmap image, Point location)
         {
             // Acts as a toggle: if the picture window is already open, this call only closes it.
-            var f = Application.OpenForms.Cast<Form>().Where(x => x.Name.Equals("frmWeldingRegime"));
-            if (f.Count() > 0)
+            var openForms = Application.OpenForms.Cast<Form>().Where(x => x.Name.Equals("frmWeldingRegime"));
+            if (openForms.Count() > 0)
             {
-                f.First().Close();
+                openForms.First().Close();
                 return;
             }
 
-            Form frminfarch = new Form();
-            frminfarch.AutoSize = false;
-            frminfarch.ShowIcon = false;
-            frminfarch.Name = "frmWeldingRegime";
-            frminfarch.StartPosition = FormStartPosition.CenterScreen;
+            Form helpForm = new Form();
+            helpForm.AutoSize = false;
+            helpForm.ShowIcon = false;
+            helpForm.Name = "frmWeldingRegime";
+            helpForm.StartPosition = FormStartPosition.CenterScreen;
 
             PictureBox pictureBox = new PictureBox
             {
@@ -483,10 +483,10 @@ namespace Masters.Welding.SubControls
                 Size = image.Size
             };
 
-            frminfarch.ClientSize = pictureBox.Size;
-            frminfarch.Controls.Add(pictureBox);
-            frminfarch.TopMost = true;
-            frminfarch.Show();
+            helpForm.ClientSize = pictureBox.Size;
+            helpForm.Controls.Add(pictureBox);
+            helpForm.TopMost = true;
+            helpForm.Show();
         }
         /// <summary>
         /// Shared by all owner-drawn combo boxes.
@@ -516,8 +516,7 @@ namespace Masters.Welding.SubControls
             if (!IsValidated()) return;
             try
             {
-                var rows = dataGridView.Rows;
-                rows.Add(CreateRowInfo());
+                dataGridView.Rows.Add(CreateRowInfo());
                 // Refresh is disabled after every change to the rows, so it only applies to a row
                 // just loaded from its header.
                 btnRefresh.Enabled = false;
